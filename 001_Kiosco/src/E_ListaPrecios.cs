@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace Kiosco
+{
+    /// <summary>
+    /// Typed list of price lists, passed between layers as one named type.
+    /// </summary>
+    public class E_ListaPrecios:List<E_ListaPrecio>
+    {
+        public E_ListaPrecios()
+        {
+        }
+    }
+}
