@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Data;
 using Kiosco;
+using Kiosco.Datos;
 
 /// <summary>
 /// Writes supplier current-account movements and reads the open debts of one customer.
@@ -108,6 +109,6 @@ class N_CuentaCorrienteProveedores
         return objBD.GetDTLite(sqlQuery);
     }
     #region "OBJETOS DE LAS CLASES"
-    private BaseDeDatos objBD = new BaseDeDatos();
+    private D_Manager objBD = new D_Manager();
     #endregion "OBJETOS DE LAS CLASES"
 }

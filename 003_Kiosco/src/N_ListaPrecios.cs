@@ -49,7 +49,7 @@ public class N_ListaPrecios
         }
     }
 
-    BaseDeDatos objBD2 = new BaseDeDatos();
+    D_Manager objBD2 = new D_Manager();
     D_Manager objBD = new D_Manager();
 
     // Funcion que devuelve los articulos y sus precios segun las listas seleccionadas
@@ -143,7 +143,7 @@ public class N_ListaPrecios
         {
             D_ListaPrecios objBD;
             objBD = new D_ListaPrecios();
-            objBD.SetMarcasDescuentos(lngArticulo, Marca, dblDescuento, dblRentabilidad);
+            objBD.SetMarcasDescuentos(lngArticulo, Marca, Convert.ToDouble(dblDescuento), dblRentabilidad);
         }
         catch (Exception ex)
         {

@@ -1,4 +1,5 @@
 using System.Data;
+using Kiosco;
 using Kiosco.Datos;
 
 /// <summary>

@@ -37,11 +37,11 @@ namespace Kiosco
         /// <summary>
         /// Directorio de la aplicación
         /// </summary>
-        static string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        static string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         /// <summary>
         /// Ruta  y nombre base de datos
         /// </summary>
-        static string Path = (path.Replace("file:\\", "") + "\\saasBritevo.sqlite").ToString();
+        static string Path = System.IO.Path.Combine(path, "saasBritevo.sqlite");
         /// <summary>
         /// String de conexión con la base de datos
         /// </summary>

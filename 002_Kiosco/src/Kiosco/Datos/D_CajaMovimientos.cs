@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Kiosco.Entidades;
 using System.Text;
 using System.Data.SqlTypes;
 using System.Data.SQLite;

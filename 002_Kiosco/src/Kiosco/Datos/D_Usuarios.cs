@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 
 using System.Xml.XPath;
 using System.Data.SQLite;
-using Kiosco.Entidades;
 
 namespace Kiosco.Datos
 {

@@ -1,4 +1,3 @@
-using Kiosco.Entidades;
 using System;
 using System.Data.Common;
 using System.Data.SQLite;

@@ -6,7 +6,7 @@ namespace Kiosco.Negocios
 {
     public class ComprasIva
     {
-        private BaseDeDatos objBD = new BaseDeDatos();
+        private D_Manager objBD = new D_Manager();
         private string sql = "";
 
         public DataTable GetPeriodo(DateTime Periodo, bool blnMes, int lngProveedorId)

@@ -1,7 +1,6 @@
 using System;
 using Kiosco.Datos;
 using System.Data;
-using MySql.Data.MySqlClient;
 
 namespace Kiosco.Negocios
 {

@@ -8,7 +8,7 @@ namespace Kiosco.Negocios
 {
     public class N_CLientes
     {
-        BaseDeDatos objBD = new BaseDeDatos();
+        D_Manager objBD = new D_Manager();
         public int SetConsumidoFinal()
         {
             String sql;

@@ -1,4 +1,3 @@
-using gfoidl.StringSearching;
 using System;
 using System.Data.SQLite;
 using Kiosco.Datos;
@@ -12,7 +11,7 @@ namespace Kiosco.Negocios
     /// </summary>
     public class N_CuentaCorrienteClientes
     {
-        private BaseDeDatos objBD = new BaseDeDatos();
+        private D_Manager objBD = new D_Manager();
       
         /// <summary>
         /// Acts only when pCompDocTipo is 5 or lower; for larger types nothing is written. It

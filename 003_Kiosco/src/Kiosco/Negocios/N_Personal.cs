@@ -12,7 +12,7 @@ namespace Kiosco.Negocios
     /// </summary>
     public class N_Personal
     {
-        private BaseDeDatos objBD = new BaseDeDatos();
+        private D_Manager objBD = new D_Manager();
         public E_Personales GetFirst()
         {
             D_Personal adapter = new D_Personal();

@@ -12,7 +12,7 @@ namespace Kiosco.Negocios
     /// </summary>
     public class N_Proveedores
     {
-        private BaseDeDatos objBD = new BaseDeDatos();
+        private D_Manager objBD = new D_Manager();
 
 
 

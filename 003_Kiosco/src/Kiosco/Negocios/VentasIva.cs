@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Kiosco.Datos;
 
 
 namespace Kiosco.Negocios
@@ -10,7 +11,7 @@ namespace Kiosco.Negocios
     /// </summary>
     public class VentasIva
     {
-        BaseDeDatos objBD = new BaseDeDatos();
+        D_Manager objBD = new D_Manager();
         string sql = "";
 
         public DataTable GetPeriodo(DateTime Periodo, bool blnMes,int lngclienteId)

@@ -1,0 +1,45 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using Kiosco.Datos;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Kiosco.Tests
+{
+    /// <summary>
+    /// Deletes both SQLite files and builds them again from the schema shipped with the data layer,
+    /// in the es-AR culture that the code reads and writes dates and numbers in.
+    /// </summary>
+    public class BaseDatos
+    {
+        static readonly string Carpeta = Path.GetDirectoryName(new Uri(typeof(D_Manager).Assembly.CodeBase).LocalPath);
+        public static readonly string Principal = Path.Combine(Carpeta, "saasBritevo.sqlite");
+        public static readonly string Segunda = "c:\\Grupo3Pedidos\\Grupo3lupa.sqlite";
+
+        public BaseDatos()
+        {
+            Reset();
+        }
+
+        public void Reset()
+        {
+            var cultura = new CultureInfo("es-AR");
+            CultureInfo.DefaultThreadCurrentCulture = cultura;
+            Thread.CurrentThread.CurrentCulture = cultura;
+            foreach (var archivo in new[] { Principal, Segunda, Principal + "-journal", Segunda + "-journal" })
+                File.Delete(archivo);
+            string esquema = File.ReadAllText(Path.Combine(Carpeta, "schema.sql"));
+            var bd = new D_Manager();
+            Assert.True(bd.SQLExecuteLite(esquema), "schema on " + Principal);
+            Assert.True(bd.SQLExecuteLite2(esquema), "schema on " + Segunda);
+        }
+    }
+
+    [CollectionDefinition("bd")]
+    public class ColeccionBaseDatos : ICollectionFixture<BaseDatos>
+    {
+    }
+}
