@@ -308,10 +308,7 @@ namespace Kiosco.Datos
                     strSql = @"INSERT INTO Articulos (codigo,SePesa,CodigoBarra, Nombre, Precio,Costo,Activo,Iva,Proveedorid,RubroId,Stock,StockMinimo,StockPedido,UnidadesBulto,PuntoPedido,PrecioNeto,Utilidad,recargo,pjeiva)
                         VALUES (@codigo,@SePesa,@CodigoBarra, @Nombre, @Precio,@Costo,@Activo,@Iva,@Proveedorid,@RubroId,@Stock,@StockMinimo,@StockPedido,@UnidadesBulto,@PuntoPedido,@PrecioNeto,@Utilidad,@recargo,@PjeIva)";
                     SqlCmd.CommandText = strSql;
-                    // Parameter names differ in case from the SQL placeholders, such as @Codigo
-                    // against @codigo. That works only because the SQLite provider matches
-                    // parameter names without regard to case.
-                    SqlCmd.Parameters.AddWithValue("@Codigo", item.Codigo);
+                    SqlCmd.Parameters.AddWithValue("@codigo", item.Codigo);
                     SqlCmd.Parameters.AddWithValue("@CodigoBarra", item.CodigoBarra);
                     SqlCmd.Parameters.AddWithValue("@Nombre", item.Nombre);
                     SqlCmd.Parameters.AddWithValue("@Precio", item.Precio);
@@ -330,7 +327,7 @@ namespace Kiosco.Datos
                     
                     SqlCmd.Parameters.AddWithValue("@PrecioNeto", item.PrecioNeto);
                     SqlCmd.Parameters.AddWithValue("@Utilidad", item.Utilidad);
-                    SqlCmd.Parameters.AddWithValue("@Recargo", item.Recargo);
+                    SqlCmd.Parameters.AddWithValue("@recargo", item.Recargo);
 
                     SqlCmd.ExecuteNonQuery();
                     return 1;
@@ -365,12 +362,12 @@ namespace Kiosco.Datos
                     PjeIva=@PjeIva,
                     recargo=@recargo,
                     PuntoPedido=@PuntoPedido,
-                    precioneto=@Precioneto,
+                    precioneto=@PrecioNeto,
                     Utilidad=@Utilidad
                     where id=@Id";
                     SqlCmd.CommandText = strSql;
                     SqlCmd.Parameters.AddWithValue("@CodigoBarra", item.CodigoBarra);
-                    SqlCmd.Parameters.AddWithValue("@Codigo", item.Codigo);
+                    SqlCmd.Parameters.AddWithValue("@codigo", item.Codigo);
                     SqlCmd.Parameters.AddWithValue("@Nombre", item.Nombre);
                     SqlCmd.Parameters.AddWithValue("@Precio", item.Precio);
                     SqlCmd.Parameters.AddWithValue("@Id", item.Id);

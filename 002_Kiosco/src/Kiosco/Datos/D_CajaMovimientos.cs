@@ -114,7 +114,7 @@ namespace Kiosco.Datos
                         cmd.CommandText = sSql;
                         cmd.Parameters.AddWithValue("@pComprobanteId", pComprobanteId);
                         cmd.Parameters.AddWithValue("@pComprobanteTipo", pComprobanteTipo);
-                        cmd.Parameters.AddWithValue("@pDocumentoid", pDocumentoId);
+                        cmd.Parameters.AddWithValue("@pDocumentoId", pDocumentoId);
                         cmd.Parameters.AddWithValue("@pDocumentoTipo", pDocumentoTipo);
                         cmd.Parameters.AddWithValue("@pFecha", pFecha);
                         cmd.Parameters.AddWithValue("@pImporte", pImporte);
@@ -255,7 +255,7 @@ namespace Kiosco.Datos
 
                             // When origin and destination are the same record, the destination
                             // becomes the newly opened record, found by its sentinel closing date.
-                            string strSql = "Select id from cajaregistro  with (READCOMMITTED) where cajaid= " + intProximaCajaIdOrigen + " and fechacierre= '01/01/1900'";
+                            string strSql = "Select id from cajaregistro where cajaid= " + intProximaCajaIdOrigen + " and fechacierre= '01/01/1900'";
                             DataTable dtCaja = objBD.GetDTLite(strSql);
 
                             DataRow[] drCaja = dtCaja.Select(null, null, DataViewRowState.CurrentRows);
@@ -310,11 +310,11 @@ namespace Kiosco.Datos
                     // A zero amount records the inter-register row but posts no cash movements.
                     if (Pesos != 0)
                     {
-                        // The destination is passed as the egress and the origin as the ingress,
-                        // so the destination gets -Pesos and the origin +Pesos; both carry type
+                        // The origin is passed as the egress and the destination as the ingress,
+                        // so the origin gets -Pesos and the destination +Pesos; both carry type
                         // 200 and document type 101 (pesos).
-                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, false, CajaRegistroIdDestino);
-                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, true, CajaRegistroIdOrigen);
+                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, false, CajaRegistroIdOrigen);
+                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, true, CajaRegistroIdDestino);
                     }
                 }
             }
@@ -336,9 +336,9 @@ namespace Kiosco.Datos
 
             stringP013 = "Insert INTO MovimientosEntreCajas (ingresacajaregistroid,egresocajaregistroid,fecharegistro,importe,comprobantetipo,comprobanteid) values (" + CajaRegistroIdOrigen + "," + CajaRegistroIdDestino + ",'" + DateTime.Now + "'," + curImporte + "," + ComprobanteTipo + "," + ComprobanteId + ")";
 
-            objBD.SQLExecute(stringP013);
-            doubleTranId = objBD.SQLExecutetoInt("Select SCOPE_IDENTITY() ");
-            stringP013 = "select * from cajamovimientos  with (READCOMMITTED) where comprobantetipo= " + ComprobanteTipo + " and comprobanteid= " + ComprobanteId + " and cajaregistroid = " + (ComprobanteTipo == 20 ? CajaRegistroIdOrigen : CajaRegistroIdDestino);
+            objBD.SQLExecuteLite(stringP013);
+            doubleTranId = objBD.SQLLiteExecutetoInt("Select last_insert_rowid() ");
+            stringP013 = "select * from cajamovimientos where comprobantetipo= " + ComprobanteTipo + " and comprobanteid= " + ComprobanteId + " and cajaregistroid = " + (ComprobanteTipo == 20 ? CajaRegistroIdOrigen : CajaRegistroIdDestino);
 
         }
 
@@ -356,7 +356,7 @@ namespace Kiosco.Datos
             int intCantMovimientos = 0;
             if (ComprobanteTipo == 200)
             {
-                sSql = "select comprobantetipo from movimientosentrecajas  with (READCOMMITTED) where id= @ComprobanteId";
+                sSql = "select comprobantetipo from movimientosentrecajas where id= @ComprobanteId";
             }
             if (ComprobanteTipo == 20)
             {
@@ -369,7 +369,7 @@ namespace Kiosco.Datos
             {
                 if (ComprobanteTipo == 200)
                 {
-                    sSql = "SELECT Id, documentotipo, DocumentoId From CajaMovimientos  with (READCOMMITTED) WHERE Borrado = 0 AND \r\n                     ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo + " and importe > 0 ";
+                    sSql = "SELECT Id, documentotipo, DocumentoId From CajaMovimientos WHERE Borrado = 0 AND \r\n                     ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo + " and importe > 0 ";
 
                 }
                 else
@@ -493,8 +493,8 @@ namespace Kiosco.Datos
                 double dblCajaRegistroIdDestino = 0;
                 if (ComprobanteTipo == 200)
                 {
-                    sSql = "SELECT max(id) as id, documentotipo , documentoid  from CajaMovimientos   with (READCOMMITTED)  where borrado= 0  and str(DocumentoTipo, 5)+str(DocumentoId,12) in (SELECT str (DocumentoTipo, 5) + str (DocumentoId, 12) From CajaMovimientos  WHERE Borrado = 0 AND  ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = 200 AND DocumentoTipo IN ( 110,130,150,151,152 )) group by documentotipo, documentoid";
-                    DataTable dt1 = objBD.GetDT(sSql);
+                    sSql = "SELECT max(id) as id, documentotipo , documentoid  from CajaMovimientos where borrado= 0  and printf('%5d', DocumentoTipo)||printf('%12d', DocumentoId) in (SELECT printf('%5d', DocumentoTipo)||printf('%12d', DocumentoId) From CajaMovimientos  WHERE Borrado = 0 AND  ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = 200 AND DocumentoTipo IN ( 110,130,150,151,152 )) group by documentotipo, documentoid";
+                    DataTable dt1 = objBD.GetDTLite(sSql);
                     foreach (DataColumn dr1 in dt1.Columns)
                     {
                         DataRow[] drAux = dtMovimiento.Select("Documentotipo = " + dt1.Columns["DocumentoTipo"] + " and documentoid = " + dt1.Columns["DocumentoId"]);
@@ -536,8 +536,8 @@ namespace Kiosco.Datos
                             drFil1 = dtMovimiento.Select("documentotipo=120");
                             if (drFil1.Length > 0)
                             {
-                                sSql = "select count(id) from bancosmovimientos  with (READCOMMITTED) where ImporteConciliado<>0 And Id in\r\n                         (select documentoid from cajamovimientos where comprobantetipo=30\r\n                         and comprobanteid =" + ComprobanteId + " and documentotipo=120) ";
-                                DataTable dt = objBD.GetDT(sSql);
+                                sSql = "select count(id) from bancosmovimientos where ImporteConciliado<>0 And Id in\r\n                         (select documentoid from cajamovimientos where comprobantetipo=30\r\n                         and comprobanteid =" + ComprobanteId + " and documentotipo=120) ";
+                                DataTable dt = objBD.GetDTLite(sSql);
                                 foreach (DataRow dr in dt.Rows)
                                 {
                                     if (Convert.ToInt32(dr[0]) != 0)
@@ -579,7 +579,7 @@ namespace Kiosco.Datos
                                         curImporte = curImporte + Convert.ToDouble(drMovDistinto["Importe"]);
                                     }
                                 }
-                                DataTable dtCajaRegistro = objBD.GetDT("Select fechacierre from cajaregistro  with (READCOMMITTED) where id=" + dblCajaRegistroIdPrinc);
+                                DataTable dtCajaRegistro = objBD.GetDTLite("Select fechacierre from cajaregistro where id=" + dblCajaRegistroIdPrinc);
                                 drFil1 = dtCajaRegistro.Select(null, null, DataViewRowState.CurrentRows);
                                 DateTime datFechaCierre = System.Convert.ToDateTime("01/01/1900");
                                 foreach (DataRow drFC in dtCajaRegistro.Rows)
@@ -591,7 +591,7 @@ namespace Kiosco.Datos
                                 // into the open record of register 1.
                                 if (!(datFechaCierre == System.Convert.ToDateTime("01/01/1900") || curImporte == 0))
                                 {
-                                    dtCajaRegistro = objBD.GetDT("Select id from cajaregistro  with (READCOMMITTED) where cajaid=1 and fechacierre='01/01/1900'");
+                                    dtCajaRegistro = objBD.GetDTLite("Select id from cajaregistro where cajaid=1 and fechacierre='01/01/1900'");
                                     drFil1 = dtCajaRegistro.Select(null, null, DataViewRowState.CurrentRows);
                                     foreach (DataRow drD in dtCajaRegistro.Rows)
                                     {

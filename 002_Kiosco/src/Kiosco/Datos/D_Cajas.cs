@@ -25,8 +25,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = conn;
-                    cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.CommandText = "CajasGET";
+                    cmd.CommandText = "SELECT * FROM Cajas";
 
                     E_Cajas objLista = new E_Cajas();
                     //que datareader usa ej dataReader generales
@@ -35,6 +34,8 @@ namespace Kiosco.Datos
                         while (reader.Read())
                         {
                             E_Caja newItem = new E_Caja();
+                            newItem.Nombre = Convert.ToString(reader["Nombre"]);
+                            newItem.Id = Convert.ToInt32(reader["Id"]);
                             //Si le agregamos new travajamos en instancia
                             objLista.Add(newItem);
                         }
@@ -189,12 +190,12 @@ namespace Kiosco.Datos
             sentencia = @"select sum(case when documentotipo in (101) then importe else 0 end) as Pesos          
             from cajamovimientos cm where cajaRegistroid=" + CajaRegistroId + " and Borrado = 0";
 
-            GetSaldosDisponibles(CajaRegistroId, blnCajaCentral);
+            GetSaldosDisponibles(CajaRegistroId, ref blnCajaCentral);
 
             return objBD.GetDTLite(sentencia);
         }
 
-        public void GetSaldosDisponibles(double CajaRegistroId, bool blnCajaCentral)
+        public void GetSaldosDisponibles(double CajaRegistroId, ref bool blnCajaCentral)
         {
             // Throughout this class, a session counts as open while its FechaCierre equals
             // '01/01/1900'.
@@ -253,7 +254,7 @@ namespace Kiosco.Datos
             if (UsuarioId == "")
             { strUsuarioId = ""; }
             else
-            { strUsuarioId = " AND U.Nombre like '" + (UsuarioId ?? "").Replace("'", "''") + "%'"; }
+            { strUsuarioId = " AND Nombre like '" + (UsuarioId ?? "").Replace("'", "''") + "%'"; }
 
             // A register is "not open" when no CajaRegistro row for it still carries the
             // '01/01/1900' closing date.
@@ -262,14 +263,14 @@ namespace Kiosco.Datos
             return objBD.GetDTLite(strSQL);
         }
 
-        public void GetCajaNombre(int intComprobanteTipo, double dblComprobanteId, String strCajaNombre, DateTime FechaApertura, long CajaId)
+        public void GetCajaNombre(int intComprobanteTipo, double dblComprobanteId, ref String strCajaNombre, ref DateTime FechaApertura, ref long CajaId)
         {
             string strSQL;
             DataTable tb;
             
             // max(cajaregistroid) picks, among the sessions that recorded this voucher, the one
             // with the highest id.
-            strSQL = "select cr.id,C.Nombre + ' ' + U.Nombre as Caja,Cr.FechaApertura from CajaRegistro CR inner join Cajas C on CR.Cajaid=C.id inner join Usuarios U on CR.usuarioid=U.Id where cr.id=(Select max(cm.cajaregistroid) from cajamovimientos cm where cm.comprobantetipo = " + intComprobanteTipo + " and cm.comprobanteid= " + dblComprobanteId + ")";
+            strSQL = "select cr.id,C.Nombre || ' ' || U.Nombre as Caja,Cr.FechaApertura from CajaRegistro CR inner join Cajas C on CR.Cajaid=C.id inner join Usuarios U on CR.usuarioid=U.Id where cr.id=(Select max(cm.cajaregistroid) from cajamovimientos cm where cm.comprobantetipo = " + intComprobanteTipo + " and cm.comprobanteid= " + dblComprobanteId + ")";
             
             tb = objBD.GetDTLite(strSQL);
 
@@ -299,13 +300,13 @@ namespace Kiosco.Datos
                 // follows the current culture. Ingreso sums only positive amounts and gives 0 when
                 // there are none. For example, 100, -40 and 25 give 125. Sessions that are still
                 // open appear regardless of their opening date.
-                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, isnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900'";
+                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900'";
             }
             else
             {
                 // The parentheses keep the OR grouped, so the cajaid filter applies to both date
                 // conditions.
-                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, isnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where (cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900') and cr.cajaid= " + dblCajaRegistroId;
+                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where (cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900') and cr.cajaid= " + dblCajaRegistroId;
             }
 
             return objBD.GetDTLite(strSQL);

@@ -256,14 +256,12 @@ namespace Kiosco.Datos
                 {
                     com.Connection = con;
                     
-                    // SQLite matches column and parameter names without regard to case, so cuit
-                    // and @cuit bind to the @Cuit parameter added below.
                     strSql = @"Update Clientes                    
                     set Nombre=@Nombre,
                     Domicilio=@Domicilio,
                     Telefono=@Telefono,
                     Email=@Email,
-                    cuit=@cuit,
+                    cuit=@Cuit,
                     ProvinciaId=@ProvinciaId,
                     LocalidadId=@LocalidadId,
                     TipoCliente=@TipoCliente,                  

@@ -61,7 +61,7 @@ namespace Kiosco.Datos
 
                 command.Parameters.AddWithValue("@fecha", DateTime.Now.ToString());
 
-                command.Parameters.AddWithValue("@UsuarioId", 0);
+                command.Parameters.AddWithValue("@usuarioid", 0);
 
                 
 

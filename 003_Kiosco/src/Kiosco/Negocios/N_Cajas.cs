@@ -138,7 +138,7 @@ namespace Kiosco.Negocios
             sql = @"select sum(Importe) as Saldo from CajaMovimientos cm
              where Borrado= 0 and CajaRegistroId= (select Id from CajaRegistro
              where FechaCierre= '01/01/1900' and UsuarioId= "+ pintUsuario +")";
-            DataTable dtDatos = objBD.GetDT(sql);
+            DataTable dtDatos = objBD.GetDTLite(sql);
 
             DataRow[] rows;
             rows = dtDatos.Select(null, null, DataViewRowState.CurrentRows);
