@@ -8,8 +8,8 @@ namespace Kiosco.Datos
     {
         private D_GeneralBD.TipoProveedorDatos mOperacion = D_GeneralBD.TipoProveedorDatos.Lite; 
         /// <summary>
-        /// Uses the stored procedure ArticulosGET through CommandType.StoredProcedure. Only Nombre
-        /// and Precio are filled, and every other property keeps its default.
+        /// Reads the whole articulos table. Only Nombre and Precio are filled, and every other
+        /// property keeps its default.
         /// </summary>
         public E_Articulos GetAll()
         {
@@ -19,8 +19,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand SqlCmd = new SQLiteCommand())
                 {
                     SqlCmd.Connection = SqlConn;
-                    SqlCmd.CommandType = CommandType.StoredProcedure;
-                    SqlCmd.CommandText = "ArticulosGET";
+                    SqlCmd.CommandText = "SELECT * FROM articulos";
                     E_Articulos Articulos = new E_Articulos();
                     using (SQLiteDataReader SqlDr = SqlCmd.ExecuteReader())
                     {
@@ -147,8 +146,8 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// Despite the name, this filters on ID, not on a bulk code. It does not filter on activo,
-        /// so inactive articles are returned too.
+        /// Filters on the bulk code (dun). It does not filter on activo, so inactive articles are
+        /// returned too.
         /// </summary>
         public E_Articulos GetOnebyDun(decimal id)
         {
@@ -158,7 +157,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand SqlCmd = new SQLiteCommand())
                 {
                     SqlCmd.Connection = SqlConn;
-                    SqlCmd.CommandText = "SELECT * FROM articulos where ID=@id";
+                    SqlCmd.CommandText = "SELECT * FROM articulos where dun=@id";
                     SqlCmd.Parameters.Add("@id", DbType.Int32).Value = id;
                     E_Articulos Articulos = new E_Articulos();
                     using (SQLiteDataReader SqlDr = SqlCmd.ExecuteReader())
@@ -486,7 +485,7 @@ namespace Kiosco.Datos
                 // their stock to NULL.
                 strSql =
                     "UPDATE Articulos SET Stock =STOCK+ (SELECT SUM(vr.cantidad* " + strSigno +
-                    "1)  FROM VentasRenglones vr,articulos A,VENTAS V  WHERE articulos.Id=Vr.ArticuloId and v.id=vr.ventaid and VR.VentaId = '" + dblId +
+                    "1)  FROM VentasRenglones vr,VENTAS V  WHERE articulos.Id=Vr.ArticuloId and v.id=vr.ventaid and VR.VentaId = '" + dblId +
                     "') WHERE ARTICULOS.ID IN(SELECT A.ID  FROM VentasRenglones vr,articulos A,VENTAS V  WHERE articulos.Id=Vr.ArticuloId and v.id=vr.ventaid and VR.VentaId = '" + dblId +
                     "')";
                 mydata.SQLExecuteLite(strSql);
@@ -498,10 +497,10 @@ namespace Kiosco.Datos
             if (blnSinStock && strOperacion == "V")
             {
                 // quita de stock y envia a stock en duda
-                strSql = @"update a set stock= stock- vr.cantidad, stockenduda= stockenduda+ vr.cantidad
-                              from articulos a inner join (select a.Id as ArticuloId, sum(vr.Cantidad) as Cantidad
+                strSql = @"update articulos as a set stock= stock- vr.cantidad, stockenduda= stockenduda+ vr.cantidad
+                              from (select a.Id as ArticuloId, sum(vr.Cantidad) as Cantidad
                               from articulos a inner join ventasrenglones vr on a.id=vr.articuloid
-                              where vr.cantidad <> 0 and vr.ventaid=" + dblId + " group by a.id) as vr on a.Id=vr.ArticuloId";
+                              where vr.cantidad <> 0 and vr.ventaid=" + dblId + " group by a.id) as vr where a.Id=vr.ArticuloId";
                 mydata.SQLExecuteLite(strSql);
 
                 // genera movimiento de stock interno STOCKENDUDA
