@@ -118,22 +118,37 @@ public class N_ListaPrecios
 
     public double GetMarcasDescuento(string MarcaId)
     {
-        string strSQL = "select a.Id, a.Nombre, round(a.Precio,2) as PrecioBase, a.Costo,\r\n" +
-        "    round(case when not lpa1.FactorPrecio is null then lpa1.FactorPrecio else 0 end,2) as 'Gral',";
+        string strSQL = "select Descuento from MarcasDescuentos where MarcaId= @MarcaId";
 
-        strSQL = strSQL + " order by a.Nombre";
-
-        return 0;
+        return GetValorMarca(strSQL, MarcaId);
     }
 
     public double GetMarcasRentabilidad(string MarcaId)
     {
-        string strSQL = "select a.Id, a.Nombre, round(a.Precio,2) as PrecioBase, a.Costo,\r\n" +
-        "    round(case when not lpa1.FactorPrecio is null then lpa1.FactorPrecio else 0 end,2) as 'Gral'," ;
+        string strSQL = "select Rentabilidad from MarcasRentabilidad where MarcaId= @MarcaId";
 
-        strSQL = strSQL + " order by a.Nombre";
+        return GetValorMarca(strSQL, MarcaId);
+    }
 
-        return 0;
+    /// <summary>
+    /// Reads the value that SetMarcasDescuentos or SetMarcasRentabilidad stored for the brand in the
+    /// second database, 0 when there is none. The setters concatenate the double in the current
+    /// culture, so a stored '12,5' reads as 12.5.
+    /// </summary>
+    private double GetValorMarca(string strSQL, string MarcaId)
+    {
+        using (var cnn = D_GeneralBD.CreateConnectionLite2())
+        {
+            cnn.Open();
+            using (var cmd = new System.Data.SQLite.SQLiteCommand(strSQL, cnn))
+            {
+                cmd.Parameters.AddWithValue("@MarcaId", MarcaId);
+                object valor = cmd.ExecuteScalar();
+                if (valor == null || valor == DBNull.Value)
+                    return 0;
+                return Convert.ToDouble(Convert.ToString(valor).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
     }
 
     public void SetMarcasDescuentos(string lngArticulo, string Marca, string dblDescuento, double dblRentabilidad)
