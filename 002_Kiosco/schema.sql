@@ -44,3 +44,34 @@ CREATE TABLE VentasPedidosRenglones (Id INTEGER PRIMARY KEY AUTOINCREMENT, Venta
   ArticuloId TEXT, Nombre TEXT, Cantidad REAL DEFAULT 0, Precio REAL DEFAULT 0);
 CREATE TABLE StockMovimientosInternos (Id INTEGER PRIMARY KEY AUTOINCREMENT, ArticuloId INTEGER, Fecha TEXT,
   ArticuloEstadoId INTEGER, Cantidad REAL, StockOrigenId INTEGER, StockDestinoId INTEGER, FechaVencimiento TEXT);
+CREATE TABLE Clientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, NombreComercial TEXT,
+  RazonSocial TEXT, Cuit TEXT, Domicilio TEXT, Direccion TEXT, Telefono TEXT, Celular TEXT, Fax TEXT,
+  Email TEXT, ProvinciaId TEXT, LocalidadId TEXT, CodigoPostal TEXT, TipoCliente TEXT, Estado INTEGER DEFAULT 0,
+  FechaAlta TEXT, FechaUltimoMovimiento TEXT, Bancos TEXT, Contacto TEXT, NumeroDeTarjeta TEXT,
+  DireccionDeEntrega TEXT, DireccionDeCobro TEXT, IngresosBrutos TEXT, TipoDeNegocio INTEGER DEFAULT 0,
+  Vendedor INTEGER DEFAULT 0, VendedorId INTEGER DEFAULT 0, Cobrador INTEGER DEFAULT 0,
+  Sector INTEGER DEFAULT 0, ClienteRestringido INTEGER DEFAULT 0, FormaDePago INTEGER DEFAULT 0,
+  FormaPago INTEGER DEFAULT 0, PlazoDeCancelacion INTEGER DEFAULT 0, Observaciones TEXT,
+  CondicionIva INTEGER DEFAULT 0, ListaPrecioId INTEGER DEFAULT 0, CreditoMaximo REAL DEFAULT 0,
+  PermiteBonificacion INTEGER DEFAULT 0);
+CREATE TABLE Pacientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT);
+CREATE TABLE Variables (ConsumidorFinalId INTEGER);
+CREATE TABLE ComprobantesDocumentos (Id INTEGER PRIMARY KEY, Nombre TEXT, Abreviacion TEXT);
+CREATE TABLE ListasPrecio (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, Abreviacion TEXT,
+  AgruparResumen INTEGER DEFAULT 0, CondicionPropiaTablaFicha TEXT);
+CREATE TABLE CuentaCorrienteClientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, ClienteId INTEGER,
+  FechaRegistro TEXT, FechaVencimiento TEXT, CompDocTipo INTEGER, CompDocId INTEGER,
+  Debe REAL DEFAULT 0, Haber REAL DEFAULT 0, Saldo REAL DEFAULT 0, Cuota INTEGER DEFAULT 0,
+  Borrado INTEGER DEFAULT 0);
+CREATE TABLE Cobros (Id INTEGER PRIMARY KEY AUTOINCREMENT, Numero INTEGER, ClienteId INTEGER,
+  UsuarioId INTEGER, FechaComprobante TEXT, FechaRegistro TEXT, Saldo REAL DEFAULT 0, Observaciones TEXT,
+  FechaBorrado TEXT DEFAULT '01/01/1900');
+CREATE TABLE CobrosCuentaCorriente (Id INTEGER PRIMARY KEY AUTOINCREMENT, CobroId INTEGER,
+  CuentaCorrienteId INTEGER, Importe REAL DEFAULT 0, Borrado INTEGER DEFAULT 0);
+CREATE TABLE ChequesRecibidos (Id INTEGER PRIMARY KEY AUTOINCREMENT, ComprobanteTipo INTEGER,
+  Comprobante INTEGER, Deposito TEXT, Emision TEXT, Concepto TEXT, Importe REAL, Nro TEXT, Entidad TEXT);
+CREATE TABLE VentasPedidos (Id INTEGER PRIMARY KEY AUTOINCREMENT, Numero INTEGER, FechaComprobante TEXT,
+  FechaRegistro TEXT, EnProceso INTEGER DEFAULT 0, Total REAL DEFAULT 0, UsuarioId INTEGER,
+  PagadorId INTEGER, Cae TEXT, ClienteId INTEGER, ListaPrecioId INTEGER, ComprobanteTipo INTEGER DEFAULT 0,
+  Formulario INTEGER DEFAULT 0, MontoGravado REAL DEFAULT 0, MontoExento REAL DEFAULT 0,
+  MontoIvaInscripto REAL DEFAULT 0);

@@ -22,7 +22,7 @@ namespace Kiosco.Datos
             string strSql = "";
             strSql = "Update cuentacorrienteClientes set saldo = (select ccc.saldo + CobCC.importe " +
                    "from cuentacorrienteClientes CCC inner join CobrosCuentaCorriente CobCC on CCC.id=Cobcc.CuentaCorrienteId where CobCC.CobroId = '" +
-                   CobroId + "' and cobcc.borrado=0) where id in(select ccc.id from cuentacorrienteClientes CCC inner join CobrosCuentaCorriente CobCC on CCC.id=Cobcc.CuentaCorrienteId where CobCC.CobroId = " + CobroId +
+                   CobroId + "' and cobcc.borrado=0 and CCC.id=cuentacorrienteClientes.id) where id in(select ccc.id from cuentacorrienteClientes CCC inner join CobrosCuentaCorriente CobCC on CCC.id=Cobcc.CuentaCorrienteId where CobCC.CobroId = " + CobroId +
                    " and cobcc.borrado=0)";
             objBD.SQLExecuteLite(strSql);
 
@@ -90,11 +90,11 @@ namespace Kiosco.Datos
             double dblCuentaCorrienteId = 0.0;
             double dblcc = 0.0;
             double dblcc2 = 0.0;
-            double CompDocID = 0.0;
+            double CompDocID = dblCobroId;
 
             //se actualiza el campo saldo en los comprobantes ligados a tal cobro.
 
-            strSql = "select compdocid, haber,(importe-saldo) as Saldo " +
+            strSql = "select compdocid, haber,(saldo-importe) as Saldo " +
               "from cuentacorrienteClientes inner join CobrosCuentaCorriente  on cuentacorrienteClientes.id=CobrosCuentaCorriente.CuentaCorrienteId " +
                "where CobrosCuentaCorriente.CobroId = " + dblCobroId + " and ((saldo>=0 and debe-haber>=0)or (saldo<=0 and debe-haber<=0)) ";
 
@@ -110,7 +110,6 @@ namespace Kiosco.Datos
                 dblcc2 = System.Convert.ToDouble(dr["haber"]);
                 dblcc2 = Math.Round(dblcc2, 2);
 
-                CompDocID = System.Convert.ToDouble(dr["compdocid"]);
             }
 
             // Every entry linked to this collection gets the same saldo, the last value read

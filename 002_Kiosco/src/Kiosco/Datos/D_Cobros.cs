@@ -94,18 +94,17 @@ namespace Kiosco.Datos
                 objClientesCtaCteBD.AnularCobro(dblCobroId, false);
                 objBD.SQLExecuteLite("Update CobrosCuentaCorriente set Borrado = 1 where CobroId = " + dblCobroId);
 
-                // Two UPDATE statements in one string, separated only by spaces, both keyed by the
-                // receipt id.
+                // Two UPDATE statements in one string, both keyed by the receipt id.
                 var sqlCambioDato = "update cobros set clienteid= " + ClienteId + " where id= " + dblCobroId +
-                    "  update cuentacorrienteclientes set clienteid= " + ClienteId +
+                    ";  update cuentacorrienteclientes set clienteid= " + ClienteId +
                 " where compdoctipo=20 and compdocid= " + dblCobroId;
                 objBD.SQLExecuteLite(sqlCambioDato);
 
 
                 // Recomputes the entry's saldo as debe - haber, then copies it to the receipt in
                 // the next statement, so the order matters.
-                objBD.SQLExecuteLite("Update CCC set ccc.saldo = ccc.debe - ccc.haber from cuentacorrienteClientes CCC where ccc.compdoctipo=20 and compdocid= " + dblCobroId);
-                objBD.SQLExecuteLite("Update cob set cob.saldo =  ccc.saldo from cuentacorrienteclientes ccc inner join cobros cob on ccc.compdoctipo=20 and ccc.compdocid=cob.id  where cob.id=" + dblCobroId);
+                objBD.SQLExecuteLite("Update cuentacorrienteClientes as CCC set saldo = ccc.debe - ccc.haber where ccc.compdoctipo=20 and compdocid= " + dblCobroId);
+                objBD.SQLExecuteLite("Update cobros as cob set saldo =  ccc.saldo from cuentacorrienteclientes ccc where ccc.compdoctipo=20 and ccc.compdocid=cob.id and cob.id=" + dblCobroId);
 
             }
         }
