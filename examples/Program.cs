@@ -16,7 +16,12 @@ namespace Kiosco.Example
     {
         static void Main(string[] args)
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-AR");
+            // Mono's es-AR writes d/M/yyyy and a 12-hour clock; the code cuts dates as a Windows
+            // es-AR machine writes them ('01/12/2026 0:00:00').
+            var cultura = (CultureInfo)new CultureInfo("es-AR").Clone();
+            cultura.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+            cultura.DateTimeFormat.LongTimePattern = "H:mm:ss";
+            Thread.CurrentThread.CurrentCulture = cultura;
             string carpeta = AppDomain.CurrentDomain.BaseDirectory;
             string esquema = File.ReadAllText(Path.Combine(carpeta, "schema.sql"));
             var bd = new D_Manager();

@@ -26,7 +26,11 @@ namespace Kiosco.Tests
 
         public void Reset()
         {
-            var cultura = new CultureInfo("es-AR");
+            // Mono's es-AR writes d/M/yyyy and a 12-hour clock; the code cuts dates as a Windows
+            // es-AR machine writes them ('01/12/2026 0:00:00').
+            var cultura = (CultureInfo)new CultureInfo("es-AR").Clone();
+            cultura.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+            cultura.DateTimeFormat.LongTimePattern = "H:mm:ss";
             CultureInfo.DefaultThreadCurrentCulture = cultura;
             Thread.CurrentThread.CurrentCulture = cultura;
             foreach (var archivo in new[] { Principal, Segunda, Principal + "-journal", Segunda + "-journal" })

@@ -23,8 +23,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = conn;
-                    cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.CommandText = "EspecialidadesGET";
+                    cmd.CommandText = "SELECT * FROM Especialidades";
 
                     E_Especialidades objLista = new E_Especialidades();
                     //que datareader usa ej dataReader generales
@@ -33,6 +32,8 @@ namespace Kiosco.Datos
                         while (reader.Read())
                         {
                             E_Especialidad newItem = new E_Especialidad();
+                            newItem.Nombre = Convert.ToString(reader["Nombre"]);
+                            newItem.Id = Convert.ToInt32(reader["Id"]);
                             //Si le agregamos new travajamos en instancia
                             objLista.Add(newItem);
                         }

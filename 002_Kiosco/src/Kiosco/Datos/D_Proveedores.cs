@@ -14,8 +14,8 @@ namespace Kiosco.Datos
     {
         private D_GeneralBD.TipoProveedorDatos mOperacion = D_GeneralBD.TipoProveedorDatos.Lite;
         /// <summary>
-        /// Runs ProveedoresGET and adds one E_Proveedor per returned row. No columns are read into
-        /// the objects. With no rows, the result is an empty collection rather than null.
+        /// Reads every row of Proveedores and fills each E_Proveedor as GetFirst does. With no rows,
+        /// the result is an empty collection rather than null.
         /// </summary>
         public E_Proveedores GetAll()
         {
@@ -25,14 +25,23 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = scn;
-                    cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.CommandText = "ProveedoresGET";
+                    cmd.CommandText = "SELECT * FROM Proveedores";
                     E_Proveedores items = new E_Proveedores();
                     using (var rd = cmd.ExecuteReader())
                     {
                         while (rd.Read())
                         {
                             E_Proveedor item = new E_Proveedor();
+                            item.Nombre = Convert.ToString(rd["Nombre"]);
+                            item.Id = Convert.ToInt32(rd["Id"]);
+                            item.Cuit = Convert.ToString(rd["Cuit"]);
+                            item.Domicilio = Convert.ToString(rd["Direccion"]);
+                            item.Email = Convert.ToString(rd["Email"]);
+                            item.NombreComercial = Convert.ToString(rd["NombreComercial"]);
+                            item.Observaciones = Convert.ToString(rd["Observaciones"]);
+                            item.RazonSocial = Convert.ToString(rd["RazonSocial"]);
+                            item.Telefono = Convert.ToString(rd["Telefono"]);
+                            item.CondicionIva = Convert.ToInt32(rd["CondicionIva"]);
                             items.Add(item);
                         }
                         return items;

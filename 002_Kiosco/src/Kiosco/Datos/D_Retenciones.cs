@@ -14,8 +14,7 @@ namespace Kiosco.Datos
     {
         private D_GeneralBD.TipoProveedorDatos mOperacion = D_GeneralBD.TipoProveedorDatos.Lite;
         /// <summary>
-        /// The query carries "limit 1", so this returns at most one item, or an empty collection
-        /// when the table has no rows.
+        /// Returns every row, or an empty collection when the table has no rows.
         /// </summary>
         public E_Retenciones GetAll()
         {
@@ -25,7 +24,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = scn;
-                    cmd.CommandText = "SELECT  * FROM Retenciones limit 1";
+                    cmd.CommandText = "SELECT  * FROM Retenciones";
                     E_Retenciones items = new E_Retenciones();
                     using (var rd = cmd.ExecuteReader())
                     {

@@ -14,7 +14,7 @@ namespace Kiosco.Datos
         private D_GeneralBD.TipoProveedorDatos mOperacion = D_GeneralBD.TipoProveedorDatos.SQL;
 
         /// <summary>
-        /// Runs RubrosGET and creates one E_Rubro per row without copying any column. No rows gives
+        /// Reads every row of Rubros and fills each E_Rubro as GetFirst does. No rows gives
         /// an empty collection.
         /// </summary>
         public E_Rubros GetAll()
@@ -25,14 +25,15 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = scn;
-                    cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.CommandText = "RubrosGET";
+                    cmd.CommandText = "SELECT * FROM Rubros";
                     E_Rubros items = new E_Rubros();
                     using (var rd = cmd.ExecuteReader())
                     {
                         while (rd.Read())
                         {
                             E_Rubro item = new E_Rubro();
+                            item.Nombre = Convert.ToString(rd["Nombre"]);
+                            item.Id = Convert.ToInt32(rd["Id"]);
                             items.Add(item);
                         }
                         return items;

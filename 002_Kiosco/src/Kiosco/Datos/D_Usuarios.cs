@@ -67,8 +67,7 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// Runs UsuariosGET as a stored procedure. Each row adds an E_Usuario with no fields set,
-        /// so only the number of items reflects the data.
+        /// Reads every row of Usuarios and fills each E_Usuario as GetFirst does.
         /// </summary>
         public E_Usuarios GetAll()
         {
@@ -78,14 +77,17 @@ namespace Kiosco.Datos
                 using (var cmd = new SQLiteCommand())
                 {
                     cmd.Connection = con;
-                    cmd.CommandType = System.Data.CommandType.StoredProcedure;
-                    cmd.CommandText = "UsuariosGET";
+                    cmd.CommandText = "SELECT * FROM Usuarios";
                     E_Usuarios lst = new E_Usuarios();
                     using (SQLiteDataReader r = cmd.ExecuteReader())
                     {
                         while (r.Read())
                         {
                             E_Usuario item = new E_Usuario();
+                            item.Nombre = Convert.ToString(r["Nombre"]);
+                            item.Id = Convert.ToString(r["Id"]);
+                            item.Usuario = Convert.ToString(r["Usuario"]);
+                            item.Contraseña = Convert.ToString(r["password"]);
 
                             lst.Add(item);
                         }

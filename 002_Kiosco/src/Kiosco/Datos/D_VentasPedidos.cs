@@ -45,19 +45,12 @@ namespace Kiosco.Datos
                     cmd.Connection = cnn;
                     strSQL = @"Insert Into VentasPedidos (Numero,FechaComprobante,EnProceso) 
                     Values(@Numero,@FechaComprobante,1);
-                    SET @ID=SCOPE_IDENTITY()";
+                    select last_insert_rowid()";
                     cmd.CommandText = strSQL;
                     cmd.Parameters.AddWithValue("@Numero", -1);
                     cmd.Parameters.AddWithValue("@FechaComprobante", DateTime.Now);
 
-                    // The output parameter is meant to receive the new row id, which is then cast
-                    // straight to int.
-                    SQLiteParameter retval = new SQLiteParameter("@ID", 15);
-                    retval.Size = 4;
-                    retval.Direction = System.Data.ParameterDirection.Output;
-                    cmd.Parameters.Add(retval);
-                    cmd.ExecuteNonQuery();
-                    int id = (int)retval.Value;
+                    int id = Convert.ToInt32(cmd.ExecuteScalar());
                     return id;
 
                 }
@@ -133,6 +126,7 @@ namespace Kiosco.Datos
                     cmd.Parameters.AddWithValue("@UsuarioId", item.UsuarioId);
 
                     cmd.Parameters.AddWithValue("@Cae", item.Cae);
+                    cmd.Parameters.AddWithValue("@PagadorId", item.ClienteId);
                     cmd.Parameters.AddWithValue("@Id", item.Id);
 
                     cmd.ExecuteNonQuery();

@@ -28,10 +28,10 @@ namespace Kiosco.Negocios
             }
 
 
-            // Both bounds are written with the current culture's date format, so the comparison
-            // matches only if stored dates use the same text format.
-            sql = "Select * from ComprasIva where Fecha >='" + dtP +
-                   "' and Fecha < '" + dtPP + "'  order by fecha, proveedorid";
+            // Both bounds are written as 'yyyy-MM-dd 00:00:00', the text Generar stores and
+            // compares.
+            sql = "Select * from ComprasIva where Fecha >='" + dtP.ToString("yyyy-MM-dd' 00:00:00'") +
+                   "' and Fecha < '" + dtPP.ToString("yyyy-MM-dd' 00:00:00'") + "'  order by fecha, proveedorid";
          
             return objBD.GetDTLite(sql);
             
@@ -44,8 +44,8 @@ namespace Kiosco.Negocios
             dtP = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
             DateTime dtPP = dtP.AddMonths(1);
 
-            sql = "Select count(*) from ComprasIva where Fecha >='" + dtP +
-                   "' and Fecha < '" + dtPP + "'";
+            sql = "Select count(*) from ComprasIva where Fecha >='" + dtP.ToString("yyyy-MM-dd' 00:00:00'") +
+                   "' and Fecha < '" + dtPP.ToString("yyyy-MM-dd' 00:00:00'") + "'";
 
              // The count arrives as one row with one column; an empty result is treated as no
              // period.
@@ -74,7 +74,7 @@ namespace Kiosco.Negocios
             dtPP = dtP.AddMonths(1);
             
             // Dates are rebuilt as yyyy-MM-dd 00:00:00 literals so that text comparison against
-            // stored dates orders correctly, unlike the culture format used in GetPeriodo.
+            // stored dates orders correctly, as GetPeriodo and ExistePeriodo compare them.
             string[] tp = dtP.ToString("dd/MM/yyyy").Split('/');
             string[] tpp = dtPP.ToString("dd/MM/yyyy").Split('/');
             tdes = "'"+tp[2]+"-"+tp[1]+"-"+tp[0]+" 00:00:00'";

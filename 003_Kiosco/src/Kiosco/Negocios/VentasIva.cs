@@ -37,7 +37,7 @@ namespace Kiosco.Negocios
                 }
                 //Desde - Hasta
                
-                sql = "Select * from VentasIva where Fecha >='" + FechaD + "' and Fecha < '" + FechaH + "'  order by fecha, clienteid";
+                sql = "Select * from VentasIva where Fecha >='" + FechaD.ToString("yyyy-MM-dd' 00:00:00'") + "' and Fecha < '" + FechaH.ToString("yyyy-MM-dd' 00:00:00'") + "'  order by fecha, clienteid";
             
                 return objBD.GetDTLite(sql);
             
@@ -49,7 +49,7 @@ namespace Kiosco.Negocios
             DateTime FechaD = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
             DateTime FechaH = FechaD.AddMonths(1);
 
-            sql = "Select count(*) from VentasIva where Fecha >='" + FechaD + "' and Fecha < '" + FechaH + "'";
+            sql = "Select count(*) from VentasIva where Fecha >='" + FechaD.ToString("yyyy-MM-dd' 00:00:00'") + "' and Fecha < '" + FechaH.ToString("yyyy-MM-dd' 00:00:00'") + "'";
         
 
             DataRow[] dt = objBD.GetDTLite(sql).Select();

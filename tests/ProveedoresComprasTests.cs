@@ -1,0 +1,172 @@
+using System;
+using System.Data;
+using System.Linq;
+using Kiosco.Datos;
+using Kiosco.Negocios;
+using Xunit;
+
+namespace Kiosco.Tests
+{
+    [Collection("bd")]
+    public class ProveedoresComprasTests
+    {
+        readonly D_Manager bd = new D_Manager();
+        readonly D_Compras compras = new D_Compras();
+
+        public ProveedoresComprasTests(BaseDatos baseDatos)
+        {
+            baseDatos.Reset();
+        }
+
+        object Valor(string sql)
+        {
+            return bd.GetDTLite(sql).Rows[0][0];
+        }
+
+        static string[] Columna(DataTable tabla, string columna)
+        {
+            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[columna])).ToArray();
+        }
+
+        /// <summary>A purchase header written as a screen does: draft, then filled.</summary>
+        int Compra(int numero, DateTime fecha, int proveedor, double total)
+        {
+            int id = compras.InsertarCabecera();
+            compras.GrabarCabecera(new E_Compra { Id = id, Numero = numero, FechaComprobante = fecha, ProveedorId = proveedor, Total = total, Descripcion = "Mercaderia" });
+            return id;
+        }
+
+        [Fact]
+        public void ProveedoresSeAgreganLeenCambianYBorran()
+        {
+            var proveedores = new N_Proveedores();
+            Assert.Equal(0, proveedores.setProveedorId());
+            proveedores.Add(new E_Proveedor { Nombre = "Distribuidora Sur", Cuit = "30-1", Domicilio = "Mitre 5", CondicionIva = 1 });
+            proveedores.Add(new E_Proveedor { Nombre = "Mayorista Norte", Cuit = "30-2" });
+            Assert.Equal(new[] { "Distribuidora Sur", "Mayorista Norte" }, proveedores.GetAll().Select(p => p.Nombre));
+            Assert.Equal("Mitre 5", proveedores.GetAll()[0].Domicilio);
+            Assert.Equal(2, proveedores.setProveedorId());
+
+            var primero = Assert.Single(proveedores.GetFirst());
+            Assert.Equal(new object[] { "30-1", "Mitre 5", 1 }, new object[] { primero.Cuit, primero.Domicilio, primero.CondicionIva });
+            primero.Nombre = "Distribuidora del Sur";
+            primero.Domicilio = "Mitre 50";
+            proveedores.Update(primero);
+            var leido = Assert.Single(proveedores.GetOne(primero.Id));
+            Assert.Equal(new object[] { "Distribuidora del Sur", "Mitre 50" }, new object[] { leido.Nombre, leido.Domicilio });
+            proveedores.Delete(2);
+            Assert.Single(proveedores.GetAll());
+            Assert.Equal(1, proveedores.setProveedorId());
+        }
+
+        [Fact]
+        public void CompraConSusRenglones()
+        {
+            bd.SQLExecuteLite("insert into Empresa (id, comprasnumeracion) values (1, 41)");
+            int compra = Compra(15, new DateTime(2026, 12, 5), 3, 1210);
+            int borrador = compras.InsertarCabecera();
+            Assert.Equal(new object[] { -1L, 1L }, bd.GetDTLite("select Numero, EnProceso from Compras where Id=" + borrador).Rows[0].ItemArray);
+            Assert.Equal(new object[] { 15L, 1210.0, 3L, "Mercaderia" }, bd.GetDTLite("select Numero, Total, ProveedorId, Descripcion from Compras where Id=" + compra).Rows[0].ItemArray);
+            Assert.Equal(41m, Assert.Single(compras.GetMax()).Numero);
+
+            compras.EliminarCabecera();
+            Assert.Equal(1L, Valor("select count(*) from Compras"));
+
+            var renglones = new N_ComprasRenglones();
+            renglones.InsertarDetalle(new E_ComprasRenglon { CompraId = compra, ArticuloId = 8, Cantidad = 12, Precio = 100, Costo = 80, Iva = 21 });
+            renglones.InsertarDetalle(new E_ComprasRenglon { CompraId = compra, ArticuloId = 9, Cantidad = 1, Precio = 10 });
+            Assert.Equal(new object[] { 8L, 12.0, 100.0, 80.0 }, bd.GetDTLite("select ArticuloId, Cantidad, Precio, Costo from ComprasRenglones order by Id").Rows[0].ItemArray);
+            Assert.Equal(new object[] { 8L, 100L, 12.0, 0L }, bd.GetDTLite("select ArticuloId, OperacionId, Cantidad, UsuarioId from ArticulosMovimientos order by Id").Rows[0].ItemArray);
+            renglones.EliminarDetalle(new E_ComprasRenglon { CompraId = compra });
+            Assert.Equal(0L, Valor("select count(*) from ComprasRenglones"));
+            Assert.Equal(2L, Valor("select count(*) from ArticulosMovimientos"));
+
+            compras.EliminarCompra(new E_Compra { Id = compra });
+            int gasto = Compra(16, DateTime.Today, 3, 50);
+            compras.DeleteGastos(new E_Compra { Id = gasto });
+            Assert.Equal(0L, Valor("select count(*) from Compras"));
+        }
+
+        [Fact]
+        public void CuentaCorrienteDeProveedores()
+        {
+            var cuenta = new N_CuentaCorrienteProveedores();
+            cuenta.Registrar(3, DateTime.Today, DateTime.Today.AddDays(30), 1, 500, 800, 0, 800);
+            cuenta.Registrar(3, DateTime.Today, DateTime.Today.AddDays(30), 1, 500, 1000, 0, 1000);
+            cuenta.Registrar(3, DateTime.Today, DateTime.Today, 7, 501, 0, 100, -100);
+            Assert.Equal(new object[] { 3L, 1000.0, 1000.0 }, bd.GetDTLite("select ProveedorId, Debe, Saldo from CuentaCorrienteProveedores").Rows.Cast<DataRow>().Single().ItemArray);
+
+            // GetDeudas reads the customers' account, joined with Ventas.
+            new N_CuentaCorrienteClientes().Registrar(4, DateTime.Today, DateTime.Today, 1, 60, 300, 0, 300);
+            bd.SQLExecuteLite("insert into Ventas (Id, Numero, MontoExento) values (60, 77, 5); insert into ComprobantesDocumentos values (1, 'Factura', 'FC')");
+            var deudas = cuenta.GetDeudas(4);
+            Assert.Equal(new object[] { "FC", 77L, 300.0, 5.0 }, new[] { deudas.Rows[0]["Comprobante"], deudas.Rows[0]["Numero"], deudas.Rows[0]["Saldo"], deudas.Rows[0]["MontoExento"] });
+            Assert.Empty(cuenta.GetDeudas(3).Rows);
+        }
+
+        [Fact]
+        public void RetencionesSeAgreganLeenCambianYBorran()
+        {
+            var retenciones = new D_Retenciones();
+            retenciones.Add(new E_Retencion { RetencionTipoId = 1, Comprobante = 10, ComprobanteID = 4, Fecha = new DateTime(2026, 12, 1), Monto = 35.5 });
+            retenciones.Add(new E_Retencion { RetencionTipoId = 2, Comprobante = 11, Fecha = new DateTime(2026, 12, 2), Monto = 12 });
+            Assert.Equal(new[] { 35.5, 12.0 }, retenciones.GetAll().Select(r => r.Monto));
+            var primera = Assert.Single(retenciones.GetFirst());
+            Assert.Equal(new object[] { 1, 10L, 4L, new DateTime(2026, 12, 1) }, new object[] { primera.RetencionTipoId, primera.Comprobante, primera.ComprobanteID, primera.Fecha });
+
+            primera.Monto = 40;
+            primera.Localidad = "Rosario";
+            retenciones.Update(primera);
+            var leida = Assert.Single(retenciones.GetOne(primera.Id));
+            Assert.Equal(new object[] { 40.0, "Rosario" }, new object[] { leida.Monto, leida.Localidad });
+            retenciones.Delete((int)primera.Id);
+            Assert.Empty(retenciones.GetOne(primera.Id));
+            Assert.Single(retenciones.GetAll());
+        }
+
+        [Fact]
+        public void LibroIvaCompras()
+        {
+            bd.SQLExecuteLite("insert into Proveedores (Id, Nombre, Cuit) values (3, 'Sur', '30-1'); insert into ComprobantesDocumentos values (1, 'Factura A', 'FA'), (3, 'Remito', 'R')");
+            Compra(1, new DateTime(2026, 12, 5), 3, 121);
+            Compra(2, new DateTime(2026, 12, 20), 3, 242);
+            Compra(3, new DateTime(2026, 12, 10), 3, 50);
+            Compra(4, new DateTime(2026, 11, 30), 3, 10);
+            bd.SQLExecuteLite("update Compras set ComprobanteTipo=1, MontoGravado=Total/1.21, MontoIvaInscripto=Total-Total/1.21; update Compras set ComprobanteTipo=3 where Numero=3");
+            var libro = new ComprasIva();
+            var diciembre = new DateTime(2026, 12, 15);
+
+            Assert.False(libro.ExistePeriodo(diciembre));
+            libro.Generar(diciembre);
+            libro.Generar(diciembre);
+            Assert.True(libro.ExistePeriodo(diciembre));
+            Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
+            var mes = libro.GetPeriodo(diciembre, true, 0);
+            Assert.Equal(new[] { "1", "2" }, Columna(mes, "num_cpbte"));
+            Assert.Equal(new object[] { "Factura A", "30-1", 100.0, 121.0 }, new[] { mes.Rows[0]["cpbte"], mes.Rows[0]["cuit"], Math.Round((double)mes.Rows[0]["neto"], 2), mes.Rows[0]["total"] });
+
+            libro.Generar(new DateTime(2026, 11, 1));
+            Assert.Equal(new[] { "4", "1", "2" }, Columna(libro.GetPeriodo(diciembre, false, 0), "num_cpbte"));
+        }
+
+        [Fact]
+        public void LibroIvaVentas()
+        {
+            bd.SQLExecuteLite(@"insert into Clientes (Id, Nombre, Cuit) values (7, 'Pepe', '20-7'); insert into ComprobantesDocumentos values (1, 'Factura B', 'FB'), (3, 'Remito', 'R');
+                insert into VentasPedidos (Numero, FechaComprobante, ComprobanteTipo, ClienteId, MontoGravado, MontoIvaInscripto, Total) values
+                (10, '2026-12-05 10:00:00', 1, 7, 100, 21, 121), (11, '2026-12-06 11:00:00', 1, 7, 200, 42, 242),
+                (12, '2026-12-07 12:00:00', 3, 7, 50, 0, 50), (13, '2026-11-07 12:00:00', 1, 7, 10, 0, 10)");
+            var libro = new VentasIva();
+            var diciembre = new DateTime(2026, 12, 15);
+
+            libro.Generar(diciembre);
+            Assert.True(libro.ExistePeriodo(diciembre));
+            Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
+            var mes = libro.GetPeriodo(diciembre, true, 0);
+            Assert.Equal(new[] { "10", "11" }, Columna(mes, "num_cpbte"));
+            Assert.Equal(new object[] { "Factura B", 7L, "20-7", 21.0, 242.0 }, new[] { mes.Rows[0]["tipo"], mes.Rows[1]["clienteid"], mes.Rows[1]["cuit"], mes.Rows[0]["iva"], mes.Rows[1]["total"] });
+            libro.Generar(new DateTime(2026, 11, 1));
+            Assert.Equal(3, libro.GetPeriodo(diciembre, false, 0).Rows.Count);
+        }
+    }
+}
