@@ -61,7 +61,7 @@ namespace Kiosco.Tests
             var clientes = new N_CLientes();
             clientes.Add(new E_Cliente { Nombre = "Almacen Don Pepe", Cuit = "20-1", Direccion = "San Martin 10", ListaPrecioId = 2, CondicionIva = 1, Vendedor = 4 });
             var cliente = Assert.Single(clientes.GetFirst());
-            Assert.Equal(new object[] { "Almacen Don Pepe", "San Martin 10", 2, 1 }, new object[] { cliente.Nombre, cliente.Direccion, cliente.ListaPrecioId, cliente.CondicionIva });
+            Assert.Equal(new object[] { "Almacen Don Pepe", "San Martin 10", 2, 1, 4 }, new object[] { cliente.Nombre, cliente.Direccion, cliente.ListaPrecioId, cliente.CondicionIva, cliente.Vendedor });
             Assert.Equal(4, clientes.GetOne(Convert.ToDecimal(cliente.Id))[0].Vendedor);
 
             cliente.Nombre = "Don Pepe";

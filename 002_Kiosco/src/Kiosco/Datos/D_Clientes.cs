@@ -62,11 +62,11 @@ namespace Kiosco.Datos
                             objCliente.Fax = Convert.ToString(dr["Fax"]);
 
                             objCliente.TipoDeNegocio = Convert.ToInt32(dr["TipoDeNegocio"]);
-                            objCliente.Vendedor = Convert.ToInt32(dr["Vendedor"]);
+                            objCliente.Vendedor = Convert.ToInt32(dr["VendedorId"]);
                             objCliente.Cobrador = Convert.ToInt32(dr["Cobrador"]);
                             objCliente.Sector = Convert.ToInt32(dr["Sector"]);
                             objCliente.ClienteRestringido = Convert.ToInt32(dr["ClienteRestringido"]);
-                            objCliente.FormaDePago = Convert.ToInt32(dr["FormaDePago"]);
+                            objCliente.FormaDePago = Convert.ToInt32(dr["FormaPago"]);
                             objCliente.PlazoDeCancelacion = Convert.ToInt32(dr["PlazoDeCancelacion"]);
 
                             objCliente.Observaciones = Convert.ToString(dr["Observaciones"]);

@@ -36,7 +36,7 @@ namespace Kiosco.Datos
                             item.Nombre = Convert.ToString(rd["Nombre"]);
                             item.Id = Convert.ToInt32(rd["Id"]);
                             item.Cuit = Convert.ToString(rd["Cuit"]);
-                            item.Domicilio = Convert.ToString(rd["Domicilio"]);
+                            item.Domicilio = Convert.ToString(rd["Direccion"]);
                             item.Email = Convert.ToString(rd["Email"]);
                             item.NombreComercial = Convert.ToString(rd["NombreComercial"]);
                             item.Observaciones = Convert.ToString(rd["Observaciones"]);
@@ -46,9 +46,8 @@ namespace Kiosco.Datos
                             item.Activo = Convert.ToBoolean(rd["Activo"]);
                             item.DatosBancarios = Convert.ToString(rd["DatosBancarios"]);
                             item.Matricula = Convert.ToString(rd["Matricula"]);
-                            // Convert.ToInt32 on DBNull returns 0, so a null id is read as 0.
-                            item.EspecialidadId = Convert.ToInt32(rd["mEspecialidadId"]);
-                            item.TipoEmpleadoId = Convert.ToInt32(rd["mTipoEmpleadoId"]);
+                            item.EspecialidadId = Convert.ToInt32(rd["EspecialidadId"]);
+                            item.TipoEmpleadoId = Convert.ToInt32(rd["TipoEmpleadoId"]);
 
                             lista.Add(item);
                         }

@@ -195,7 +195,7 @@ namespace Kiosco.Datos
                 dl = null;
                 D_Manager D_Manager = new D_Manager();
                 // The id is concatenated into the SQL text here rather than passed as a parameter.
-                strSQL = "Delete from  ventas where id=" + item.Id;
+                strSQL = "Delete from  ventaspedidos where id=" + item.Id;
                 D_Manager.SQLExecuteLite(strSQL);
                 return strErr;
             }

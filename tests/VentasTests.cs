@@ -1,0 +1,190 @@
+using System;
+using System.Data;
+using System.Linq;
+using Kiosco.Datos;
+using Kiosco.Negocios;
+using Xunit;
+
+namespace Kiosco.Tests
+{
+    [Collection("bd")]
+    public class VentasTests
+    {
+        readonly D_Manager bd = new D_Manager();
+
+        public VentasTests(BaseDatos baseDatos)
+        {
+            baseDatos.Reset();
+        }
+
+        object Valor(string sql)
+        {
+            return bd.GetDTLite(sql).Rows[0][0];
+        }
+
+        int Stock()
+        {
+            return new D_Articulos().GetOne(1, 0)[0].Stock;
+        }
+
+        [Fact]
+        public void VentaConSusRenglones()
+        {
+            bd.SQLExecuteLite("insert into Empresa (id, ventasnumeracion) values (1, 120); insert into Articulos (Nombre, Stock) values ('Yerba', 10)");
+            var ventas = new D_Ventas();
+            var renglones = new D_VentasRenglones();
+            int venta = ventas.InsertarCabecera();
+            Assert.Equal(new object[] { -1L, 1L }, bd.GetDTLite("select Numero, EnProceso from Ventas where Id=" + venta).Rows[0].ItemArray);
+            renglones.InsertarDetalle(new E_VentasRenglon { VentaId = venta, ArticuloId = 1, Cantidad = 3, Precio = 100 });
+            ventas.GrabarCabecera(new E_Venta { Id = venta, Numero = 121, Total = 300, EnProceso = false, UsuarioId = 2 });
+            Assert.Equal(new object[] { 121L, 0L, 300.0, 2L }, bd.GetDTLite("select Numero, EnProceso, Total, UsuarioId from Ventas where Id=" + venta).Rows[0].ItemArray);
+            Assert.Equal(120m, Assert.Single(ventas.GetMax()).Numero);
+            new D_Articulos().ActualizarStock(venta, "-", "V", false, 0);
+            Assert.Equal(7, Stock());
+
+            ventas.InsertarCabecera();
+            ventas.EliminarCabecera();
+            Assert.Equal(1L, Valor("select count(*) from Ventas"));
+
+            // A payment registered under the sale's id blocks the delete.
+            new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 20, venta, 0, 300, 0);
+            Assert.Equal("Anule primero el Cobro!", ventas.Delete(new E_Venta { Id = venta }));
+            bd.SQLExecuteLite("update CuentaCorrienteClientes set Borrado=1");
+            Assert.Equal("", ventas.Delete(new E_Venta { Id = venta }));
+            Assert.Equal(10, Stock());
+            Assert.Equal(0L, Valor("select count(*) from Ventas"));
+            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+
+            renglones.InsertarDetalle(new E_VentasRenglon { VentaId = 9, ArticuloId = 1, Cantidad = 1 });
+            renglones.EliminarDetalle(9);
+            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+        }
+
+        [Fact]
+        public void PedidoConSusRenglones()
+        {
+            bd.SQLExecuteLite("insert into Empresa (id, ventaspedidosnumeracion) values (1, 300)");
+            var pedidos = new D_VentasPedidos();
+            var renglones = new D_VentasPedidosRenglones();
+            int pedido = pedidos.InsertarCabecera();
+            Assert.Equal(new object[] { -1L, 1L }, bd.GetDTLite("select Numero, EnProceso from VentasPedidos where Id=" + pedido).Rows[0].ItemArray);
+            Assert.Equal(pedido + 1, pedidos.InsertarCabecera());
+            renglones.InsertarDetalle(new E_VentasRenglon { VentaId = pedido, ArticuloId = 1, Cantidad = 2, Precio = 50 });
+            pedidos.GrabarCabecera(new E_VentaPedido { Id = pedido, Numero = 301, Total = 100, ClienteId = 7, UsuarioId = 2, Cae = "123" });
+            Assert.Equal(new object[] { 301L, 100.0, 7L, 2L, "123" }, bd.GetDTLite("select Numero, Total, PagadorId, UsuarioId, Cae from VentasPedidos where Id=" + pedido).Rows[0].ItemArray);
+            Assert.Equal(300m, Assert.Single(pedidos.GetMax()).Numero);
+
+            pedidos.EliminarCabecera();
+            Assert.Equal(1L, Valor("select count(*) from VentasPedidos"));
+            Assert.Equal("", pedidos.Delete(new E_VentaPedido { Id = pedido }));
+            Assert.Equal(0L, Valor("select count(*) from VentasPedidos"));
+            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+        }
+
+        [Fact]
+        public void EmpresaSeAgregaCambiaValidaYSeReinicia()
+        {
+            var empresas = new D_Empresas();
+            empresas.Add(new E_Empresa { Fantasia = "Kiosco Centro", Cuit = "30-9", RazonSocial = "Centro SRL", FechaAlta = new DateTime(2020, 3, 1), CondicionIva = 1, TipoMenu = 2 });
+            var empresa = Assert.Single(empresas.GetFirst());
+            Assert.Equal(new object[] { "Kiosco Centro", "30-9", new DateTime(2020, 3, 1), 2 }, new object[] { empresa.Fantasia, empresa.Cuit, empresa.FechaAlta, empresa.TipoMenu });
+
+            empresa.Fantasia = "Kiosco Norte";
+            empresa.Pass = "clave";
+            empresa.FA = 15;
+            empresa.Dto2 = 12.5;
+            empresas.Update(empresa);
+            var leida = Assert.Single(empresas.GetOne(1));
+            Assert.Equal(new object[] { "Kiosco Norte", "clave", 15L, 12.5 }, new object[] { leida.Fantasia, leida.Pass, leida.FA, leida.Dto2 });
+
+            bd.SQLExecuteLite("insert into Cliente (RazonSocial, CodigoParticular, Cuit) values ('Centro SRL', '30-9', 'clave'), ('Otra', '30-9', 'otra')");
+            Assert.Equal(1, empresas.Validar(leida));
+            Assert.Equal(0, empresas.Validar(new E_Empresa { Cuit = "30-9", Pass = "mal" }));
+
+            empresas.Delete(1);
+            Assert.Empty(empresas.GetFirst());
+        }
+
+        [Fact]
+        public void UsuariosVerificanAccesoYSeMantienen()
+        {
+            var usuarios = new D_Usuarios();
+            usuarios.Add(new E_Usuario { Nombre = "Ana Perez", Usuario = "ana", Contraseña = "secreta" });
+            usuarios.Add(new E_Usuario { Nombre = "Beto", Usuario = "beto", Contraseña = "b" });
+            Assert.Equal(2, usuarios.VerificarAcceso("beto", "b"));
+            Assert.Equal(0, usuarios.VerificarAcceso("beto", "secreta"));
+            Assert.Equal(new[] { "ana", "beto" }, usuarios.GetAll().Select(u => u.Usuario));
+
+            var ana = Assert.Single(usuarios.GetFirst());
+            ana.Contraseña = "nueva";
+            usuarios.Update(ana);
+            Assert.Equal("nueva", Assert.Single(usuarios.GetOne(1)).Contraseña);
+            Assert.Equal(1, usuarios.VerificarAcceso("ana", "nueva"));
+            usuarios.Delete(1);
+            Assert.Equal(0, usuarios.VerificarAcceso("ana", "nueva"));
+            Assert.Single(usuarios.GetAll());
+        }
+
+        [Fact]
+        public void PersonalSeAgregaLeeCambiaYBorra()
+        {
+            var personal = new N_Personal();
+            Assert.Equal(0, personal.setPersonalId());
+            personal.Add(new E_Personal { Nombre = "Carla", Cuit = "27-1", Domicilio = "Belgrano 3", Matricula = "M-1", EspecialidadId = 4, TipoEmpleadoId = 2, Activo = true });
+            var carla = Assert.Single(personal.GetFirst());
+            Assert.Equal(new object[] { "Belgrano 3", "M-1", 4, 2, true }, new object[] { carla.Domicilio, carla.Matricula, carla.EspecialidadId, carla.TipoEmpleadoId, carla.Activo });
+            Assert.Equal(1, personal.setPersonalId());
+
+            carla.Domicilio = "Belgrano 30";
+            carla.Activo = false;
+            personal.Update(carla);
+            var leida = Assert.Single(personal.GetOne(carla.Id));
+            Assert.Equal(new object[] { "Belgrano 30", false }, new object[] { leida.Domicilio, leida.Activo });
+            personal.Delete((int)carla.Id);
+            Assert.Empty(personal.GetFirst());
+        }
+
+        [Fact]
+        public void EspecialidadesRubrosYTiposDeIva()
+        {
+            var especialidades = new N_Especialidades();
+            especialidades.Add(new E_Especialidad { Nombre = "Cajero" });
+            especialidades.Add(new E_Especialidad { Nombre = "Repositor" });
+            Assert.Equal(new[] { "Cajero", "Repositor" }, especialidades.GetAll().Select(e => e.Nombre));
+            var cajero = Assert.Single(especialidades.GetFirst());
+            cajero.Nombre = "Cajera";
+            especialidades.Update(cajero);
+            Assert.Equal("Cajera", Assert.Single(especialidades.GetOne(cajero.Id)).Nombre);
+            especialidades.Delete((int)cajero.Id);
+            Assert.Equal("Repositor", Assert.Single(especialidades.GetAll()).Nombre);
+
+            var rubros = new D_Rubros();
+            rubros.Add(new E_Rubro { Nombre = "Bebidas" });
+            rubros.Add(new E_Rubro { Nombre = "Golosinas" });
+            Assert.Equal(new[] { "Bebidas", "Golosinas" }, rubros.GetAll().Select(r => r.Nombre));
+            var bebidas = Assert.Single(rubros.GetFirst());
+            bebidas.Nombre = "Bebidas sin alcohol";
+            rubros.Update(bebidas);
+            Assert.Equal("Bebidas sin alcohol", Assert.Single(rubros.GetOne(bebidas.Id)).Nombre);
+            rubros.Delete((int)bebidas.Id);
+            Assert.Equal("Golosinas", Assert.Single(rubros.GetAll()).Nombre);
+
+            var tipos = new D_TiposIvas();
+            tipos.Add(new E_TipoIva { Nombre = 21 });
+            var general = Assert.Single(tipos.GetFirst());
+            general.Nombre = 10.5;
+            tipos.Update(general);
+            Assert.Equal(10.5, Assert.Single(tipos.GetOne(general.Id)).Nombre);
+            tipos.Delete((int)general.Id);
+            Assert.Empty(tipos.GetFirst());
+        }
+
+        [Fact]
+        public void TablasDeEjemplo()
+        {
+            new D_Manager().CrearBBDDSiNoExiste();
+            Assert.True(bd.SQLExecuteLite("insert into ciudad values ('MP', 'Mar del Plata'); insert into persona values ('1', 'Ana', 'MP')"));
+            Assert.Equal("Ana Mar del Plata", Valor("select p.nombre || ' ' || c.nombre from persona p join ciudad c on c.codigo = p.codigoCiudad"));
+        }
+    }
+}
