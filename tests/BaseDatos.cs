@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Kiosco.Datos;
 using Xunit;
@@ -39,6 +41,18 @@ namespace Kiosco.Tests
             var bd = new D_Manager();
             Assert.True(bd.SQLExecuteLite(esquema), "schema on " + Principal);
             Assert.True(bd.SQLExecuteLite2(esquema), "schema on " + Segunda);
+        }
+
+        /// <summary>The first value of a query on the main database.</summary>
+        public static object Valor(string sql)
+        {
+            return new D_Manager().GetDTLite(sql).Rows[0][0];
+        }
+
+        /// <summary>One column of a table, as text.</summary>
+        public static string[] Columna(DataTable tabla, string columna)
+        {
+            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[columna])).ToArray();
         }
     }
 

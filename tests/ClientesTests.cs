@@ -24,11 +24,6 @@ namespace Kiosco.Tests
             return columnas.Select(c => tabla.Rows[fila][c]).ToArray();
         }
 
-        object Valor(string sql)
-        {
-            return bd.GetDTLite(sql).Rows[0][0];
-        }
-
         /// <summary>An open session (1) and two invoices of customer 7: 100 (document 100) and 50 (document 101).</summary>
         void DosFacturas()
         {
@@ -97,6 +92,12 @@ namespace Kiosco.Tests
             Assert.Equal(new object[] { 100.0, 100.0 }, Fila(resumen, 0, "DEBE", "SALDO"));
             Assert.Equal(new object[] { 40.0, 60.0 }, Fila(resumen, 1, "HABER", "SALDO"));
             Assert.Equal(DateTime.Today.ToString("dd-MM-yyyy"), resumen.Rows[0]["Fecha"]);
+
+            // The data layer's own ledger writer updates the live entry of a document as well.
+            var ledger = new D_ClientesCtaCte();
+            ledger.Registrar(9, DateTime.Now, DateTime.Now, 1, 200, 70, 0, 70);
+            new D_ClientesCtaCte().Registrar(9, DateTime.Now, DateTime.Now, 1, 200, 75, 0, 75);
+            Assert.Equal(new object[] { 75.0, 75.0 }, bd.GetDTLite("select Debe, Saldo from CuentaCorrienteClientes where ClienteId=9").Rows.Cast<DataRow>().Single().ItemArray);
         }
 
         [Fact]
@@ -113,13 +114,13 @@ namespace Kiosco.Tests
             cobros.SetNew();
             Assert.False(cobros.Save(0, 1, "", "", ids[0] + "|" + ids[1] + "|", DateTime.Today.AddDays(30), 7, "obs", cobro, DateTime.Today));
 
-            long recibo = (long)Valor("select Id from Cobros");
-            Assert.Equal(recibo, Valor("select Numero from Cobros"));
+            long recibo = (long)BaseDatos.Valor("select Id from Cobros");
+            Assert.Equal(recibo, BaseDatos.Valor("select Numero from Cobros"));
             Assert.Equal(new object[] { 20L, 101L, 150.0, 1L }, bd.GetDTLite("select ComprobanteTipo, DocumentoTipo, Importe, CajaRegistroId from CajaMovimientos where ComprobanteId=" + recibo).Rows[0].ItemArray);
             Assert.Equal(150, Convert.ToDouble(new N_Cajas().GetDisponibles(1, false).Rows[0]["Pesos"]));
             Assert.Equal(new[] { 0.0, 0.0 }, Saldos());
             Assert.Equal("100 50 -150", string.Join(" ", bd.GetDTLite("select Importe from CobrosCuentaCorriente order by Id").Rows.Cast<DataRow>().Select(r => r[0])));
-            Assert.Equal(-150.0, Valor("select Haber * -1 from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=" + recibo));
+            Assert.Equal(-150.0, BaseDatos.Valor("select Haber * -1 from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=" + recibo));
             Assert.Equal(101, new D_CajaMovimientos().GetComprobanteIdFromCobro((int)recibo));
             Assert.Empty(cuenta.GetDeudas(7).Rows);
 
@@ -159,7 +160,7 @@ namespace Kiosco.Tests
             cobros.SetNew();
             Assert.Equal("¡Este Pago a Cuenta no es Valido!", Assert.Throws<ArgumentException>(() =>
                 cobros.Save(0, 1, "", "", ids[0] + "|", DateTime.Today, 7, "obs", cobro, DateTime.Today)).Message);
-            Assert.Equal(0L, Valor("select count(*) from Cobros"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from Cobros"));
         }
 
         [Fact]
@@ -169,7 +170,7 @@ namespace Kiosco.Tests
             cobros.AgregarComprobante(1, 100, 100);
             cobros.Finalizar(7, 1, 1, 100, 0, DateTime.Now, DateTime.Now);
             Assert.Equal(new[] { 0.0, 50.0 }, Saldos());
-            Assert.Equal(100.0, Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
+            Assert.Equal(100.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
 
             cobros.AgregarChequeRecibido(20, 1, 250.5, DateTime.Today.AddDays(10), DateTime.Today, "Cobro", "000123", "Banco Nacion");
             Assert.Equal(new object[] { 20L, 1L, 250.5, "000123", "Banco Nacion" },
@@ -183,11 +184,11 @@ namespace Kiosco.Tests
             long[] ids = cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
             Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
             cobros.Anular(1, true, false, false, 7);
-            Assert.NotEqual("01/01/1900", Valor("select FechaBorrado from Cobros where Id=1"));
+            Assert.NotEqual("01/01/1900", BaseDatos.Valor("select FechaBorrado from Cobros where Id=1"));
             Assert.Equal(new[] { 100.0, 50.0 }, Saldos());
-            Assert.Equal(0L, Valor("select count(*) from CajaMovimientos where Borrado=0"));
-            Assert.Equal(0L, Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
-            Assert.Equal(1L, Valor("select Borrado from CuentaCorrienteClientes where CompDocTipo=20"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from CajaMovimientos where Borrado=0"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
+            Assert.Equal(1L, BaseDatos.Valor("select Borrado from CuentaCorrienteClientes where CompDocTipo=20"));
             Assert.Empty(cobros.GetRecibos(7, "01/01/1900", "2000-01-01").Rows);
             Assert.Equal("Recibo involucrado en Cobro Posterior (o Anulado)", Assert.Throws<ArgumentException>(() => cobros.Anular(1, true, false, false, 7)).Message);
 
@@ -195,8 +196,8 @@ namespace Kiosco.Tests
             Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
             cobros.Anular(2, false, true, false, 7);
             Assert.Equal(new[] { 100.0, 50.0 }, Saldos());
-            Assert.Equal(0L, Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
-            Assert.Equal("01/01/1900", Valor("select FechaBorrado from Cobros where Id=2"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
+            Assert.Equal("01/01/1900", BaseDatos.Valor("select FechaBorrado from Cobros where Id=2"));
 
             // Moving the receipt to another customer leaves it there as a credit.
             Pagar(150, ids, ids[0] + "|" + ids[1] + "|");

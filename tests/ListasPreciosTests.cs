@@ -23,11 +23,6 @@ namespace Kiosco.Tests
         static string Articulos = @"insert into Articulos (Nombre, Precio, Activo, Inactivo, CodigoBarras, LineaId) values
             ('Yerba', 100, 1, 0, '779001', 1), ('Azucar', 50, 1, 0, '779002', 1), ('Cafe', 80, 1, 0, '779003', 2), ('Te', 30, 0, 1, '779004', 1)";
 
-        static string[] Columna(DataTable tabla, string columna)
-        {
-            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[columna])).ToArray();
-        }
-
         [Fact]
         public void ListasSeAgreganLeenYCambian()
         {
@@ -52,17 +47,17 @@ namespace Kiosco.Tests
             bd.SQLExecuteLite("insert into Lineas (Nombre) values ('Almacen')");
 
             var todas = listas.GetArticulosListasPrecios(1, 2, 0, 0, 0, "", "", 0);
-            Assert.Equal(new[] { "Azucar", "Cafe", "Yerba" }, Columna(todas, "Nombre"));
-            Assert.Equal(new[] { "0,5", "0", "0,9" }, Columna(todas, "Gral"));
-            Assert.Equal(new[] { "0", "0", "0,8" }, Columna(todas, "L2"));
-            Assert.Equal(new[] { "0", "0", "0" }, Columna(todas, "L5"));
-            Assert.Equal(new[] { "Azucar", "Cafe" }, Columna(listas.GetArticulosListasPrecios(1, 0, 0, 0, 0, "Azucar", "Cafe", 0), "Nombre"));
-            Assert.Equal(new[] { "Yerba" }, Columna(listas.GetArticulosListasPrecios(1, 2, 3, 4, 5, "", "", 1), "Nombre"));
+            Assert.Equal(new[] { "Azucar", "Cafe", "Yerba" }, BaseDatos.Columna(todas, "Nombre"));
+            Assert.Equal(new[] { "0,5", "0", "0,9" }, BaseDatos.Columna(todas, "Gral"));
+            Assert.Equal(new[] { "0", "0", "0,8" }, BaseDatos.Columna(todas, "L2"));
+            Assert.Equal(new[] { "0", "0", "0" }, BaseDatos.Columna(todas, "L5"));
+            Assert.Equal(new[] { "Azucar", "Cafe" }, BaseDatos.Columna(listas.GetArticulosListasPrecios(1, 0, 0, 0, 0, "Azucar", "Cafe", 0), "Nombre"));
+            Assert.Equal(new[] { "Yerba" }, BaseDatos.Columna(listas.GetArticulosListasPrecios(1, 2, 3, 4, 5, "", "", 1), "Nombre"));
 
             var reporte = listas.GetRptListaPrecios(1);
-            Assert.Equal(new[] { "Yerba", "Azucar" }, Columna(reporte, "Articulo"));
-            Assert.Equal(new[] { "Almacen", "Almacen" }, Columna(reporte, "Linea"));
-            Assert.Equal(new[] { "779001", "779002" }, Columna(reporte, "CodigoBarras"));
+            Assert.Equal(new[] { "Yerba", "Azucar" }, BaseDatos.Columna(reporte, "Articulo"));
+            Assert.Equal(new[] { "Almacen", "Almacen" }, BaseDatos.Columna(reporte, "Linea"));
+            Assert.Equal(new[] { "779001", "779002" }, BaseDatos.Columna(reporte, "CodigoBarras"));
             Assert.Equal(90.0, (double)reporte.Rows[0]["PrecioLista"], 6);
         }
 
@@ -74,11 +69,11 @@ namespace Kiosco.Tests
             var lista = new N_listasPreciosArticulos();
 
             var yerba = lista.GetArticulosLista(1, "Y%", "", 0, "");
-            Assert.Equal(new[] { "Yerba" }, Columna(yerba, "Nombre"));
+            Assert.Equal(new[] { "Yerba" }, BaseDatos.Columna(yerba, "Nombre"));
             Assert.Equal(110.0, (double)yerba.Rows[0]["PrecioLista"], 6);
-            Assert.Equal(new[] { "50" }, Columna(lista.GetArticulosLista(1, "", "", 2, ""), "PrecioLista"));
-            Assert.Equal(new[] { "Cafe" }, Columna(lista.GetArticulosLista(1, "", "", 0, "'779003'"), "Nombre"));
-            Assert.Equal(new[] { "Cafe", "Yerba" }, Columna(lista.GetArticulosLista(1, "%", "Azucar", 0, ""), "Nombre"));
+            Assert.Equal(new[] { "50" }, BaseDatos.Columna(lista.GetArticulosLista(1, "", "", 2, ""), "PrecioLista"));
+            Assert.Equal(new[] { "Cafe" }, BaseDatos.Columna(lista.GetArticulosLista(1, "", "", 0, "'779003'"), "Nombre"));
+            Assert.Equal(new[] { "Cafe", "Yerba" }, BaseDatos.Columna(lista.GetArticulosLista(1, "%", "Azucar", 0, ""), "Nombre"));
         }
 
         [Fact]
@@ -86,7 +81,7 @@ namespace Kiosco.Tests
         {
             bd.SQLExecuteLite2(Articulos);
             bd.SQLExecuteLite2("insert into ListasPreciosArticulos (ListaPreciosId, ArticuloId, FactorPrecio) values (1, 1, 0.9), (1, 2, 0.5)");
-            Func<string> factores = () => string.Join(" ", Columna(Lista2(), "f"));
+            Func<string> factores = () => string.Join(" ", BaseDatos.Columna(Lista2(), "f"));
 
             listas.SetPjeDescuentoListaPrecios(1, 0.7, "A", "D");
             Assert.Equal("1:0.9 2:0.7 3:0.7", factores());
@@ -128,7 +123,7 @@ namespace Kiosco.Tests
                 select group_concat(RubroId || '/' || ver || '/' || Rubros) from RubrosVista union all
                 select group_concat(Nombre || ':' || Cantidad || 'x' || Precio, ' ') from (select * from VentasPedidosRenglones order by Id)", cnn))
                 da.Fill(segunda);
-            Assert.Equal(new[] { "5/0.0/Arcor SA", "3/1.0/Bebidas", "Galletitas:3.0x99.5 Varios:1.0x5.0 Otro:2.0x7.25" }, Columna(segunda, segunda.Columns[0].ColumnName));
+            Assert.Equal(new[] { "5/0.0/Arcor SA", "3/1.0/Bebidas", "Galletitas:3.0x99.5 Varios:1.0x5.0 Otro:2.0x7.25" }, BaseDatos.Columna(segunda, segunda.Columns[0].ColumnName));
         }
 
         [Fact]

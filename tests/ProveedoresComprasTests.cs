@@ -18,16 +18,6 @@ namespace Kiosco.Tests
             baseDatos.Reset();
         }
 
-        object Valor(string sql)
-        {
-            return bd.GetDTLite(sql).Rows[0][0];
-        }
-
-        static string[] Columna(DataTable tabla, string columna)
-        {
-            return tabla.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[columna])).ToArray();
-        }
-
         /// <summary>A purchase header written as a screen does: draft, then filled.</summary>
         int Compra(int numero, DateTime fecha, int proveedor, double total)
         {
@@ -70,7 +60,7 @@ namespace Kiosco.Tests
             Assert.Equal(41m, Assert.Single(compras.GetMax()).Numero);
 
             compras.EliminarCabecera();
-            Assert.Equal(1L, Valor("select count(*) from Compras"));
+            Assert.Equal(1L, BaseDatos.Valor("select count(*) from Compras"));
 
             var renglones = new N_ComprasRenglones();
             renglones.InsertarDetalle(new E_ComprasRenglon { CompraId = compra, ArticuloId = 8, Cantidad = 12, Precio = 100, Costo = 80, Iva = 21 });
@@ -78,13 +68,13 @@ namespace Kiosco.Tests
             Assert.Equal(new object[] { 8L, 12.0, 100.0, 80.0 }, bd.GetDTLite("select ArticuloId, Cantidad, Precio, Costo from ComprasRenglones order by Id").Rows[0].ItemArray);
             Assert.Equal(new object[] { 8L, 100L, 12.0, 0L }, bd.GetDTLite("select ArticuloId, OperacionId, Cantidad, UsuarioId from ArticulosMovimientos order by Id").Rows[0].ItemArray);
             renglones.EliminarDetalle(new E_ComprasRenglon { CompraId = compra });
-            Assert.Equal(0L, Valor("select count(*) from ComprasRenglones"));
-            Assert.Equal(2L, Valor("select count(*) from ArticulosMovimientos"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from ComprasRenglones"));
+            Assert.Equal(2L, BaseDatos.Valor("select count(*) from ArticulosMovimientos"));
 
             compras.EliminarCompra(new E_Compra { Id = compra });
             int gasto = Compra(16, DateTime.Today, 3, 50);
             compras.DeleteGastos(new E_Compra { Id = gasto });
-            Assert.Equal(0L, Valor("select count(*) from Compras"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from Compras"));
         }
 
         [Fact]
@@ -142,11 +132,11 @@ namespace Kiosco.Tests
             Assert.True(libro.ExistePeriodo(diciembre));
             Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
             var mes = libro.GetPeriodo(diciembre, true, 0);
-            Assert.Equal(new[] { "1", "2" }, Columna(mes, "num_cpbte"));
+            Assert.Equal(new[] { "1", "2" }, BaseDatos.Columna(mes, "num_cpbte"));
             Assert.Equal(new object[] { "Factura A", "30-1", 100.0, 121.0 }, new[] { mes.Rows[0]["cpbte"], mes.Rows[0]["cuit"], Math.Round((double)mes.Rows[0]["neto"], 2), mes.Rows[0]["total"] });
 
             libro.Generar(new DateTime(2026, 11, 1));
-            Assert.Equal(new[] { "4", "1", "2" }, Columna(libro.GetPeriodo(diciembre, false, 0), "num_cpbte"));
+            Assert.Equal(new[] { "4", "1", "2" }, BaseDatos.Columna(libro.GetPeriodo(diciembre, false, 0), "num_cpbte"));
         }
 
         [Fact]
@@ -163,7 +153,7 @@ namespace Kiosco.Tests
             Assert.True(libro.ExistePeriodo(diciembre));
             Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
             var mes = libro.GetPeriodo(diciembre, true, 0);
-            Assert.Equal(new[] { "10", "11" }, Columna(mes, "num_cpbte"));
+            Assert.Equal(new[] { "10", "11" }, BaseDatos.Columna(mes, "num_cpbte"));
             Assert.Equal(new object[] { "Factura B", 7L, "20-7", 21.0, 242.0 }, new[] { mes.Rows[0]["tipo"], mes.Rows[1]["clienteid"], mes.Rows[1]["cuit"], mes.Rows[0]["iva"], mes.Rows[1]["total"] });
             libro.Generar(new DateTime(2026, 11, 1));
             Assert.Equal(3, libro.GetPeriodo(diciembre, false, 0).Rows.Count);

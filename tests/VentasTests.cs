@@ -17,11 +17,6 @@ namespace Kiosco.Tests
             baseDatos.Reset();
         }
 
-        object Valor(string sql)
-        {
-            return bd.GetDTLite(sql).Rows[0][0];
-        }
-
         int Stock()
         {
             return new D_Articulos().GetOne(1, 0)[0].Stock;
@@ -44,7 +39,7 @@ namespace Kiosco.Tests
 
             ventas.InsertarCabecera();
             ventas.EliminarCabecera();
-            Assert.Equal(1L, Valor("select count(*) from Ventas"));
+            Assert.Equal(1L, BaseDatos.Valor("select count(*) from Ventas"));
 
             // A payment registered under the sale's id blocks the delete.
             new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 20, venta, 0, 300, 0);
@@ -52,12 +47,12 @@ namespace Kiosco.Tests
             bd.SQLExecuteLite("update CuentaCorrienteClientes set Borrado=1");
             Assert.Equal("", ventas.Delete(new E_Venta { Id = venta }));
             Assert.Equal(10, Stock());
-            Assert.Equal(0L, Valor("select count(*) from Ventas"));
-            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from Ventas"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasRenglones"));
 
             renglones.InsertarDetalle(new E_VentasRenglon { VentaId = 9, ArticuloId = 1, Cantidad = 1 });
             renglones.EliminarDetalle(9);
-            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasRenglones"));
         }
 
         [Fact]
@@ -75,10 +70,10 @@ namespace Kiosco.Tests
             Assert.Equal(300m, Assert.Single(pedidos.GetMax()).Numero);
 
             pedidos.EliminarCabecera();
-            Assert.Equal(1L, Valor("select count(*) from VentasPedidos"));
+            Assert.Equal(1L, BaseDatos.Valor("select count(*) from VentasPedidos"));
             Assert.Equal("", pedidos.Delete(new E_VentaPedido { Id = pedido }));
-            Assert.Equal(0L, Valor("select count(*) from VentasPedidos"));
-            Assert.Equal(0L, Valor("select count(*) from VentasRenglones"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasPedidos"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasRenglones"));
         }
 
         [Fact]
@@ -184,7 +179,7 @@ namespace Kiosco.Tests
         {
             new D_Manager().CrearBBDDSiNoExiste();
             Assert.True(bd.SQLExecuteLite("insert into ciudad values ('MP', 'Mar del Plata'); insert into persona values ('1', 'Ana', 'MP')"));
-            Assert.Equal("Ana Mar del Plata", Valor("select p.nombre || ' ' || c.nombre from persona p join ciudad c on c.codigo = p.codigoCiudad"));
+            Assert.Equal("Ana Mar del Plata", BaseDatos.Valor("select p.nombre || ' ' || c.nombre from persona p join ciudad c on c.codigo = p.codigoCiudad"));
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Kiosco.Datos
             }
 
             RetVal = 0;
-            if (strSql != "") RetVal = objBD.SQLExecutetoInt(strSql);
+            if (strSql != "") RetVal = objBD.SQLLiteExecutetoInt(strSql);
 
             if (RetVal <= 0)
             {
