@@ -164,14 +164,18 @@ namespace Kiosco.Tests
         }
 
         [Fact]
-        public void FinalizarConComprobantesIncluidosYChequeRecibido()
+        public void FinalizarConComprobantesIncluidos()
         {
             DosFacturas();
             cobros.AgregarComprobante(1, 100, 100);
             cobros.Finalizar(7, 1, 1, 100, 0, DateTime.Now, DateTime.Now);
             Assert.Equal(new[] { 0.0, 50.0 }, Saldos());
             Assert.Equal(100.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
+        }
 
+        [Fact]
+        public void ChequeRecibido()
+        {
             cobros.AgregarChequeRecibido(20, 1, 250.5, DateTime.Today.AddDays(10), DateTime.Today, "Cobro", "000123", "Banco Nacion");
             Assert.Equal(new object[] { 20L, 1L, 250.5, "000123", "Banco Nacion" },
                 bd.GetDTLite("select ComprobanteTipo, Comprobante, Importe, Nro, Entidad from ChequesRecibidos").Rows[0].ItemArray);

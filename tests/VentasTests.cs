@@ -140,7 +140,7 @@ namespace Kiosco.Tests
         }
 
         [Fact]
-        public void EspecialidadesRubrosYTiposDeIva()
+        public void EspecialidadesSeAgreganLeenCambianYBorran()
         {
             var especialidades = new N_Especialidades();
             especialidades.Add(new E_Especialidad { Nombre = "Cajero" });
@@ -152,7 +152,11 @@ namespace Kiosco.Tests
             Assert.Equal("Cajera", Assert.Single(especialidades.GetOne(cajero.Id)).Nombre);
             especialidades.Delete((int)cajero.Id);
             Assert.Equal("Repositor", Assert.Single(especialidades.GetAll()).Nombre);
+        }
 
+        [Fact]
+        public void RubrosYTiposDeIva()
+        {
             var rubros = new D_Rubros();
             rubros.Add(new E_Rubro { Nombre = "Bebidas" });
             rubros.Add(new E_Rubro { Nombre = "Golosinas" });
