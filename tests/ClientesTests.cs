@@ -45,6 +45,12 @@ namespace Kiosco.Tests
             cobros.Save(0, 1, "", "", dejar, DateTime.Today.AddDays(30), 7, "obs", cobro, DateTime.Today);
         }
 
+        /// <summary>Loads customer 7's debts into the payment and returns their ids.</summary>
+        long[] Deudas()
+        {
+            return cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+        }
+
         double[] Saldos()
         {
             return bd.GetDTLite("select Saldo from CuentaCorrienteClientes where CompDocTipo=1 order by Id").Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r[0])).ToArray();
@@ -104,8 +110,7 @@ namespace Kiosco.Tests
         public void CobroDeDosFacturas()
         {
             DosFacturas();
-            var deudas = cobros.CambioDeudasLP(0, 0, false, 7, false);
-            var ids = deudas.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+            long[] ids = Deudas();
             Assert.True(cobros.MarcarDesmarcarDeuda(ids[0]));
             Assert.True(cobros.MarcarDesmarcarDeuda(ids[1]));
             Assert.Equal(150, cobros.TotalaPagar());
@@ -132,7 +137,7 @@ namespace Kiosco.Tests
         public void CobroParcialDejaElSaldoEnLaDeudaMarcada()
         {
             DosFacturas();
-            long[] ids = cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+            long[] ids = Deudas();
             Pagar(70, new[] { ids[0] }, ids[0] + "|");
             Assert.Equal(new[] { 30.0, 50.0 }, Saldos());
         }
@@ -141,7 +146,7 @@ namespace Kiosco.Tests
         public void ControlesAlGuardarUnCobro()
         {
             DosFacturas();
-            long[] ids = cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+            long[] ids = Deudas();
             Assert.Equal("¡Debe dejar el Saldo en una deuda seleccionada!",
                 Assert.Throws<ArgumentException>(() => Pagar(70, new[] { ids[0] }, ids[1] + "|")).Message);
             Assert.StartsWith("¡El Saldo del Pago debe ser menor que el del Comprobante!",
@@ -185,7 +190,7 @@ namespace Kiosco.Tests
         public void AnularUnCobro()
         {
             DosFacturas();
-            long[] ids = cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+            long[] ids = Deudas();
             Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
             cobros.Anular(1, true, false, false, 7);
             Assert.NotEqual("01/01/1900", BaseDatos.Valor("select FechaBorrado from Cobros where Id=1"));
