@@ -99,7 +99,9 @@ namespace Kiosco.Tests
             var listas = new N_ListaPrecios();
             listas.Add(new E_ListaPrecio { Nombre = "Mayorista", Abreviacion = "MAY", Activo = true });
             listas.Add(new E_ListaPrecio { Nombre = "Promo", Abreviacion = "PRO", Activo = true, DescuentoVisible = true });
-            bd.SQLExecuteLite("insert into ListasPreciosArticulos (ListaPreciosId, ArticuloId, FactorPrecio) values (1, 1, 0.9), (2, 1, 0.8), (1, 2, 0.5)");
+            listas.SetPjeDescuentoListaPrecios(1, 0.9, "Yerba", "Yerba");
+            listas.SetPjeDescuentoListaPrecios(2, 0.8, "Yerba", "Yerba");
+            listas.SetPjeDescuentoListaPrecios(1, 0.5, "Azucar", "Azucar");
             bd.SQLExecuteLite("update articulos set dun=17 where id=2");
 
             var mayorista = articulos.ObtenerProducto(1, 0, 0, 1);

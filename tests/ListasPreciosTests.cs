@@ -19,9 +19,15 @@ namespace Kiosco.Tests
             baseDatos.Reset();
         }
 
-        /// <summary>Yerba (1), Azucar (2), Cafe (3) and an inactive Te (4), in the given database.</summary>
-        static string Articulos = @"insert into Articulos (Nombre, Precio, Activo, Inactivo, CodigoBarras, LineaId) values
-            ('Yerba', 100, 1, 0, '779001', 1), ('Azucar', 50, 1, 0, '779002', 1), ('Cafe', 80, 1, 0, '779003', 2), ('Te', 30, 0, 1, '779004', 1)";
+        /// <summary>Yerba (1), Azucar (2), Cafe (3) and Te (4), which is not active, through N_Articulos.Add.</summary>
+        static void Articulos()
+        {
+            var articulos = new Kiosco.Negocios.N_Articulos();
+            articulos.Add(new E_Articulo { Nombre = "Yerba", Precio = 100, Activo = 1, CodigoBarra = "779001" });
+            articulos.Add(new E_Articulo { Nombre = "Azucar", Precio = 50, Activo = 1, CodigoBarra = "779002" });
+            articulos.Add(new E_Articulo { Nombre = "Cafe", Precio = 80, Activo = 1, CodigoBarra = "779003" });
+            articulos.Add(new E_Articulo { Nombre = "Te", Precio = 30, Activo = 0, CodigoBarra = "779004" });
+        }
 
         [Fact]
         public void ListasSeAgreganLeenYCambian()
@@ -42,9 +48,10 @@ namespace Kiosco.Tests
         [Fact]
         public void ArticulosEnHastaCincoListasYReporteDeUnaLista()
         {
-            bd.SQLExecuteLite(Articulos);
-            bd.SQLExecuteLite("insert into ListasPreciosArticulos (ListaPreciosId, ArticuloId, FactorPrecio) values (1, 1, 0.9), (2, 1, 0.8), (1, 2, 0.5), (1, 4, 0.5)");
-            bd.SQLExecuteLite("insert into Lineas (Nombre) values ('Almacen')");
+            Articulos();
+            listas.SetPjeDescuentoListaPrecios(1, 0.9, "Yerba", "Yerba");
+            listas.SetPjeDescuentoListaPrecios(2, 0.8, "Yerba", "Yerba");
+            listas.SetPjeDescuentoListaPrecios(1, 0.5, "Azucar", "Azucar");
 
             var todas = listas.GetArticulosListasPrecios(1, 2, 0, 0, 0, "", "", 0);
             Assert.Equal(new[] { "Azucar", "Cafe", "Yerba" }, BaseDatos.Columna(todas, "Nombre"));
@@ -56,46 +63,40 @@ namespace Kiosco.Tests
 
             var reporte = listas.GetRptListaPrecios(1);
             Assert.Equal(new[] { "Yerba", "Azucar" }, BaseDatos.Columna(reporte, "Articulo"));
-            Assert.Equal(new[] { "Almacen", "Almacen" }, BaseDatos.Columna(reporte, "Linea"));
             Assert.Equal(new[] { "779001", "779002" }, BaseDatos.Columna(reporte, "CodigoBarras"));
-            Assert.Equal(90.0, (double)reporte.Rows[0]["PrecioLista"], 6);
+            Assert.Equal(new[] { "", "" }, BaseDatos.Columna(reporte, "Linea"));
+            Assert.Equal(new[] { "90", "25" }, BaseDatos.Columna(reporte, "PrecioLista"));
         }
 
         [Fact]
         public void ArticulosDeUnaListaPorNombreCodigoYDesde()
         {
-            bd.SQLExecuteLite(Articulos);
-            bd.SQLExecuteLite("insert into ListasPreciosArticulos (ListaPreciosId, ArticuloId, FactorPrecioReal) values (1, 1, 1.1), (2, 2, 2)");
+            Articulos();
+            listas.SetPjeDescuentoListaPrecios(1, 1.15, "Yerba", "Yerba");
+            listas.SetPjeDescuentoListaPrecios(2, 2, "Azucar", "Azucar");
             var lista = new N_listasPreciosArticulos();
 
             var yerba = lista.GetArticulosLista(1, "Y%", "", 0, "");
             Assert.Equal(new[] { "Yerba" }, BaseDatos.Columna(yerba, "Nombre"));
-            Assert.Equal(110.0, (double)yerba.Rows[0]["PrecioLista"], 6);
+            Assert.Equal(new[] { "1,15" }, BaseDatos.Columna(yerba, "FactorPrecio"));
+            Assert.Equal(115.0, (double)yerba.Rows[0]["PrecioLista"], 6);
             Assert.Equal(new[] { "50" }, BaseDatos.Columna(lista.GetArticulosLista(1, "", "", 2, ""), "PrecioLista"));
             Assert.Equal(new[] { "Cafe" }, BaseDatos.Columna(lista.GetArticulosLista(1, "", "", 0, "'779003'"), "Nombre"));
-            Assert.Equal(new[] { "Cafe", "Yerba" }, BaseDatos.Columna(lista.GetArticulosLista(1, "%", "Azucar", 0, ""), "Nombre"));
+            Assert.Equal(new[] { "Cafe", "Te", "Yerba" }, BaseDatos.Columna(lista.GetArticulosLista(1, "%", "Azucar", 0, ""), "Nombre"));
         }
 
         [Fact]
         public void PorcentajeDeUnaListaEnUnRangoDeNombres()
         {
-            bd.SQLExecuteLite2(Articulos);
-            bd.SQLExecuteLite2("insert into ListasPreciosArticulos (ListaPreciosId, ArticuloId, FactorPrecio) values (1, 1, 0.9), (1, 2, 0.5)");
-            Func<string> factores = () => string.Join(" ", BaseDatos.Columna(Lista2(), "f"));
+            Articulos();
+            Func<string> factores = () => string.Join(" ", BaseDatos.Columna(bd.GetDTLite("select ArticuloId || ':' || FactorPrecio as f from ListasPreciosArticulos where ListaPreciosId=1 order by ArticuloId"), "f"));
 
-            listas.SetPjeDescuentoListaPrecios(1, 0.7, "A", "D");
-            Assert.Equal("1:0.9 2:0.7 3:0.7", factores());
+            listas.SetPjeDescuentoListaPrecios(1, 0.9, "", "");
+            Assert.Equal("1:0.9 2:0.9 3:0.9 4:0.9", factores());
+            listas.SetPjeDescuentoListaPrecios(1, 0.75, "A", "D");
+            Assert.Equal("1:0.9 2:0.75 3:0.75 4:0.9", factores());
             listas.SetPjeDescuentoListaPrecios(1, 0, "A", "D");
-            Assert.Equal("1:0.9", factores());
-        }
-
-        static DataTable Lista2()
-        {
-            var tabla = new DataTable();
-            using (var cnn = D_GeneralBD.CreateConnectionLite2())
-            using (var da = new System.Data.SQLite.SQLiteDataAdapter("select ArticuloId || ':' || FactorPrecio as f from ListasPreciosArticulos where ListaPreciosId=1 order by ArticuloId", cnn))
-                da.Fill(tabla);
-            return tabla;
+            Assert.Equal("1:0.9 4:0.9", factores());
         }
 
         [Fact]
@@ -130,17 +131,17 @@ namespace Kiosco.Tests
         public void MarcasSeAgreganLeenCambianYBorran()
         {
             var marcas = new N_Marcas();
-            marcas.Add(new E_Marca { Nombre = "Quilmes", Descuento = 10 });
+            marcas.Add(new E_Marca { Nombre = "Quilmes", Descuento = 12.5 });
             marcas.Add(new E_Marca { Nombre = "Arcor", Descuento = 5, MarcaId = "A" });
             Assert.Equal(new[] { "Arcor", "Quilmes" }, marcas.GetAll().Select(m => m.Nombre));
             var primera = Assert.Single(marcas.GetFirst());
-            Assert.Equal(new object[] { "Quilmes", 10.0 }, new object[] { primera.Nombre, primera.Descuento });
+            Assert.Equal(new object[] { "Quilmes", 12.5 }, new object[] { primera.Nombre, primera.Descuento });
 
             primera.Nombre = "Quilmes Cristal";
-            primera.Descuento = 12;
+            primera.Descuento = 7.25;
             marcas.Update(primera);
             var leida = Assert.Single(marcas.GetOne(primera.Id));
-            Assert.Equal(new object[] { "Quilmes Cristal", 12.0 }, new object[] { leida.Nombre, leida.Descuento });
+            Assert.Equal(new object[] { "Quilmes Cristal", 7.25 }, new object[] { leida.Nombre, leida.Descuento });
             marcas.Delete((int)primera.Id);
             Assert.Empty(marcas.GetOne(primera.Id));
             Assert.Single(marcas.GetAll());

@@ -263,10 +263,10 @@ public class N_ListaPrecios
     {
 
 
-        string strSQL = "select a.Id, a.Nombre as Articulo, a.CodigoBarras, a.LineaId, case when l.Id is null then '' else l.Nombre end as Linea,\r\n" +
+        string strSQL = "select a.Id, a.Nombre as Articulo, a.CodigoBarra as CodigoBarras, a.LineaId, case when l.Id is null then '' else l.Nombre end as Linea,\r\n" +
         "            a.Precio, case when lpa.ArticuloId is null then 0 else 1 - lpa.FactorPrecio end as FactorPrecio,\r\n" +
         "            a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecio end as PrecioLista\r\n" +
-        "            from Articulos a inner join Lineas l on a.LineaId= l.Id\r\n" +
+        "            from Articulos a left join Lineas l on a.LineaId= l.Id\r\n" +
         "            left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId\r\n" +
         "            where a.Inactivo= 0 and lpa.ListaPreciosId=" + intListaPrecios;
         return objBD.GetDTLite(strSQL);

@@ -19,8 +19,8 @@ public class N_listasPreciosArticulos
         string strSQL;
 
         strSQL = "SELECT a.id, a.Nombre, a.CodigoBarra, a.Precio, a.Iva AS Iva, a.Costo, a.proveedorId,"
-                + "a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecioreal end as PrecioLista,"
-                + "case when lpa.ArticuloId is null then 0 else lpa.FactorPrecioreal end as FactorPrecio,"
+                + "a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecio end as PrecioLista,"
+                + "case when lpa.ArticuloId is null then 0 else lpa.FactorPrecio end as FactorPrecio,"
                 + "case when lp.Id is null then 0 else lp.DescuentoVisible end as PjeDtoVisible "
                 + "FROM Articulos a LEFT OUTER JOIN "
                 + "ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + intListaPrecios +" "
@@ -31,7 +31,7 @@ public class N_listasPreciosArticulos
         }
         if (strCodigoBarras != "")
         {
-            strSQL = strSQL +" and a.CodigoBarras= @CodigoBarras";
+            strSQL = strSQL +" and a.CodigoBarra= @CodigoBarras";
         }
         if (dblArticulo == 0 && strCodigoBarras == "")
         {

@@ -298,8 +298,7 @@ namespace Kiosco.Datos
         {
             string strSql = "";
 
-            // Uses the second database, not the one next to the executable.
-            using (SQLiteConnection cn = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection cn = D_GeneralBD.CreateConnectionLite())
             {
                 cn.Open();
                 using (SQLiteCommand cmd = new SQLiteCommand())

@@ -60,7 +60,7 @@ namespace Selnelio.Datos
               {
                 Nombre = Convert.ToString(sqDataReader["Nombre"]),
                 Id = Convert.ToInt32(sqDataReader["Id"]),
-                Descuento = Convert.ToInt32(sqDataReader["Descuento"])
+                Descuento = Convert.ToDouble(sqDataReader["Descuento"])
               };
               c.Add(mar);
             }
@@ -92,7 +92,7 @@ namespace Selnelio.Datos
               {
                 Nombre = Convert.ToString(sqDataReader["Nombre"]),
                 Id = Convert.ToInt32(sqDataReader["Id"]),
-                Descuento = Convert.ToInt32(sqDataReader["Descuento"])
+                Descuento = Convert.ToDouble(sqDataReader["Descuento"])
               };
               c.Add(mar);
             }
