@@ -71,10 +71,9 @@ namespace Kiosco.Datos
                 // posting; every other type is inserted regardless of the register's state.
                 if (pComprobanteTipo == 20 || pComprobanteTipo == 30)
                 {
-                    // A closed register is one whose FechaCierre differs from the '01/01/1900'
-                    // sentinel that AbreCaja writes on opening, and this query filters on the
-                    // Cajaid column using the value passed as pCajaRegistroId.
-                    sSql = "select id from cajaregistro where fechacierre<>'01/01/1900' and Cajaid= " + pCajaRegistroId;
+                    // A closed session is one whose FechaCierre differs from the '01/01/1900'
+                    // sentinel that AbreCaja writes on opening.
+                    sSql = "select id from cajaregistro where fechacierre<>'01/01/1900' and id= " + pCajaRegistroId;
                     DataTable dtcaja = objBD.GetDTLite(sSql);
 
                     DataRow[] drCaja = dtcaja.Select(null, null, DataViewRowState.CurrentRows);
@@ -144,16 +143,16 @@ namespace Kiosco.Datos
             sSQL.Append(" MAX(CASE WHEN cm.comprobantetipo = 200 THEN (CASE WHEN mec1.comprobantetipo <> 0 THEN 'CONTRA-ASIENTO' ELSE 'cd.nombre' END)");
             // Document type 101 is summed as pesos, 102 as dollars, 103 and 104 as tickets, 110 as
             // third-party cheques, and 130 or 140 as promissory notes.
-            sSQL.Append(" ELSE 'cd.nombre' END) AS comprobante, SUM(CASE WHEN cm.documentotipo IN (101) THEN cm.importe ELSE 0 END) AS pesos, ");
-            sSQL.Append(" SUM(CASE WHEN cm.documentotipo IN (102) THEN cm.importe ELSE 0 END) AS Dolares, SUM(CASE WHEN cm.documentotipo IN (103, 104) ");
-            sSQL.Append(" THEN cm.importe ELSE 0 END) AS Tickets, SUM(CASE WHEN cm.documentotipo = 110 THEN cm.importe ELSE 0 END) AS ChequesTerceros, ");
+            sSQL.Append(" ELSE 'cd.nombre' END) AS comprobante, SUM(CASE WHEN cm.documentotipo IN (101) THEN cm.importe ELSE 0.0 END) AS pesos, ");
+            sSQL.Append(" SUM(CASE WHEN cm.documentotipo IN (102) THEN cm.importe ELSE 0.0 END) AS Dolares, SUM(CASE WHEN cm.documentotipo IN (103, 104) ");
+            sSQL.Append(" THEN cm.importe ELSE 0.0 END) AS Tickets, SUM(CASE WHEN cm.documentotipo = 110 THEN cm.importe ELSE 0.0 END) AS ChequesTerceros, ");
             sSQL.Append(" SUM(CASE WHEN cm.documentotipo = 140 OR");
             // 'i' or 'e' comes from the sign of the group's net amount; a group that sums to
             // exactly zero is reported as 'e'.
-            sSQL.Append(" cm.documentotipo = 130 THEN cm.importe ELSE 0 END) AS Pagares, CASE WHEN SUM(cm.importe) > 0 THEN 'i' ELSE 'e' END AS ie");
-            sSQL.Append(" FROM CajaMovimientos AS Cm INNER JOIN");
-            // The inner join keeps only type 200 movements that have a matching
-            // MovimientosEntreCajas row, so other voucher types never appear in this summary.
+            sSQL.Append(" cm.documentotipo = 130 THEN cm.importe ELSE 0.0 END) AS Pagares, CASE WHEN SUM(cm.importe) > 0 THEN 'i' ELSE 'e' END AS ie");
+            sSQL.Append(" FROM CajaMovimientos AS Cm LEFT JOIN");
+            // Only type 200 movements find their MovimientosEntreCajas row; every other voucher
+            // type is listed with no match.
             sSQL.Append(" MovimientosEntreCajas AS mec1 ON Cm.ComprobanteTipo = 200 AND Cm.ComprobanteId = mec1.Id ");
             sSQL.Append(" ");
             sSQL.Append(" WHERE(Cm.Borrado = 0) and  cm.cajaregistroid = " + CajaRegistroId);
@@ -197,21 +196,20 @@ namespace Kiosco.Datos
                 if (Destino)
                 {
                     // When no destination user is given, it is taken from the open-register table,
-                    // and a destination row with an empty CajaRegistroIdDestino counts as a closed
-                    // register.
+                    // and a destination row with an empty CajaRegId counts as a closed register.
                     if (intUsuarioIdDestino == 0)
                     {
-                        DataRow[] drCajas = DTCajasAbiertas.Select("cajaid=" + CajaRegistroIdDestino);
+                        DataRow[] drCajas = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdDestino);
                         for (int ifrx = 0; ifrx < drCajas.Length; ifrx++)
                         {
-                            if (drCajas[ifrx]["CajaRegistroIdDestino"].ToString() == "")
+                            if (drCajas[ifrx]["CajaRegId"].ToString() == "")
                             {
                                 throw new System.ArgumentException("La caja de destino esta cerrada.");
                             }
                             intUsuarioIdDestino = Convert.ToInt32(drCajas[ifrx]["Usuarioid"]);
                         }
                     }
-                    DataRow[] drCajasOrigen = DTCajasAbiertas.Select("cajaid=" + CajaRegistroIdOrigen);
+                    DataRow[] drCajasOrigen = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
                     for (int i = 0; i < drCajasOrigen.Length; i++)
                     {
                         if (drCajasOrigen[i]["CajaId"].ToString() == "")
@@ -244,7 +242,7 @@ namespace Kiosco.Datos
                     {
                         if (CajaRegistroIdOrigen == CajaRegistroIdDestino)
                         {
-                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("id=" + CajaRegistroIdOrigen);
+                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
 
                             for (int i = 0; i < drCajasOrigen.Length; i++)
                             {
@@ -272,7 +270,7 @@ namespace Kiosco.Datos
                         else
                         {
 
-                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("cajaid=" + CajaRegistroIdOrigen);
+                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
                             for (int i = 0; i < drCajasOrigen.Length; i++)
                             {
                                 intProximaCajaIdOrigen = Convert.ToInt32(drCajasOrigen[i]["Cajaid"]);
@@ -326,15 +324,14 @@ namespace Kiosco.Datos
 
         /// <summary>
         /// Posts a counter-entry row into MovimientosEntreCajas for a voided voucher; the amount
-        /// and ids are concatenated into the SQL as text, so their string form depends on the
-        /// current culture.
+        /// and ids are concatenated into the SQL as text.
         /// </summary>
         public void GenerarContraAsiento(double CajaRegistroIdOrigen, double CajaRegistroIdDestino, int ComprobanteTipo, double ComprobanteId, double curImporte)
         {
             string stringP013;
             double doubleTranId;
 
-            stringP013 = "Insert INTO MovimientosEntreCajas (ingresacajaregistroid,egresocajaregistroid,fecharegistro,importe,comprobantetipo,comprobanteid) values (" + CajaRegistroIdOrigen + "," + CajaRegistroIdDestino + ",'" + DateTime.Now + "'," + curImporte + "," + ComprobanteTipo + "," + ComprobanteId + ")";
+            stringP013 = "Insert INTO MovimientosEntreCajas (ingresacajaregistroid,egresocajaregistroid,fecharegistro,importe,comprobantetipo,comprobanteid) values (" + CajaRegistroIdOrigen + "," + CajaRegistroIdDestino + ",'" + DateTime.Now + "'," + curImporte.ToString().Replace(",", ".") + "," + ComprobanteTipo + "," + ComprobanteId + ")";
 
             objBD.SQLExecuteLite(stringP013);
             doubleTranId = objBD.SQLLiteExecutetoInt("Select last_insert_rowid() ");
@@ -408,7 +405,7 @@ namespace Kiosco.Datos
                     {
 
                         dblCajaRegistroId2 = dblCajaRegistroId;
-                        while ((dr2.Read()))
+                        do
                         {
                             if (dblCajaRegistroId2 != dblCajaRegistroId)
                                 throw new System.ArgumentException("Todos los Cheques, Pagares, Retenciones de este Cobro deben estar en la misma Caja!");
@@ -417,9 +414,9 @@ namespace Kiosco.Datos
                                 throw new System.ArgumentException("Existen Documentos que no estan en caja");
                             }
                             dblImporte2 = dblImporte2 + Convert.ToDouble(dr2["Importe"]);
-                        }
+                        } while (dr2.Read());
 
-                        if (dblCajaRegistroId2 != Convert.ToDouble(dtMovimiento.Columns["CajaRegistroId"]))
+                        if (dblCajaRegistroId2 != Convert.ToDouble(dtMovimiento.Rows[0]["CajaRegistroId"]))
                         {
                             GenerarContraAsiento(dblCajaRegistroId2, dblCajaRegistroId, intDocumentoTipo, ComprobanteId, dblImporte2);
                         }
@@ -533,8 +530,8 @@ namespace Kiosco.Datos
                             // (document type 120); any that are already reconciled block the void
                             // with an exception, which is raised after the rows have already been
                             // marked as deleted.
-                            drFil1 = dtMovimiento.Select("documentotipo=120");
-                            if (drFil1.Length > 0)
+                            DataRow[] drPropios = dtMovimiento.Select("documentotipo=120");
+                            if (drPropios.Length > 0)
                             {
                                 sSql = "select count(id) from bancosmovimientos where ImporteConciliado<>0 And Id in\r\n                         (select documentoid from cajamovimientos where comprobantetipo=30\r\n                         and comprobanteid =" + ComprobanteId + " and documentotipo=120) ";
                                 DataTable dt = objBD.GetDTLite(sSql);

@@ -296,17 +296,17 @@ namespace Kiosco.Datos
             // cr.cajaid.
             if (dblCajaRegistroId == 0)
             {
-                // The date is concatenated through DateTime's default ToString, so its text form
-                // follows the current culture. Ingreso sums only positive amounts and gives 0 when
+                // The opening date, stored as dd/MM/yyyy text, is compared as yyyyMMdd with the
+                // given date. Ingreso sums only positive amounts and gives 0 when
                 // there are none. For example, 100, -40 and 25 give 125. Sessions that are still
                 // open appear regardless of their opening date.
-                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900'";
+                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0.0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where substr(cr.fechaapertura,7,4)||substr(cr.fechaapertura,4,2)||substr(cr.fechaapertura,1,2) >=  '" + dteFecha.ToString("yyyyMMdd") + "' or cr.fechacierre ='01/01/1900'";
             }
             else
             {
                 // The parentheses keep the OR grouped, so the cajaid filter applies to both date
                 // conditions.
-                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where (cr.fechaapertura >=  '" + dteFecha + "' or cr.fechacierre ='01/01/1900') and cr.cajaid= " + dblCajaRegistroId;
+                strSQL = "select cr.id,c.Nombre as caja,u.Nombre as usuario,cr.FechaApertura,cr.FechaCierre, ifnull((select sum(cm.importe) from cajamovimientos cm where cm.cajaregistroid=cr.id and importe > 0 ),0.0) as Ingreso from cajas c inner join cajaregistro cr on c.id=cr.cajaid inner join usuarios u on cr.usuarioid=u.id where (substr(cr.fechaapertura,7,4)||substr(cr.fechaapertura,4,2)||substr(cr.fechaapertura,1,2) >=  '" + dteFecha.ToString("yyyyMMdd") + "' or cr.fechacierre ='01/01/1900') and cr.cajaid= " + dblCajaRegistroId;
             }
 
             return objBD.GetDTLite(strSQL);
@@ -348,13 +348,12 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// The lookup is by Cajaid, not by session id. It returns the UsuarioId from the last
-        /// matching row, or the input value when there is none.
+        /// Returns the UsuarioId of the given session, or the input value when there is none.
         /// </summary>
         public int GetusuarioId(int lngCajaRegistroId)
         {
             string strSQL;
-            strSQL = "Select UsuarioId from CajaRegistro where Cajaid=" + lngCajaRegistroId;
+            strSQL = "Select UsuarioId from CajaRegistro where id=" + lngCajaRegistroId;
 
             DataTable tb;
             tb = objBD.GetDTLite(strSQL);
@@ -363,8 +362,6 @@ namespace Kiosco.Datos
 
             if (lista.Length > 0)
             {
-                // If a register has several sessions, the user taken is the one on the last row
-                // returned, which has no defined ordering.
                 foreach (DataRow row in tb.Rows) 
                 { 
                     lngCajaRegistroId = Convert.ToInt32(row["UsuarioId"].ToString());

@@ -135,7 +135,7 @@ namespace Kiosco.Negocios
 
             retorna = 0;
 
-            sql = @"select sum(Importe) as Saldo from CajaMovimientos cm
+            sql = @"select total(Importe) as Saldo from CajaMovimientos cm
              where Borrado= 0 and CajaRegistroId= (select Id from CajaRegistro
              where FechaCierre= '01/01/1900' and UsuarioId= "+ pintUsuario +")";
             DataTable dtDatos = objBD.GetDTLite(sql);
