@@ -45,7 +45,7 @@ CREATE TABLE VentasPedidosRenglones (Id INTEGER PRIMARY KEY AUTOINCREMENT, Venta
 CREATE TABLE StockMovimientosInternos (Id INTEGER PRIMARY KEY AUTOINCREMENT, ArticuloId INTEGER, Fecha TEXT,
   ArticuloEstadoId INTEGER, Cantidad REAL, StockOrigenId INTEGER, StockDestinoId INTEGER, FechaVencimiento TEXT);
 CREATE TABLE Clientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, NombreComercial TEXT,
-  RazonSocial TEXT, Cuit TEXT, Domicilio TEXT, Direccion TEXT, Telefono TEXT, Celular TEXT, Fax TEXT,
+  RazonSocial TEXT, Cuit TEXT, Domicilio TEXT, Telefono TEXT, Celular TEXT, Fax TEXT,
   Email TEXT, ProvinciaId TEXT, LocalidadId TEXT, CodigoPostal TEXT, TipoCliente TEXT, Estado INTEGER DEFAULT 0,
   FechaAlta TEXT, FechaUltimoMovimiento TEXT, Bancos TEXT, Contacto TEXT, NumeroDeTarjeta TEXT,
   DireccionDeEntrega TEXT, DireccionDeCobro TEXT, IngresosBrutos TEXT, TipoDeNegocio INTEGER DEFAULT 0,
@@ -54,7 +54,6 @@ CREATE TABLE Clientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, Nombre
   PlazoDeCancelacion INTEGER DEFAULT 0, Observaciones TEXT,
   CondicionIva INTEGER DEFAULT 0, ListaPrecioId INTEGER DEFAULT 0, CreditoMaximo REAL DEFAULT 0,
   PermiteBonificacion INTEGER DEFAULT 0);
-CREATE TABLE Pacientes (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT);
 CREATE TABLE Variables (ConsumidorFinalId INTEGER);
 CREATE TABLE ComprobantesDocumentos (Id INTEGER PRIMARY KEY, Nombre TEXT, Abreviacion TEXT);
 CREATE TABLE ListasPrecio (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, Abreviacion TEXT,

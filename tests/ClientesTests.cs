@@ -24,31 +24,40 @@ namespace Kiosco.Tests
             return columnas.Select(c => tabla.Rows[fila][c]).ToArray();
         }
 
-        /// <summary>An open session (1) and two invoices of customer 7: 100 (document 100) and 50 (document 101).</summary>
+        /// <summary>Adds a customer through N_CLientes and returns its id.</summary>
+        static int Cliente(string nombre)
+        {
+            var clientes = new N_CLientes();
+            clientes.Add(new E_Cliente { Nombre = nombre });
+            return Convert.ToInt32(BaseDatos.Valor("select max(Id) from Clientes"));
+        }
+
+        /// <summary>An open session (1), customer 1 and two invoices of theirs: 850 (document 1) and 1500,50 (document 2).</summary>
         void DosFacturas()
         {
             new N_CajaMovimientos().Abrecaja(1, 1);
-            cuenta.Registrar(7, DateTime.Now, DateTime.Now, 1, 100, 100, 0, 100);
-            cuenta.Registrar(7, DateTime.Now, DateTime.Now, 1, 101, 50, 0, 50);
+            Cliente("Almacen Don Pepe");
+            cuenta.Registrar(1, DateTime.Now, DateTime.Now, 1, 1, 850, 0, 850);
+            cuenta.Registrar(1, DateTime.Now, DateTime.Now, 1, 2, 1500.50, 0, 1500.50);
         }
 
         /// <summary>Loads the debts, marks the given ones, and saves a payment of the given pesos leaving the remainder on dejar.</summary>
         void Pagar(double pesos, long[] marcar, string dejar)
         {
-            cobros.CambioDeudasLP(0, 0, false, 7, false);
+            cobros.CambioDeudasLP(0, 0, false, 1, false);
             foreach (long id in marcar)
                 cobros.MarcarDesmarcarDeuda(id);
             cobros.TotalaPagar();
             var cobro = new E_Cobro { Pesos = pesos };
             cobros.CalcularSaldo(cobro);
             cobros.SetNew();
-            cobros.Save(0, 1, "", "", dejar, DateTime.Today.AddDays(30), 7, "obs", cobro, DateTime.Today);
+            cobros.Save(0, 1, "", "", dejar, DateTime.Today.AddDays(30), 1, "obs", cobro, DateTime.Today);
         }
 
-        /// <summary>Loads customer 7's debts into the payment and returns their ids.</summary>
+        /// <summary>Loads customer 1's debts into the payment and returns their ids.</summary>
         long[] Deudas()
         {
-            return cobros.CambioDeudasLP(0, 0, false, 7, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
+            return cobros.CambioDeudasLP(0, 0, false, 1, false).Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r["Id"])).ToArray();
         }
 
         double[] Saldos()
@@ -62,48 +71,55 @@ namespace Kiosco.Tests
             var clientes = new N_CLientes();
             clientes.Add(new E_Cliente { Nombre = "Almacen Don Pepe", Cuit = "20-1", Direccion = "San Martin 10", ListaPrecioId = 2, CondicionIva = 1, Vendedor = 4 });
             var cliente = Assert.Single(clientes.GetFirst());
-            Assert.Equal(new object[] { "Almacen Don Pepe", "San Martin 10", 2, 1, 4 }, new object[] { cliente.Nombre, cliente.Direccion, cliente.ListaPrecioId, cliente.CondicionIva, cliente.Vendedor });
-            Assert.Equal(4, clientes.GetOne(Convert.ToDecimal(cliente.Id))[0].Vendedor);
+            Assert.Equal(new object[] { "Almacen Don Pepe", "20-1", "San Martin 10", 2, 1, 4 }, new object[] { cliente.Nombre, cliente.Cuit, cliente.Direccion, cliente.ListaPrecioId, cliente.CondicionIva, cliente.Vendedor });
+            Assert.Equal(new object[] { 1L, "20-1", "San Martin 10", 2L }, Fila(clientes.GetForVenta(1), 0, "Clienteid", "Cuit", "Direccion", "listaprecioid"));
 
             cliente.Nombre = "Don Pepe";
             cliente.Cuit = "20-2";
             clientes.Update(cliente);
             var leido = Assert.Single(clientes.GetOne(Convert.ToDecimal(cliente.Id)));
-            Assert.Equal(new object[] { "Don Pepe", "20-2" }, new object[] { leido.Nombre, leido.Cuit });
+            Assert.Equal(new object[] { "Don Pepe", "20-2", 4 }, new object[] { leido.Nombre, leido.Cuit, leido.Vendedor });
+            // The final consumer's id lives in Variables, which nothing in the build writes.
+            bd.SQLExecuteLite("insert into variables values (1)");
+            Assert.Equal(1, clientes.SetConsumidoFinal());
             clientes.Delete(Convert.ToInt32(cliente.Id));
             Assert.Empty(clientes.GetFirst());
-
-            bd.SQLExecuteLite("insert into variables values (9); insert into clientes (Id, NombreComercial, RazonSocial, ListaPrecioId) values (9, 'Consumidor', 'Consumidor Final', 3)");
-            Assert.Equal(9, clientes.SetConsumidoFinal());
-            var venta = clientes.GetForVenta(9);
-            Assert.Equal(new object[] { 9L, "Consumidor", 3L }, Fila(venta, 0, "Clienteid", "nombrecomercial", "listaprecioid"));
+            Assert.Empty(clientes.GetForVenta(1).Rows);
         }
 
         [Fact]
         public void CuentaCorrienteRegistraDeudasYResumen()
         {
-            bd.SQLExecuteLite("insert into ComprobantesDocumentos values (1, 'Factura', 'FC'); insert into VentasPedidos (Id, Numero) values (100, 55); insert into Pacientes (Id) values (7)");
-            cuenta.Registrar(7, DateTime.Now, DateTime.Now, 1, 100, 80, 0, 80);
-            cuenta.Registrar(7, DateTime.Now, DateTime.Now, 1, 100, 100, 0, 100);
-            cuenta.Registrar(7, DateTime.Now, DateTime.Now, 7, 300, 0, 30, -30);
-            cuenta.Registrar2(7, DateTime.Now, DateTime.Now, 7, 301, 0, 40, 0);
-            cuenta.Registrar(8, DateTime.Now, DateTime.Now, 1, 102, 10, 0, 10);
+            // Document names live in ComprobantesDocumentos, which nothing in the build writes.
+            bd.SQLExecuteLite("insert into ComprobantesDocumentos values (1, 'Factura', 'FC'), (20, 'Recibo', 'RC')");
+            DosFacturas();
+            var pedidos = new D_VentasPedidos();
+            pedidos.GrabarCabecera(new E_VentaPedido { Id = pedidos.InsertarCabecera(), Numero = 55, ClienteId = 1 });
+            cuenta.Registrar(1, DateTime.Now, DateTime.Now, 1, 1, 800, 0, 800);
+            cuenta.Registrar(1, DateTime.Now, DateTime.Now, 1, 1, 850, 0, 850);
+            cuenta.Registrar(1, DateTime.Now, DateTime.Now, 7, 300, 0, 30, -30);
+            cuenta.Registrar2(1, DateTime.Now, DateTime.Now, 7, 301, 0, 40, 0);
+            int otro = Cliente("Kiosco Sur");
+            cuenta.Registrar(otro, DateTime.Now, DateTime.Now, 1, 3, 10, 0, 10);
 
-            var deudas = cuenta.GetDeudas(7);
-            Assert.Equal(1, deudas.Rows.Count);
-            Assert.Equal(new object[] { "FC", 55L, 100.0, 100.0 }, Fila(deudas, 0, "Comprobante", "Numero", "Saldo", "Importe"));
+            var deudas = cuenta.GetDeudas(1);
+            Assert.Equal(2, deudas.Rows.Count);
+            Assert.Equal(new object[] { "FC", 55L, 850.0, 850.0 }, Fila(deudas, 0, "Comprobante", "Numero", "Saldo", "Importe"));
 
-            var resumen = cuenta.GetCtaCte(7, "", "");
-            Assert.Equal(2, resumen.Rows.Count);
-            Assert.Equal(new object[] { 100.0, 100.0 }, Fila(resumen, 0, "DEBE", "SALDO"));
-            Assert.Equal(new object[] { 40.0, 60.0 }, Fila(resumen, 1, "HABER", "SALDO"));
-            Assert.Equal(DateTime.Today.ToString("dd-MM-yyyy"), resumen.Rows[0]["Fecha"]);
+            long[] ids = Deudas();
+            Pagar(500.25, new[] { ids[0] }, ids[0] + "|");
+            var resumen = cuenta.GetCtaCte(1, "", "");
+            string hoy = DateTime.Today.ToString("dd-MM-yyyy");
+            Assert.Equal(new[] { hoy, hoy, hoy, hoy }, BaseDatos.Columna(resumen, "Fecha"));
+            Assert.Equal(new[] { "FC", "FC", "", "RC" }, BaseDatos.Columna(resumen, "Comprobante"));
+            Assert.Equal(new[] { "850", "1500,5", "0", "0" }, BaseDatos.Columna(resumen, "DEBE"));
+            Assert.Equal(new[] { "0", "0", "40", "500,25" }, BaseDatos.Columna(resumen, "HABER"));
+            Assert.Equal(new[] { "850", "2350,5", "2310,5", "1810,25" }, BaseDatos.Columna(resumen, "SALDO"));
 
             // The data layer's own ledger writer updates the live entry of a document as well.
-            var ledger = new D_ClientesCtaCte();
-            ledger.Registrar(9, DateTime.Now, DateTime.Now, 1, 200, 70, 0, 70);
-            new D_ClientesCtaCte().Registrar(9, DateTime.Now, DateTime.Now, 1, 200, 75, 0, 75);
-            Assert.Equal(new object[] { 75.0, 75.0 }, bd.GetDTLite("select Debe, Saldo from CuentaCorrienteClientes where ClienteId=9").Rows.Cast<DataRow>().Single().ItemArray);
+            new D_ClientesCtaCte().Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 300.4, 0, 300.4);
+            new D_ClientesCtaCte().Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 350.6, 0, 350.6);
+            Assert.Equal(new object[] { 350.6, 350.6 }, bd.GetDTLite("select Debe, Saldo from CuentaCorrienteClientes where CompDocId=200").Rows.Cast<DataRow>().Single().ItemArray);
         }
 
         [Fact]
@@ -113,24 +129,24 @@ namespace Kiosco.Tests
             long[] ids = Deudas();
             Assert.True(cobros.MarcarDesmarcarDeuda(ids[0]));
             Assert.True(cobros.MarcarDesmarcarDeuda(ids[1]));
-            Assert.Equal(150, cobros.TotalaPagar());
-            var cobro = new E_Cobro { Pesos = 150 };
+            Assert.Equal(2350.5, cobros.TotalaPagar());
+            var cobro = new E_Cobro { Pesos = 2350.5 };
             Assert.Equal(0, cobros.CalcularSaldo(cobro));
             cobros.SetNew();
-            Assert.False(cobros.Save(0, 1, "", "", ids[0] + "|" + ids[1] + "|", DateTime.Today.AddDays(30), 7, "obs", cobro, DateTime.Today));
+            Assert.False(cobros.Save(0, 1, "", "", ids[0] + "|" + ids[1] + "|", DateTime.Today.AddDays(30), 1, "obs", cobro, DateTime.Today));
 
             long recibo = (long)BaseDatos.Valor("select Id from Cobros");
             Assert.Equal(recibo, BaseDatos.Valor("select Numero from Cobros"));
-            Assert.Equal(new object[] { 20L, 101L, 150.0, 1L }, bd.GetDTLite("select ComprobanteTipo, DocumentoTipo, Importe, CajaRegistroId from CajaMovimientos where ComprobanteId=" + recibo).Rows[0].ItemArray);
-            Assert.Equal(150, Convert.ToDouble(new N_Cajas().GetDisponibles(1, false).Rows[0]["Pesos"]));
+            Assert.Equal(new object[] { 20L, 101L, 2350.5, 1L }, bd.GetDTLite("select ComprobanteTipo, DocumentoTipo, Importe, CajaRegistroId from CajaMovimientos where ComprobanteId=" + recibo).Rows[0].ItemArray);
+            Assert.Equal(2350.5, Convert.ToDouble(new N_Cajas().GetDisponibles(1, false).Rows[0]["Pesos"]));
             Assert.Equal(new[] { 0.0, 0.0 }, Saldos());
-            Assert.Equal("100 50 -150", string.Join(" ", bd.GetDTLite("select Importe from CobrosCuentaCorriente order by Id").Rows.Cast<DataRow>().Select(r => r[0])));
-            Assert.Equal(-150.0, BaseDatos.Valor("select Haber * -1 from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=" + recibo));
-            Assert.Equal(101, new D_CajaMovimientos().GetComprobanteIdFromCobro((int)recibo));
-            Assert.Empty(cuenta.GetDeudas(7).Rows);
+            Assert.Equal("850 1500,5 -2350,5", string.Join(" ", bd.GetDTLite("select Importe from CobrosCuentaCorriente order by Id").Rows.Cast<DataRow>().Select(r => r[0])));
+            Assert.Equal(-2350.5, BaseDatos.Valor("select Haber * -1 from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=" + recibo));
+            Assert.Equal(2, new D_CajaMovimientos().GetComprobanteIdFromCobro((int)recibo));
+            Assert.Empty(cuenta.GetDeudas(1).Rows);
 
-            var recibos = cobros.GetRecibos(7, "01/01/1900", "2000-01-01");
-            Assert.Equal(new object[] { recibo, 150.0, 150.0 }, Fila(recibos, 0, "Numero", "Pesos", "TotalRecibo"));
+            var recibos = cobros.GetRecibos(1, "01/01/1900", "2000-01-01");
+            Assert.Equal(new object[] { recibo, 2350.5, 2350.5 }, Fila(recibos, 0, "Numero", "Pesos", "TotalRecibo"));
         }
 
         [Fact]
@@ -138,8 +154,8 @@ namespace Kiosco.Tests
         {
             DosFacturas();
             long[] ids = Deudas();
-            Pagar(70, new[] { ids[0] }, ids[0] + "|");
-            Assert.Equal(new[] { 30.0, 50.0 }, Saldos());
+            Pagar(500.25, new[] { ids[0] }, ids[0] + "|");
+            Assert.Equal(new[] { 349.75, 1500.5 }, Saldos());
         }
 
         [Fact]
@@ -155,16 +171,16 @@ namespace Kiosco.Tests
                 Assert.Throws<ArgumentException>(() => Pagar(0, new[] { ids[1] }, ids[1] + "|")).Message);
 
             // Marks changed after the balance was worked out: the payment on account no longer adds up.
-            cobros.CambioDeudasLP(0, 0, false, 7, false);
+            cobros.CambioDeudasLP(0, 0, false, 1, false);
             cobros.MarcarDesmarcarDeuda(ids[0]);
             cobros.TotalaPagar();
-            var cobro = new E_Cobro { Pesos = 120 };
-            Assert.Equal(-20, cobros.CalcularSaldo(cobro));
+            var cobro = new E_Cobro { Pesos = 900.5 };
+            Assert.Equal(-50.5, cobros.CalcularSaldo(cobro), 6);
             cobros.MarcarDesmarcarDeuda(ids[1]);
             cobros.TotalaPagar();
             cobros.SetNew();
             Assert.Equal("¡Este Pago a Cuenta no es Valido!", Assert.Throws<ArgumentException>(() =>
-                cobros.Save(0, 1, "", "", ids[0] + "|", DateTime.Today, 7, "obs", cobro, DateTime.Today)).Message);
+                cobros.Save(0, 1, "", "", ids[0] + "|", DateTime.Today, 1, "obs", cobro, DateTime.Today)).Message);
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from Cobros"));
         }
 
@@ -172,10 +188,10 @@ namespace Kiosco.Tests
         public void FinalizarConComprobantesIncluidos()
         {
             DosFacturas();
-            cobros.AgregarComprobante(1, 100, 100);
-            cobros.Finalizar(7, 1, 1, 100, 0, DateTime.Now, DateTime.Now);
-            Assert.Equal(new[] { 0.0, 50.0 }, Saldos());
-            Assert.Equal(100.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
+            cobros.AgregarComprobante(1, 1, 850);
+            cobros.Finalizar(1, 1, 1, 850, 0, DateTime.Now, DateTime.Now);
+            Assert.Equal(new[] { 0.0, 1500.5 }, Saldos());
+            Assert.Equal(850.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
         }
 
         [Fact]
@@ -190,30 +206,31 @@ namespace Kiosco.Tests
         public void AnularUnCobro()
         {
             DosFacturas();
+            int otro = Cliente("Kiosco Sur");
             long[] ids = Deudas();
-            Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
-            cobros.Anular(1, true, false, false, 7);
+            Pagar(500.25, new[] { ids[0] }, ids[0] + "|");
+            cobros.Anular(1, true, false, false, 1);
             Assert.NotEqual("01/01/1900", BaseDatos.Valor("select FechaBorrado from Cobros where Id=1"));
-            Assert.Equal(new[] { 100.0, 50.0 }, Saldos());
+            Assert.Equal(new[] { 850.0, 1500.5 }, Saldos());
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from CajaMovimientos where Borrado=0"));
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
             Assert.Equal(1L, BaseDatos.Valor("select Borrado from CuentaCorrienteClientes where CompDocTipo=20"));
-            Assert.Empty(cobros.GetRecibos(7, "01/01/1900", "2000-01-01").Rows);
-            Assert.Equal("Recibo involucrado en Cobro Posterior (o Anulado)", Assert.Throws<ArgumentException>(() => cobros.Anular(1, true, false, false, 7)).Message);
+            Assert.Empty(cobros.GetRecibos(1, "01/01/1900", "2000-01-01").Rows);
+            Assert.Equal("Recibo involucrado en Cobro Posterior (o Anulado)", Assert.Throws<ArgumentException>(() => cobros.Anular(1, true, false, false, 1)).Message);
 
             // Undoing only the links keeps the receipt.
-            Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
-            cobros.Anular(2, false, true, false, 7);
-            Assert.Equal(new[] { 100.0, 50.0 }, Saldos());
+            Pagar(2350.5, ids, ids[0] + "|" + ids[1] + "|");
+            cobros.Anular(2, false, true, false, 1);
+            Assert.Equal(new[] { 850.0, 1500.5 }, Saldos());
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from CobrosCuentaCorriente where Borrado=0"));
             Assert.Equal("01/01/1900", BaseDatos.Valor("select FechaBorrado from Cobros where Id=2"));
 
             // Moving the receipt to another customer leaves it there as a credit.
-            Pagar(150, ids, ids[0] + "|" + ids[1] + "|");
-            cobros.Anular(3, false, false, true, 8);
-            Assert.Equal(new[] { 100.0, 50.0 }, Saldos());
-            Assert.Equal(new object[] { 8L, -150.0 }, bd.GetDTLite("select ClienteId, Saldo from Cobros where Id=3").Rows[0].ItemArray);
-            Assert.Equal(new object[] { 8L, -150.0 }, bd.GetDTLite("select ClienteId, Saldo from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=3").Rows[0].ItemArray);
+            Pagar(2350.5, ids, ids[0] + "|" + ids[1] + "|");
+            cobros.Anular(3, false, false, true, otro);
+            Assert.Equal(new[] { 850.0, 1500.5 }, Saldos());
+            Assert.Equal(new object[] { 2L, -2350.5 }, bd.GetDTLite("select ClienteId, Saldo from Cobros where Id=3").Rows[0].ItemArray);
+            Assert.Equal(new object[] { 2L, -2350.5 }, bd.GetDTLite("select ClienteId, Saldo from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=3").Rows[0].ItemArray);
         }
     }
 }

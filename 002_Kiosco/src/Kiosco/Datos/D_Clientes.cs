@@ -22,7 +22,7 @@ namespace Kiosco.Datos
         /// </summary>
         public E_Clientes GetFirst()
         {
-            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
             {
                 con.Open();
                 using (SQLiteCommand com = new SQLiteCommand())
@@ -90,7 +90,7 @@ namespace Kiosco.Datos
         /// </summary>
         public E_Clientes GetOne(decimal id)
         {
-            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
             {
                 con.Open();
                 using (SQLiteCommand com = new SQLiteCommand())
@@ -168,7 +168,7 @@ namespace Kiosco.Datos
         {
             string strSql = "";
 
-            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
             {
                 con.Open();
                 using (SQLiteCommand com = new SQLiteCommand())
@@ -179,11 +179,11 @@ namespace Kiosco.Datos
                     // to assign.
                     strSql = @"INSERT INTO Clientes (Nombre,Domicilio,Telefono,Email,ProvinciaId,LocalidadId,TipoCliente,FechaUltimoMovimiento,FechaAlta,
                         Bancos,Contacto,NumeroDeTarjeta,DireccionDeEntrega,DireccionDeCobro,CodigoPostal,IngresosBrutos,Celular,Fax,TipoDeNegocio,Vendedorid,Cobrador,
-                        Sector,ClienteRestringido,FormaPago,PlazoDeCancelacion,Observaciones,ListaPrecioId,CondicionIva,RazonSocial,CreditoMaximo)
+                        Sector,ClienteRestringido,FormaPago,PlazoDeCancelacion,Observaciones,ListaPrecioId,CondicionIva,RazonSocial,CreditoMaximo,Cuit)
 
                         VALUES (@Nombre,@Direccion,@Telefono,@Email,@ProvinciaId,@LocalidadId,@TipoCliente,@FechaUltimoMovimiento,@FechaAlta,
                         @Bancos,@Contacto,@NumeroDeTarjeta,@DireccionDeEntrega,@DireccionDeCobro,@CodigoPostal,@IngresosBrutos,@Celular,@Fax,@TipoDeNegocio,@Vendedor,@Cobrador,
-                        @Sector,@ClienteRestringido,@FormaDePago,@PlazoDeCancelacion,@Observaciones,@ListaPrecioId,@CondicionIva,@RazonSocial,@CreditoMaximo)";
+                        @Sector,@ClienteRestringido,@FormaDePago,@PlazoDeCancelacion,@Observaciones,@ListaPrecioId,@CondicionIva,@RazonSocial,@CreditoMaximo,@Cuit)";
 
                     com.CommandText = strSql;
                     com.Parameters.AddWithValue("@Nombre", item.Nombre);
@@ -249,7 +249,7 @@ namespace Kiosco.Datos
             string strSql = "";
 
 
-            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
             {
                 con.Open();
                 using (SQLiteCommand com = new SQLiteCommand())
@@ -346,7 +346,7 @@ namespace Kiosco.Datos
             string strSql;
 
 
-            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite2())
+            using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
             {
                 con.Open();
                 using (SQLiteCommand com = new SQLiteCommand())

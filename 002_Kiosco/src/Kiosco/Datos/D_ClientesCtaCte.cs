@@ -53,11 +53,11 @@ namespace Kiosco.Datos
                 strSql =
                    "Update CuentaCorrienteClientes set " +
                    "ClienteId = " + pClienteId + ", " +
-                   "FechaRegistro = '" + pFechaRegistro + "'" + ", " +
-                   "FechaVencimiento = '" + pFechaVencimiento + "'" + ", " +
-                   "Debe = " + pDebe + ", " +
-                   "Haber = " + pHaber + ", " +
-                   "Saldo = " + pSaldoPago + "  " +
+                   "FechaRegistro = '" + string.Format("{0:u}", pFechaRegistro) + "'" + ", " +
+                   "FechaVencimiento = '" + string.Format("{0:u}", pFechaVencimiento) + "'" + ", " +
+                   "Debe = " + pDebe.ToString().Replace(",", ".") + ", " +
+                   "Haber = " + pHaber.ToString().Replace(",", ".") + ", " +
+                   "Saldo = " + pSaldoPago.ToString().Replace(",", ".") + "  " +
                    "WHERE borrado = 0 and " +
                    "COMPDOCTIPO = " + pCompDocTipo + " AND " +
                    "COMPDOCID = " + pCompDocId;
@@ -72,8 +72,8 @@ namespace Kiosco.Datos
                 "(ClienteId,FechaRegistro,FechaVencimiento,CompDocTipo,CompDocId,Debe,Haber,Saldo) " +
                 "Values " +
                 "(" + pClienteId + ",'" +
-                pFechaRegistro + "','" +
-                pFechaVencimiento + "'," + pCompDocTipo + "," + pCompDocId + ",'" + pDebe + "','" + pHaber + "','" + pSaldoPago + "')";
+                string.Format("{0:u}", pFechaRegistro) + "','" +
+                string.Format("{0:u}", pFechaVencimiento) + "'," + pCompDocTipo + "," + pCompDocId + ",'" + pDebe.ToString().Replace(",", ".") + "','" + pHaber.ToString().Replace(",", ".") + "','" + pSaldoPago.ToString().Replace(",", ".") + "')";
 
                 objBD.SQLExecuteLite(strSql);
             }
@@ -114,7 +114,7 @@ namespace Kiosco.Datos
 
             // Every entry linked to this collection gets the same saldo, the last value read
             // above.
-            objBD.SQLExecuteLite("Update cuentacorrienteClientes set saldo = ('" + dblcc + "' ) where cuentacorrienteClientes.id in (select CuentaCorrienteId from CobrosCuentaCorriente where CobrosCuentaCorriente.CobroId = " + dblCobroId + " ) ");
+            objBD.SQLExecuteLite("Update cuentacorrienteClientes set saldo = ('" + dblcc.ToString().Replace(",", ".") + "' ) where cuentacorrienteClientes.id in (select CuentaCorrienteId from CobrosCuentaCorriente where CobrosCuentaCorriente.CobroId = " + dblCobroId + " ) ");
 
 
             if (Saldo < 0 && Deuda == 0)
@@ -149,7 +149,7 @@ namespace Kiosco.Datos
 
                 // The linked amount is -Deuda when Saldo is 0 or more, otherwise -Deuda - Saldo.
                 // For example, Deuda 100 and Saldo -30 give -70.
-                string StrCobroFinal = "insert into CobrosCuentaCorriente (Cobroid, CuentaCorrienteId, Importe) values ( " + dblCobroId + ", " + dblCuentaCorrienteId + ",'" + (Saldo >= 0 ? -Deuda : -Deuda - Saldo) + "')";
+                string StrCobroFinal = "insert into CobrosCuentaCorriente (Cobroid, CuentaCorrienteId, Importe) values ( " + dblCobroId + ", " + dblCuentaCorrienteId + ",'" + (Saldo >= 0 ? -Deuda : -Deuda - Saldo).ToString().Replace(",", ".") + "')";
 
 
                 objBD.SQLExecuteLite(StrCobroFinal);
@@ -169,7 +169,7 @@ namespace Kiosco.Datos
                     }
 
 
-                    string StrCobroFinal = "insert into CobrosCuentaCorriente (Cobroid, CuentaCorrienteId, Importe) values ( " + dblCobroId + ", " + dblCuentaCorrienteId + "," + (Saldo >= 0 ? -Deuda : -Deuda - Saldo) + ")";
+                    string StrCobroFinal = "insert into CobrosCuentaCorriente (Cobroid, CuentaCorrienteId, Importe) values ( " + dblCobroId + ", " + dblCuentaCorrienteId + "," + (Saldo >= 0 ? -Deuda : -Deuda - Saldo).ToString().Replace(",", ".") + ")";
 
                     objBD.SQLExecuteLite(StrCobroFinal);
                 }

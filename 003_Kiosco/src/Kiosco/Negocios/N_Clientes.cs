@@ -35,7 +35,7 @@ namespace Kiosco.Negocios
             sbSql.Append("SELECT c.id as Clienteid, c.nombrecomercial,  c.estado,");
             sbSql.Append("c.creditomaximo, c.listaprecioid, c.condicioniva,");
             sbSql.Append("c.ProvinciaId, c.LocalidadId,");
-            sbSql.Append("c.permitebonificacion,c.Cuit, c.Direccion, c.RazonSocial ");
+            sbSql.Append("c.permitebonificacion,c.Cuit, c.Domicilio as Direccion, c.RazonSocial ");
             sbSql.Append("FROM clientes c ");
             sbSql.Append("WHERE c.id = " + ClienteId);
             return objBD.GetDTLite(sbSql.ToString());

@@ -149,7 +149,7 @@ namespace Kiosco.Negocios
         /// Each row's SALDO is the running sum of debe minus haber over the client's non-deleted
         /// rows with an id up to its own, so the running balance follows id order. Haber may hold a
         /// comma decimal, which is replaced before rounding. For example, debe 100 followed by
-        /// haber "40,5" gives 100, then 59.5. Rows appear only when a pacientes row with the
+        /// haber "40,5" gives 100, then 59.5. Rows appear only when a clientes row with the
         /// client's id exists.
         /// </summary>
         public System.Data.DataTable GetCtaCte(int ClienteId, string desde, string hasta)
@@ -159,7 +159,7 @@ namespace Kiosco.Negocios
 
             strSQL =@"SELECT strftime('%d-%m-%Y',ccc.FECHAregistro) as Fecha, Dt.Abreviacion AS Comprobante, coalesce(V.Numero, coalesce(cob.Numero, 0)) AS Numero  ,round(ccc.DEBE,2) as DEBE,round(replace(haber,',','.'),2) AS HABER ,
             (select round(sum(debe-replace(haber,',','.')),2)from cuentacorrienteclientes  where cuentacorrienteclientes .id<= ccc.ID  and cuentacorrienteclientes.borrado=0 
-            and cuentacorrienteclientes.clienteid=" + ClienteId + " )as 'SALDO' FROM cuentacorrienteclientes ccc LEFT OUTER JOIN ComprobantesDocumentos Dt ON CCC.CompDocTipo = Dt.Id left join pacientes c on c.id=ccc.clienteid  left join ventaspedidos v on ccc.compdocid=v.id and ccc.compdoctipo<10 left join cobros cob on ccc.compdocid=cob.id and ccc.compdoctipo=20 where ccc.borrado=0 and c.id="+ClienteId;
+            and cuentacorrienteclientes.clienteid=" + ClienteId + " )as 'SALDO' FROM cuentacorrienteclientes ccc LEFT OUTER JOIN ComprobantesDocumentos Dt ON CCC.CompDocTipo = Dt.Id left join clientes c on c.id=ccc.clienteid  left join ventaspedidos v on ccc.compdocid=v.id and ccc.compdoctipo<10 left join cobros cob on ccc.compdocid=cob.id and ccc.compdoctipo=20 where ccc.borrado=0 and c.id="+ClienteId;
           
             
 
