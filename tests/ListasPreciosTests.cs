@@ -114,17 +114,21 @@ namespace Kiosco.Tests
             listas.SetMarcasVer("5", "Arcor", 1, 0);
             listas.SetMarcasVer("5", "Arcor SA", 0, 0);
             listas.SetRubrosVer("3", "Bebidas", 1, 0);
-            bd.SQLExecuteLite2("insert into VentasPedidosRenglones (VentaId, ArticuloId, Nombre, Cantidad, Precio) values (4, '7', 'Galletitas', 1, 10), (4, '1', 'Varios', 1, 5), (4, '1', 'Otro', 1, 6)");
-            listas.SetPreciosPresupuesto("7", 3, 99.5, 4, "");
-            listas.SetPreciosPresupuesto("1", 2, 7.25, 4, "Otro");
-
             var segunda = new DataTable();
             using (var cnn = D_GeneralBD.CreateConnectionLite2())
             using (var da = new System.Data.SQLite.SQLiteDataAdapter(@"select group_concat(MarcaId || '/' || ver || '/' || Marcas) from MarcasVista union all
-                select group_concat(RubroId || '/' || ver || '/' || Rubros) from RubrosVista union all
-                select group_concat(Nombre || ':' || Cantidad || 'x' || Precio, ' ') from (select * from VentasPedidosRenglones order by Id)", cnn))
+                select group_concat(RubroId || '/' || ver || '/' || Rubros) from RubrosVista", cnn))
                 da.Fill(segunda);
-            Assert.Equal(new[] { "5/0.0/Arcor SA", "3/1.0/Bebidas", "Galletitas:3.0x99.5 Varios:1.0x5.0 Otro:2.0x7.25" }, BaseDatos.Columna(segunda, segunda.Columns[0].ColumnName));
+            Assert.Equal(new[] { "5/0.0/Arcor SA", "3/1.0/Bebidas" }, BaseDatos.Columna(segunda, segunda.Columns[0].ColumnName));
+
+            // Order 4's lines; nothing in the build writes their Nombre.
+            var renglones = new D_VentasPedidosRenglones();
+            foreach (var articulo in new[] { 7, 1, 1 })
+                renglones.InsertarDetalle(new E_VentasRenglon { VentaId = 4, ArticuloId = articulo, Cantidad = 1, Precio = 5 });
+            bd.SQLExecuteLite("update VentasPedidosRenglones set Nombre = case Id when 1 then 'Galletitas' when 2 then 'Varios' else 'Otro' end");
+            listas.SetPreciosPresupuesto("7", 1.5, 99.5, 4, "");
+            listas.SetPreciosPresupuesto("1", 2, 7.25, 4, "Otro");
+            Assert.Equal("Galletitas:1.5x99.5 Varios:1.0x5.0 Otro:2.0x7.25", BaseDatos.Valor("select group_concat(Nombre || ':' || Cantidad || 'x' || Precio, ' ') from (select * from VentasPedidosRenglones order by Id)"));
         }
 
         [Fact]

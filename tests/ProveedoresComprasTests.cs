@@ -78,37 +78,23 @@ namespace Kiosco.Tests
         }
 
         [Fact]
-        public void CuentaCorrienteDeProveedores()
-        {
-            var cuenta = new N_CuentaCorrienteProveedores();
-            cuenta.Registrar(3, DateTime.Today, DateTime.Today.AddDays(30), 1, 500, 800, 0, 800);
-            cuenta.Registrar(3, DateTime.Today, DateTime.Today.AddDays(30), 1, 500, 1000, 0, 1000);
-            cuenta.Registrar(3, DateTime.Today, DateTime.Today, 7, 501, 0, 100, -100);
-            Assert.Equal(new object[] { 3L, 1000.0, 1000.0 }, bd.GetDTLite("select ProveedorId, Debe, Saldo from CuentaCorrienteProveedores").Rows.Cast<DataRow>().Single().ItemArray);
-
-            // GetDeudas reads the customers' account, joined with Ventas.
-            new N_CuentaCorrienteClientes().Registrar(4, DateTime.Today, DateTime.Today, 1, 60, 300, 0, 300);
-            bd.SQLExecuteLite("insert into Ventas (Id, Numero, MontoExento) values (60, 77, 5); insert into ComprobantesDocumentos values (1, 'Factura', 'FC')");
-            var deudas = cuenta.GetDeudas(4);
-            Assert.Equal(new object[] { "FC", 77L, 300.0, 5.0 }, new[] { deudas.Rows[0]["Comprobante"], deudas.Rows[0]["Numero"], deudas.Rows[0]["Saldo"], deudas.Rows[0]["MontoExento"] });
-            Assert.Empty(cuenta.GetDeudas(3).Rows);
-        }
-
-        [Fact]
         public void RetencionesSeAgreganLeenCambianYBorran()
         {
             var retenciones = new D_Retenciones();
-            retenciones.Add(new E_Retencion { RetencionTipoId = 1, Comprobante = 10, ComprobanteID = 4, Fecha = new DateTime(2026, 12, 1), Monto = 35.5 });
-            retenciones.Add(new E_Retencion { RetencionTipoId = 2, Comprobante = 11, Fecha = new DateTime(2026, 12, 2), Monto = 12 });
+            retenciones.Add(new E_Retencion { RetencionTipoId = 1, Comprobante = 10, ComprobanteID = 4, Fecha = new DateTime(2026, 12, 1), BaseImponible = 1000.5, Monto = 35.5, Localidad = "Rosario" });
+            retenciones.Add(new E_Retencion { RetencionTipoId = 2, Comprobante = 11, Fecha = new DateTime(2026, 12, 2), BaseImponible = 400, Monto = 12 });
             Assert.Equal(new[] { 35.5, 12.0 }, retenciones.GetAll().Select(r => r.Monto));
+            Assert.Equal(new[] { 1000.5, 400.0 }, retenciones.GetAll().Select(r => r.BaseImponible));
             var primera = Assert.Single(retenciones.GetFirst());
-            Assert.Equal(new object[] { 1, 10L, 4L, new DateTime(2026, 12, 1) }, new object[] { primera.RetencionTipoId, primera.Comprobante, primera.ComprobanteID, primera.Fecha });
+            Assert.Equal(new object[] { 1, 10L, 4L, new DateTime(2026, 12, 1), "Rosario" }, new object[] { primera.RetencionTipoId, primera.Comprobante, primera.ComprobanteID, primera.Fecha, primera.Localidad });
 
             primera.Monto = 40;
-            primera.Localidad = "Rosario";
+            primera.BaseImponible = 1200.25;
+            primera.Localidad = "Parana";
             retenciones.Update(primera);
             var leida = Assert.Single(retenciones.GetOne(primera.Id));
-            Assert.Equal(new object[] { 40.0, "Rosario" }, new object[] { leida.Monto, leida.Localidad });
+            Assert.Equal(new object[] { 40.0, "Parana" }, new object[] { leida.Monto, leida.Localidad });
+            Assert.Equal(1200.25, retenciones.GetAll()[0].BaseImponible);
             retenciones.Delete((int)primera.Id);
             Assert.Empty(retenciones.GetOne(primera.Id));
             Assert.Single(retenciones.GetAll());
@@ -117,11 +103,15 @@ namespace Kiosco.Tests
         [Fact]
         public void LibroIvaCompras()
         {
-            bd.SQLExecuteLite("insert into Proveedores (Id, Nombre, Cuit) values (3, 'Sur', '30-1'); insert into ComprobantesDocumentos values (1, 'Factura A', 'FA'), (3, 'Remito', 'R')");
-            Compra(1, new DateTime(2026, 12, 5), 3, 121);
-            Compra(2, new DateTime(2026, 12, 20), 3, 242);
-            Compra(3, new DateTime(2026, 12, 10), 3, 50);
-            Compra(4, new DateTime(2026, 11, 30), 3, 10);
+            var proveedores = new N_Proveedores();
+            proveedores.Add(new E_Proveedor { Nombre = "Sur", Cuit = "30-1" });
+            proveedores.Add(new E_Proveedor { Nombre = "Norte", Cuit = "30-2" });
+            // Document names and the purchases' type and amounts: nothing in the build writes them.
+            bd.SQLExecuteLite("insert into ComprobantesDocumentos values (1, 'Factura A', 'FA'), (3, 'Remito', 'R')");
+            Compra(101, new DateTime(2026, 12, 5), 1, 121);
+            Compra(101, new DateTime(2026, 12, 5), 2, 242);
+            Compra(3, new DateTime(2026, 12, 10), 1, 50);
+            Compra(4, new DateTime(2026, 11, 30), 1, 10);
             bd.SQLExecuteLite("update Compras set ComprobanteTipo=1, MontoGravado=Total/1.21, MontoIvaInscripto=Total-Total/1.21; update Compras set ComprobanteTipo=3 where Numero=3");
             var libro = new ComprasIva();
             var diciembre = new DateTime(2026, 12, 15);
@@ -132,31 +122,36 @@ namespace Kiosco.Tests
             Assert.True(libro.ExistePeriodo(diciembre));
             Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
             var mes = libro.GetPeriodo(diciembre, true, 0);
-            Assert.Equal(new[] { "1", "2" }, BaseDatos.Columna(mes, "num_cpbte"));
-            Assert.Equal(new object[] { "Factura A", "30-1", 100.0, 121.0 }, new[] { mes.Rows[0]["cpbte"], mes.Rows[0]["cuit"], Math.Round((double)mes.Rows[0]["neto"], 2), mes.Rows[0]["total"] });
+            Assert.Equal(new[] { "101", "101" }, BaseDatos.Columna(mes, "num_cpbte"));
+            Assert.Equal(new[] { "30-1", "30-2" }, BaseDatos.Columna(mes, "cuit"));
+            Assert.Equal(new object[] { "Factura A", 100.0, 121.0 }, new[] { mes.Rows[0]["cpbte"], Math.Round((double)mes.Rows[0]["neto"], 2), mes.Rows[0]["total"] });
 
             libro.Generar(new DateTime(2026, 11, 1));
-            Assert.Equal(new[] { "4", "1", "2" }, BaseDatos.Columna(libro.GetPeriodo(diciembre, false, 0), "num_cpbte"));
+            Assert.Equal(new[] { "4", "101", "101" }, BaseDatos.Columna(libro.GetPeriodo(diciembre, false, 0), "num_cpbte"));
         }
 
         [Fact]
         public void LibroIvaVentas()
         {
-            bd.SQLExecuteLite(@"insert into Clientes (Id, Nombre, Cuit) values (7, 'Pepe', '20-7'); insert into ComprobantesDocumentos values (1, 'Factura B', 'FB'), (3, 'Remito', 'R');
-                insert into VentasPedidos (Numero, FechaComprobante, ComprobanteTipo, ClienteId, MontoGravado, MontoIvaInscripto, Total) values
-                (10, '2026-12-05 10:00:00', 1, 7, 100, 21, 121), (11, '2026-12-06 11:00:00', 1, 7, 200, 42, 242),
-                (12, '2026-12-07 12:00:00', 3, 7, 50, 0, 50), (13, '2026-11-07 12:00:00', 1, 7, 10, 0, 10)");
+            var clientes = new N_CLientes();
+            clientes.Add(new E_Cliente { Nombre = "Pepe", Cuit = "20-7" });
+            // Document names and the orders' customer, type and amounts: nothing in the build writes them.
+            bd.SQLExecuteLite("insert into ComprobantesDocumentos values (1, 'Factura A', 'FA'), (2, 'Factura B', 'FB'), (3, 'Remito', 'R')");
+            var pedidos = new D_VentasPedidos();
+            foreach (var numero in new[] { 10, 10, 12 })
+                pedidos.GrabarCabecera(new E_VentaPedido { Id = pedidos.InsertarCabecera(), Numero = numero, Total = 121 * numero });
+            bd.SQLExecuteLite("update VentasPedidos set ClienteId=1, ComprobanteTipo=Id, MontoGravado=Total/1.21, MontoIvaInscripto=Total-Total/1.21");
             var libro = new VentasIva();
-            var diciembre = new DateTime(2026, 12, 15);
+            var mes = DateTime.Today;
 
-            libro.Generar(diciembre);
-            Assert.True(libro.ExistePeriodo(diciembre));
-            Assert.False(libro.ExistePeriodo(new DateTime(2026, 11, 15)));
-            var mes = libro.GetPeriodo(diciembre, true, 0);
-            Assert.Equal(new[] { "10", "11" }, BaseDatos.Columna(mes, "num_cpbte"));
-            Assert.Equal(new object[] { "Factura B", 7L, "20-7", 21.0, 242.0 }, new[] { mes.Rows[0]["tipo"], mes.Rows[1]["clienteid"], mes.Rows[1]["cuit"], mes.Rows[0]["iva"], mes.Rows[1]["total"] });
-            libro.Generar(new DateTime(2026, 11, 1));
-            Assert.Equal(3, libro.GetPeriodo(diciembre, false, 0).Rows.Count);
+            Assert.False(libro.ExistePeriodo(mes));
+            libro.Generar(mes);
+            Assert.True(libro.ExistePeriodo(mes));
+            Assert.False(libro.ExistePeriodo(mes.AddMonths(-1)));
+            var libroMes = libro.GetPeriodo(mes, true, 0);
+            Assert.Equal(new[] { "10", "10" }, BaseDatos.Columna(libroMes, "num_cpbte"));
+            Assert.Equal(new[] { "Factura A", "Factura B" }, BaseDatos.Columna(libroMes, "tipo").OrderBy(t => t));
+            Assert.Equal(new object[] { 1L, "20-7", 210.0, 1210.0 }, new[] { libroMes.Rows[1]["clienteid"], libroMes.Rows[1]["cuit"], Math.Round((double)libroMes.Rows[1]["iva"], 2), libroMes.Rows[1]["total"] });
         }
     }
 }

@@ -25,7 +25,9 @@ namespace Kiosco.Tests
         [Fact]
         public void VentaConSusRenglones()
         {
-            bd.SQLExecuteLite("insert into Empresa (id, ventasnumeracion) values (1, 120); insert into Articulos (Nombre, Stock) values ('Yerba', 10)");
+            // Nothing in the build writes the numbering of Empresa.
+            bd.SQLExecuteLite("insert into Empresa (id, ventasnumeracion) values (1, 120)");
+            new N_Articulos().Add(new E_Articulo { Nombre = "Yerba", Activo = 1, Stock = 10 });
             var ventas = new D_Ventas();
             var renglones = new D_VentasRenglones();
             int venta = ventas.InsertarCabecera();
@@ -44,7 +46,7 @@ namespace Kiosco.Tests
             // A payment registered under the sale's id blocks the delete.
             new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 20, venta, 0, 300, 0);
             Assert.Equal("Anule primero el Cobro!", ventas.Delete(new E_Venta { Id = venta }));
-            bd.SQLExecuteLite("update CuentaCorrienteClientes set Borrado=1");
+            new D_ClientesCtaCte().AnularCobro(venta, true);
             Assert.Equal("", ventas.Delete(new E_Venta { Id = venta }));
             Assert.Equal(10, Stock());
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from Ventas"));
@@ -56,15 +58,23 @@ namespace Kiosco.Tests
         }
 
         [Fact]
-        public void PedidoConSusRenglones()
+        public void PedidoConSusRenglonesJuntoAUnaVentaDelMismoId()
         {
+            // Nothing in the build writes the numbering of Empresa.
             bd.SQLExecuteLite("insert into Empresa (id, ventaspedidosnumeracion) values (1, 300)");
+            new N_Articulos().Add(new E_Articulo { Nombre = "Yerba", Activo = 1, Stock = 10 });
+            int venta = new D_Ventas().InsertarCabecera();
+            new D_VentasRenglones().InsertarDetalle(new E_VentasRenglon { VentaId = venta, ArticuloId = 1, Cantidad = 3, Precio = 100 });
+            new D_Articulos().ActualizarStock(venta, "-", "V", false, 0);
+
             var pedidos = new D_VentasPedidos();
             var renglones = new D_VentasPedidosRenglones();
             int pedido = pedidos.InsertarCabecera();
+            Assert.Equal(venta, pedido);
             Assert.Equal(new object[] { -1L, 1L }, bd.GetDTLite("select Numero, EnProceso from VentasPedidos where Id=" + pedido).Rows[0].ItemArray);
             Assert.Equal(pedido + 1, pedidos.InsertarCabecera());
             renglones.InsertarDetalle(new E_VentasRenglon { VentaId = pedido, ArticuloId = 1, Cantidad = 2, Precio = 50 });
+            Assert.Equal(new object[] { 1L, 2.0 }, bd.GetDTLite("select VentaId, Cantidad from VentasPedidosRenglones").Rows[0].ItemArray);
             pedidos.GrabarCabecera(new E_VentaPedido { Id = pedido, Numero = 301, Total = 100, ClienteId = 7, UsuarioId = 2, Cae = "123" });
             Assert.Equal(new object[] { 301L, 100.0, 7L, 2L, "123" }, bd.GetDTLite("select Numero, Total, PagadorId, UsuarioId, Cae from VentasPedidos where Id=" + pedido).Rows[0].ItemArray);
             Assert.Equal(300m, Assert.Single(pedidos.GetMax()).Numero);
@@ -73,7 +83,10 @@ namespace Kiosco.Tests
             Assert.Equal(1L, BaseDatos.Valor("select count(*) from VentasPedidos"));
             Assert.Equal("", pedidos.Delete(new E_VentaPedido { Id = pedido }));
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasPedidos"));
-            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasRenglones"));
+            Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasPedidosRenglones"));
+            // The sale with the same id keeps its line and its stock.
+            Assert.Equal(3.0, BaseDatos.Valor("select Cantidad from VentasRenglones where VentaId=" + venta));
+            Assert.Equal(7, Stock());
         }
 
         [Fact]
@@ -87,17 +100,22 @@ namespace Kiosco.Tests
             empresa.Fantasia = "Kiosco Norte";
             empresa.Pass = "clave";
             empresa.FA = 15;
-            empresa.Dto2 = 12.5;
+            empresa.Dto1 = 12.5;
+            empresa.Dto2 = 7.25;
             empresas.Update(empresa);
             var leida = Assert.Single(empresas.GetOne(1));
-            Assert.Equal(new object[] { "Kiosco Norte", "clave", 15L, 12.5 }, new object[] { leida.Fantasia, leida.Pass, leida.FA, leida.Dto2 });
+            Assert.Equal(new object[] { "Kiosco Norte", "clave", 15L, 7.25 }, new object[] { leida.Fantasia, leida.Pass, leida.FA, leida.Dto2 });
+            Assert.Equal(12.5, Assert.Single(empresas.GetFirst()).Dto1);
 
+            // The clients of the service live in Cliente, which nothing in the build writes.
             bd.SQLExecuteLite("insert into Cliente (RazonSocial, CodigoParticular, Cuit) values ('Centro SRL', '30-9', 'clave'), ('Otra', '30-9', 'otra')");
             Assert.Equal(1, empresas.Validar(leida));
             Assert.Equal(0, empresas.Validar(new E_Empresa { Cuit = "30-9", Pass = "mal" }));
 
             empresas.Delete(1);
             Assert.Empty(empresas.GetFirst());
+            empresas.Add(new E_Empresa { Fantasia = "Kiosco Sur", FechaAlta = new DateTime(2021, 5, 1), TipoMenu = 1 });
+            Assert.Equal("Kiosco Sur", Assert.Single(empresas.GetFirst()).Fantasia);
         }
 
         [Fact]
@@ -181,6 +199,7 @@ namespace Kiosco.Tests
         [Fact]
         public void TablasDeEjemplo()
         {
+            new D_Manager().CrearBBDDSiNoExiste();
             new D_Manager().CrearBBDDSiNoExiste();
             Assert.True(bd.SQLExecuteLite("insert into ciudad values ('MP', 'Mar del Plata'); insert into persona values ('1', 'Ana', 'MP')"));
             Assert.Equal("Ana Mar del Plata", BaseDatos.Valor("select p.nombre || ' ' || c.nombre from persona p join ciudad c on c.codigo = p.codigoCiudad"));

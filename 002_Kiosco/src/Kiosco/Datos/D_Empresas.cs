@@ -60,9 +60,8 @@ namespace Kiosco.Datos
                             oemp.Deposito = Convert.ToString(reader["Deposito"]);
                             oemp.TipoMenu = Convert.ToInt32(reader["TipoMenu"]);
                             // Dto1 is read as text and its comma is swapped for a point before
-                            // parsing, so "12,5" becomes "12.5". The result still depends on the
-                            // current culture's decimal separator.
-                            oemp.Dto1 = Convert.ToDouble(reader["Dto1"].ToString().Replace(",", "."));
+                            // parsing, so "12,5" becomes "12.5".
+                            oemp.Dto1 = Convert.ToDouble(reader["Dto1"].ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
                             // Unlike Dto1, these doubles are converted directly from the stored
                             // value, with no separator handling.
                             oemp.Dto2 = Convert.ToDouble(reader["Dto2"]);
@@ -433,8 +432,8 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// Resets the company table. It drops Empresa and recreates it empty with default values,
-        /// so every row is lost, not just the one with the given id.
+        /// Resets the company table. It empties Empresa, so every row is lost, not just the one
+        /// with the given id.
         /// </summary>
         public void Delete(int id)
         {
@@ -448,24 +447,21 @@ namespace Kiosco.Datos
                             {
                                 cmd.Connection = cn;
 
-                                // DROP fails if the table does not exist. The exception then stops
+                                // DELETE fails if the table does not exist. The exception then stops
                                 // the method before the CREATE runs.
-                                sql = "Drop table empresa";
+                                sql = "delete from empresa";
                                 cmd.CommandText = sql;
                                 // The @Id parameter is not referenced by either statement.
                                 cmd.Parameters.AddWithValue("@Id", id);
                                 cmd.ExecuteScalar();
 
                                 //Creando nueva tabla
-                                sql = "CREATE TABLE Empresa (ventaspedidosnumeracion integer DEFAULT (0) ,ventasnumeracion integer DEFAULT (0) ,comprasnumeracion integer DEFAULT (0) ,CondicionIva DOUBLE NOT NULL  DEFAULT (0) ,Fantasia VARCHAR DEFAULT ('') ,RazonSocial VARCHAR DEFAULT ('') ,ventasA INTEGER NOT NULL  DEFAULT (0) ,ventasB INTEGER NOT NULL  DEFAULT (0) ,ventasC INTEGER NOT NULL  DEFAULT (0) ,ComprasA INTEGER NOT NULL  DEFAULT (0) ,ComprasB INTEGER NOT NULL  DEFAULT (0) ,ComprasC INTEGER NOT NULL  DEFAULT (0) ,Cuit VARCHAR DEFAULT ('') ,Direccion VARCHAR DEFAULT ('') ,Email VARCHAR DEFAULT ('') ,Localidad VARCHAR DEFAULT ('') ,Provincia VARCHAR DEFAULT ('') ,Telefono VARCHAR DEFAULT ('') ,CodigoPostal VARCHAR DEFAULT ('') ,web VARCHAR DEFAULT ('') ,VentasPedidosA INTEGER NOT NULL  DEFAULT (0) ,VentasPedidosB INTEGER NOT NULL  DEFAULT (0) ,VentasPedidosC INTEGER NOT NULL  DEFAULT (0) ,FechaAlta VARCHAR DEFAULT ('01/01/1900') ,id INTEGER PRIMARY KEY ,INGRESOSBRUTOS VARCHAR DEFAULT ('')\r\n" +
+                                sql = "CREATE TABLE IF NOT EXISTS Empresa (ventaspedidosnumeracion integer DEFAULT (0) ,ventasnumeracion integer DEFAULT (0) ,comprasnumeracion integer DEFAULT (0) ,CondicionIva DOUBLE NOT NULL  DEFAULT (0) ,Fantasia VARCHAR DEFAULT ('') ,RazonSocial VARCHAR DEFAULT ('') ,ventasA INTEGER NOT NULL  DEFAULT (0) ,ventasB INTEGER NOT NULL  DEFAULT (0) ,ventasC INTEGER NOT NULL  DEFAULT (0) ,ComprasA INTEGER NOT NULL  DEFAULT (0) ,ComprasB INTEGER NOT NULL  DEFAULT (0) ,ComprasC INTEGER NOT NULL  DEFAULT (0) ,Cuit VARCHAR DEFAULT ('') ,Direccion VARCHAR DEFAULT ('') ,Email VARCHAR DEFAULT ('') ,Localidad VARCHAR DEFAULT ('') ,Provincia VARCHAR DEFAULT ('') ,Telefono VARCHAR DEFAULT ('') ,CodigoPostal VARCHAR DEFAULT ('') ,web VARCHAR DEFAULT ('') ,VentasPedidosA INTEGER NOT NULL  DEFAULT (0) ,VentasPedidosB INTEGER NOT NULL  DEFAULT (0) ,VentasPedidosC INTEGER NOT NULL  DEFAULT (0) ,FechaAlta VARCHAR DEFAULT ('01/01/1900') ,id INTEGER PRIMARY KEY ,INGRESOSBRUTOS VARCHAR DEFAULT ('')\r\n" +
                 "                    ,NC_A INTEGER NOT NULL  DEFAULT 0, NC_B INTEGER NOT NULL  DEFAULT 0, NC_C INTEGER NOT NULL  DEFAULT 0)";
 
-                                // The new table holds no rows, so GetFirst returns an empty
+                                // The table holds no rows, so GetFirst returns an empty
                                 // collection until Add is called again.
                                 cmd.CommandText = sql;
-                                // Both statements run on one connection without a transaction. If
-                                // the CREATE fails after the DROP succeeded, the database is left
-                                // with no Empresa table.
                                 cmd.ExecuteScalar();
 
                             }

@@ -210,14 +210,14 @@ namespace Kiosco.Datos
             long intErrorNumero = 0;
             string sql = "";
             if (lngArticulo != "1")
-                sql = "update ventaspedidosrenglones set precio= '" + precio.ToString().Replace(",", ".") + "',cantidad='" + cantidad + "'   where ArticuloId= '" + EscaparTexto(lngArticulo) + "' and VentaId= '" + ventaid + "'";
+                sql = "update ventaspedidosrenglones set precio= '" + precio.ToString().Replace(",", ".") + "',cantidad='" + cantidad.ToString().Replace(",", ".") + "'   where ArticuloId= '" + EscaparTexto(lngArticulo) + "' and VentaId= '" + ventaid + "'";
             else
-                sql = "update ventaspedidosrenglones set precio= '" + precio.ToString().Replace(",", ".") + "',cantidad='" + cantidad + "'   where ArticuloId= '" + EscaparTexto(lngArticulo) + "' and VentaId= '" + ventaid + "' and Nombre= '" + EscaparTexto(nombre) + "'";
+                sql = "update ventaspedidosrenglones set precio= '" + precio.ToString().Replace(",", ".") + "',cantidad='" + cantidad.ToString().Replace(",", ".") + "'   where ArticuloId= '" + EscaparTexto(lngArticulo) + "' and VentaId= '" + ventaid + "' and Nombre= '" + EscaparTexto(nombre) + "'";
 
 
             intErrorNumero = 0;
             if (sql != "")
-                intErrorNumero = objBD.SQLLiteExecutetoInt2(sql);
+                intErrorNumero = objBD.SQLLiteExecutetoInt(sql);
 
 
         }

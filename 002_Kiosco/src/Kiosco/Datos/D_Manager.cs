@@ -411,8 +411,8 @@ namespace Kiosco.Datos
         /// </summary>
         public void CrearBBDDSiNoExiste()
         {
-            // The path checked is fixed; the tables are created only when this file is absent, so
-            // they must be the database CreateConnectionLite opens.
+            // The path checked is fixed, not the database CreateConnectionLite opens, so the
+            // tables are created only when missing.
             if (!System.IO.File.Exists(@"C:\personal.sqlite"))
             {
                 oCnnLite = D_GeneralBD.CreateConnectionLite();
@@ -420,12 +420,12 @@ namespace Kiosco.Datos
                 // TABLE statements below run.
                 oCnnLite.Open();
                 //Declaro la cadena de creacion de tabla .........
-                string crearTab = "CREATE TABLE ciudad (codigo VARCHAR(2) PRIMARY KEY, \r\n" + "                      nombre VARCHAR(30));";
+                string crearTab = "CREATE TABLE IF NOT EXISTS ciudad (codigo VARCHAR(2) PRIMARY KEY, \r\n" + "                      nombre VARCHAR(30));";
                 //Ejecuto
                 var cmdCrearTab = new SQLiteCommand(crearTab, oCnnLite);
                 cmdCrearTab.ExecuteNonQuery();
                 //Declaro la cadena de creacion de tabla .........
-                crearTab = "CREATE TABLE persona (codigo VARCHAR(2) PRIMARY KEY, " + "nombre VARCHAR(30), " + "codigoCiudad VARCHAR(2) );";
+                crearTab = "CREATE TABLE IF NOT EXISTS persona (codigo VARCHAR(2) PRIMARY KEY, " + "nombre VARCHAR(30), " + "codigoCiudad VARCHAR(2) );";
                 //Ejecuto
                 cmdCrearTab = new SQLiteCommand(crearTab, oCnnLite);
                 // persona.codigoCiudad matches the two-character ciudad.codigo, but no foreign key

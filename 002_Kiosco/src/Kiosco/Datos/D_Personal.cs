@@ -24,8 +24,6 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = cn;
-                    // Reads columns mEspecialidadId and mTipoEmpleadoId and the Domicilio column,
-                    // unlike GetOne, which reads EspecialidadId, TipoEmpleadoId and direccion.
                     cmd.CommandText = "SELECT  * FROM Personal limit 1";
                     E_Personales lista = new E_Personales();
                     using (SQLiteDataReader rd = cmd.ExecuteReader())

@@ -125,8 +125,8 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// Inserts six columns. Localidad and Id are not in the column list, so SQLite fills them
-        /// with the column default or the generated key. Returns 1 once the insert completes.
+        /// Inserts a withholding; Id is not in the column list, so SQLite generates the key.
+        /// Returns 1 once the insert completes.
         /// </summary>
         public int Add(E_Retencion item)
         {
@@ -139,8 +139,8 @@ namespace Kiosco.Datos
                     cmd.Connection = scn;
                     // VALUES placeholders line up with the column list by position, so keep both
                     // lists in step.
-                    sql = @"INSERT INTO Retenciones (ComprobanteID,Comprobante,Fecha,Monto,ObraSocialId,RetencionTipoId)
-                        VALUES (@ComprobanteID,@Comprobante,@Fecha,@Monto,@ObraSocialId,@RetencionTipoId)";
+                    sql = @"INSERT INTO Retenciones (ComprobanteID,Comprobante,Fecha,Monto,ObraSocialId,RetencionTipoId,BaseImponible,Localidad)
+                        VALUES (@ComprobanteID,@Comprobante,@Fecha,@Monto,@ObraSocialId,@RetencionTipoId,@BaseImponible,@Localidad)";
 
                     cmd.CommandText = sql;
 
@@ -154,6 +154,8 @@ namespace Kiosco.Datos
                     cmd.Parameters.AddWithValue("@Monto", item.Monto);
                     cmd.Parameters.AddWithValue("@ObraSocialId", item.ObraSocialId);
                     cmd.Parameters.AddWithValue("@RetencionTipoId", item.RetencionTipoId);
+                    cmd.Parameters.AddWithValue("@BaseImponible", item.BaseImponible);
+                    cmd.Parameters.AddWithValue("@Localidad", item.Localidad);
                     cmd.ExecuteNonQuery();
                     return 1;
                 }
@@ -180,7 +182,8 @@ namespace Kiosco.Datos
                     Localidad=@Localidad,
                     Monto=@Monto,
                     ObraSocialId=@ObraSocialId,
-                    RetencionTipoId=@RetencionTipoId
+                    RetencionTipoId=@RetencionTipoId,
+                    BaseImponible=@BaseImponible
                     where id=@Id";
 
                     cmd.CommandText = sql;
@@ -193,6 +196,7 @@ namespace Kiosco.Datos
                     cmd.Parameters.AddWithValue("@Monto", item.Monto);
                     cmd.Parameters.AddWithValue("@ObraSocialId", item.ObraSocialId);
                     cmd.Parameters.AddWithValue("@RetencionTipoId", item.RetencionTipoId);
+                    cmd.Parameters.AddWithValue("@BaseImponible", item.BaseImponible);
                     cmd.ExecuteNonQuery();
                 }
             }

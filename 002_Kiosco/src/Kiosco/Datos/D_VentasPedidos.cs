@@ -118,8 +118,8 @@ namespace Kiosco.Datos
                     cmd.CommandText = strSQL;
                     cmd.Parameters.AddWithValue("@Numero", item.Numero);
                     cmd.Parameters.AddWithValue("@EnProceso", item.EnProceso);
-                    // The statement has no @FechaRegistro or @PagadorId placeholder, so this value
-                    // never reaches the row.
+                    // The statement has no @FechaRegistro placeholder, so this value never reaches
+                    // the row.
                     cmd.Parameters.AddWithValue("@FechaRegistro", item.FechaRegistro);
 
                     cmd.Parameters.AddWithValue("@total", item.Total);
@@ -174,7 +174,7 @@ namespace Kiosco.Datos
                         else
                         {
                             // This statement reuses the @CompDocId parameter already bound above.
-                            // It is committed before the stock and line steps run, so a later
+                            // It is committed before the line step runs, so a later
                             // failure leaves the entries already marked as deleted.
                             strSQL = "UPDATE CuentaCorrienteClientes  Set Borrado = 1 WHERE CompDocId = @CompDocId and saldo = debe - haber ";
                             cmd.CommandText = strSQL;
@@ -185,11 +185,6 @@ namespace Kiosco.Datos
                     }
                 }
 
-                // Stock has to be restored while the order lines still exist, so this call must
-                // come before EliminarDetalle.
-                D_Articulos dart = new D_Articulos();
-                dart.ActualizarStock(Convert.ToDouble(item.Id), "+", "V", false, 0);
-                dart = null;
                 D_VentasPedidosRenglones dl = new D_VentasPedidosRenglones();
                 dl.EliminarDetalle(Convert.ToDouble(item.Id));
                 dl = null;

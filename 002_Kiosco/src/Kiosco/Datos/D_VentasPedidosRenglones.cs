@@ -4,7 +4,7 @@ using System.Data.SQLite;
 namespace Kiosco.Datos
 {
     /// <summary>
-    /// Writes and clears the line rows of VentasRenglones for an order header.
+    /// Writes and clears the line rows of VentasPedidosRenglones for an order header.
     /// </summary>
     public class D_VentasPedidosRenglones
     {
@@ -17,7 +17,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = cnn;
-                    strSQL = @"Insert Into VentasRenglones (VentaId,ArticuloId,Cantidad,Precio) 
+                    strSQL = @"Insert Into VentasPedidosRenglones (VentaId,ArticuloId,Cantidad,Precio) 
                     Values(@VentaId,@ArticuloId,@Cantidad,@Precio)";
                     cmd.CommandText = strSQL;
                     cmd.Parameters.AddWithValue("@VentaId", item.VentaId);
@@ -43,7 +43,7 @@ namespace Kiosco.Datos
                 using (SQLiteCommand cmd = new SQLiteCommand())
                 {
                     cmd.Connection = cnn;
-                    strSQL = @"Delete from VentasRenglones                   
+                    strSQL = @"Delete from VentasPedidosRenglones                   
                     where Ventaid=@Id";
                     cmd.CommandText = strSQL;
                     cmd.Parameters.AddWithValue("@Id", item);

@@ -86,8 +86,7 @@ namespace Kiosco.Negocios
             // duplicating its rows.
             objBD.SQLExecuteLite(tr);
 
-            // Rows are grouped by invoice number only, so two suppliers' invoices sharing a number
-            // collapse into one row; document type 3 is left out.
+            // One row per purchase document; document type 3 is left out.
             tr = @"INSERT INTO Comprasiva  (fecha,cpbte,tipo,num_cpbte,proveedorid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,cred_fisca,total)
             SELECT 
             fechacomprobante as fecha ,
@@ -107,7 +106,7 @@ namespace Kiosco.Negocios
             FROM compras c
             inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo
             inner join proveedores p on p.id=c.proveedorid 
-            where fechacomprobante >= " + tdes + " and fechacomprobante < " + tdesh + " and comprobantetipo<> 3 group by c.numero";
+            where fechacomprobante >= " + tdes + " and fechacomprobante < " + tdesh + " and comprobantetipo<> 3 group by c.id";
             objBD.SQLExecuteLite(tr);
         }
     }
