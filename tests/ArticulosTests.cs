@@ -130,11 +130,12 @@ namespace Kiosco.Tests
         public void StockPorDepositoYProductoPorCodigoInterno()
         {
             TresArticulos();
+            articulos.Add(new E_Articulo { Nombre = "Sin stock" });
+            // Codes, brands and stock per depot: nothing in the build writes these columns.
             bd.SQLExecuteLite(@"update articulos set codigoparticular='P'||id, MarcaId='M'||id, codigoarticulo='C'||id;
                 update articulos set stock_pico=2, stock_mdp=3, _id=1 where id=1;
                 update articulos set stock_pico=0, stock_mdp=1 where id=2;
                 update articulos set stock_pico=1, stock_mdp=0 where id=3;
-                insert into articulos (Nombre, codigoparticular) values ('Sin stock', 'P4');
                 insert into marcas (codigomarca, descripcion) values ('M1', 'La Tranquera')");
 
             Assert.Equal(new[] { 0, 1, 2, 3 }, new[] { articulos.ObtenerStock("P1"), articulos.ObtenerStock("P2"), articulos.ObtenerStock("P3"), articulos.ObtenerStock("P4") });
