@@ -63,8 +63,13 @@ namespace Kiosco.Tests
             Assert.Equal(1L, BaseDatos.Valor("select count(*) from Compras"));
 
             var renglones = new N_ComprasRenglones();
-            renglones.InsertarDetalle(new E_ComprasRenglon { CompraId = compra, ArticuloId = 8, Cantidad = 12, Precio = 100, Costo = 80, Iva = 21 });
-            renglones.InsertarDetalle(new E_ComprasRenglon { CompraId = compra, ArticuloId = 9, Cantidad = 1, Precio = 10 });
+            var lineas = new E_ComprasRenglones
+            {
+                new E_ComprasRenglon { CompraId = compra, ArticuloId = 8, Cantidad = 12, Precio = 100, Costo = 80, Iva = 21 },
+                new E_ComprasRenglon { CompraId = compra, ArticuloId = 9, Cantidad = 1, Precio = 10 }
+            };
+            foreach (E_ComprasRenglon linea in lineas)
+                renglones.InsertarDetalle(linea);
             Assert.Equal(new object[] { 8L, 12.0, 100.0, 80.0 }, bd.GetDTLite("select ArticuloId, Cantidad, Precio, Costo from ComprasRenglones order by Id").Rows[0].ItemArray);
             Assert.Equal(new object[] { 8L, 100L, 12.0, 0L }, bd.GetDTLite("select ArticuloId, OperacionId, Cantidad, UsuarioId from ArticulosMovimientos order by Id").Rows[0].ItemArray);
             renglones.EliminarDetalle(new E_ComprasRenglon { CompraId = compra });

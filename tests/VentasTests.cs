@@ -32,7 +32,8 @@ namespace Kiosco.Tests
             var renglones = new D_VentasRenglones();
             int venta = ventas.InsertarCabecera();
             Assert.Equal(new object[] { -1L, 1L }, bd.GetDTLite("select Numero, EnProceso from Ventas where Id=" + venta).Rows[0].ItemArray);
-            renglones.InsertarDetalle(new E_VentasRenglon { VentaId = venta, ArticuloId = 1, Cantidad = 3, Precio = 100 });
+            foreach (E_VentasRenglon linea in new E_VentasRenglones { new E_VentasRenglon { VentaId = venta, ArticuloId = 1, Cantidad = 3, Precio = 100 } })
+                renglones.InsertarDetalle(linea);
             ventas.GrabarCabecera(new E_Venta { Id = venta, Numero = 121, Total = 300, EnProceso = false, UsuarioId = 2 });
             Assert.Equal(new object[] { 121L, 0L, 300.0, 2L }, bd.GetDTLite("select Numero, EnProceso, Total, UsuarioId from Ventas where Id=" + venta).Rows[0].ItemArray);
             Assert.Equal(120m, Assert.Single(ventas.GetMax()).Numero);

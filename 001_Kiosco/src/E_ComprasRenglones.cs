@@ -11,7 +11,7 @@ namespace Kiosco
     /// <summary>
     /// Typed list of purchase lines, passed between layers as one named type.
     /// </summary>
-    public class E_ComprasRenglones:List<E_ComprasRenglones>
+    public class E_ComprasRenglones:List<E_ComprasRenglon>
     {
         /// <summary>
         /// Empty constructor so callers can build the list and add items afterwards.

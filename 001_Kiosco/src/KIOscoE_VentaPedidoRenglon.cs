@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Kiosco
 {
-public class E_VentasPedidoRenglones : List<E_VentasPedidoRenglones> {}
+public class E_VentasPedidoRenglones : List<E_VentasPedidoRenglon> {}
 
 /// <summary>
 /// Data holder for one item line of a sales order. Its VentaId links the line to its parent record.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Kiosco
 {
-public class E_VentasRenglones : List<E_VentasRenglones> {}
+public class E_VentasRenglones : List<E_VentasRenglon> {}
 
 /// <summary>
 /// Data holder for one item line of a sale. Its VentaId links the line to its parent record.
