@@ -1,7 +1,6 @@
 -- Schema of both SQLite files (saasBritevo.sqlite and Grupo3lupa.sqlite): the tables and columns
 -- that the data layer's SQL names. Dates that the code writes as culture text, or compares with
--- the '01/01/1900' sentinel, are TEXT columns, and so are the brand settings, which the setters
--- write as doubles in the current culture ('12,5').
+-- the '01/01/1900' sentinel, are TEXT columns.
 CREATE TABLE Cajas (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT);
 CREATE TABLE Usuarios (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, Usuario TEXT, password TEXT);
 CREATE TABLE CajaRegistro (Id INTEGER PRIMARY KEY AUTOINCREMENT, CajaId INTEGER, UsuarioId INTEGER,
@@ -31,8 +30,8 @@ CREATE TABLE Lineas (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT);
 CREATE TABLE Marcas (Id INTEGER PRIMARY KEY AUTOINCREMENT, Nombre TEXT, Descuento REAL DEFAULT 0,
   Coef1 REAL DEFAULT 0, Coef2 REAL DEFAULT 0, ListaId TEXT, MarcaId TEXT, Fijo REAL DEFAULT 0,
   CodigoMarca TEXT, Descripcion TEXT);
-CREATE TABLE MarcasDescuentos (Id INTEGER PRIMARY KEY AUTOINCREMENT, MarcaId TEXT, Descuento TEXT, Marcas TEXT);
-CREATE TABLE MarcasRentabilidad (Id INTEGER PRIMARY KEY AUTOINCREMENT, MarcaId TEXT, Rentabilidad TEXT, Marcas TEXT);
+CREATE TABLE MarcasDescuentos (Id INTEGER PRIMARY KEY AUTOINCREMENT, MarcaId TEXT, Descuento REAL, Marcas TEXT);
+CREATE TABLE MarcasRentabilidad (Id INTEGER PRIMARY KEY AUTOINCREMENT, MarcaId TEXT, Rentabilidad REAL, Marcas TEXT);
 CREATE TABLE MarcasVista (Id INTEGER PRIMARY KEY AUTOINCREMENT, MarcaId TEXT, Ver REAL, Marcas TEXT);
 CREATE TABLE RubrosVista (Id INTEGER PRIMARY KEY AUTOINCREMENT, RubroId TEXT, Ver REAL, Rubros TEXT);
 CREATE TABLE Ventas (Id INTEGER PRIMARY KEY AUTOINCREMENT, Numero INTEGER, FechaComprobante TEXT,
@@ -96,7 +95,7 @@ CREATE TABLE Retenciones (Id INTEGER PRIMARY KEY AUTOINCREMENT, RetencionTipoId 
 CREATE TABLE ComprasIva (Id INTEGER PRIMARY KEY AUTOINCREMENT, Fecha TEXT, Cpbte TEXT, Tipo TEXT,
   Num_Cpbte INTEGER, ProveedorId INTEGER, Cuit TEXT, Neto REAL, Iva REAL, Iva_Recar REAL,
   ConcNoGrav REAL, Op_Exen REAL, Percepcion REAL, Cred_Fisca REAL, Total REAL);
-CREATE TABLE VentasIva (Id INTEGER PRIMARY KEY AUTOINCREMENT, Fecha TEXT, Tipo TEXT, Num_Cpbte INTEGER,
+CREATE TABLE VentasIva (Id INTEGER PRIMARY KEY AUTOINCREMENT, Fecha TEXT, Cpbte TEXT, Tipo TEXT, Num_Cpbte INTEGER,
   ClienteId INTEGER, Cuit TEXT, Neto REAL, Iva REAL, Iva_Recar REAL, ConcNoGrav REAL, Op_Exen REAL,
   Percepcion REAL, Deb_Fiscal REAL, Total REAL);
 CREATE TABLE Empresa (id INTEGER PRIMARY KEY, ventaspedidosnumeracion INTEGER DEFAULT 0,

@@ -110,6 +110,8 @@ namespace Kiosco.Tests
             Assert.Equal(75.0, articulos.ObtenerProducto(1, 75, 0, 1).Precio);
             Assert.Equal(100.0, articulos.ObtenerProducto(1, 0, 0, 3).Precio);
 
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => articulos.ObtenerProductobyEAN("779001", 2)));
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => articulos.ObtenerProductobyDUN(17, 1)));
             var promo = articulos.ObtenerProductobyEAN("779001", 2);
             Assert.Equal(new object[] { "1", 100.0, 20.0, 21.0 }, new object[] { promo.Id, promo.Precio, promo.PjeDescuento, promo.PjeIva });
             var azucar = articulos.ObtenerProductobyDUN(17, 1);

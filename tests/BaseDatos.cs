@@ -49,6 +49,16 @@ namespace Kiosco.Tests
             return new D_Manager().GetDTLite(sql).Rows[0][0];
         }
 
+        /// <summary>How many SQLite connections a call leaves open.</summary>
+        public static long ConexionesQueDeja(Action llamada)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            long antes = System.Data.SQLite.SQLiteConnection.OpenCount - System.Data.SQLite.SQLiteConnection.CloseCount;
+            llamada();
+            return System.Data.SQLite.SQLiteConnection.OpenCount - System.Data.SQLite.SQLiteConnection.CloseCount - antes;
+        }
+
         /// <summary>One column of a table, as text.</summary>
         public static string[] Columna(DataTable tabla, string columna)
         {

@@ -183,6 +183,13 @@ namespace Kiosco.Tests
             movimientos.RegistrarMovimiento(70, 30, 110, 8, DateTime.Today, 300.25, false, 2);
             Assert.Equal("Existen Documentos que no estan en caja", Assert.Throws<ArgumentException>(() => movimientos.AnularMovimiento(61, 20)).Message);
 
+            // A cheque that a transfer has taken on to session 3 is counter-posted from there.
+            movimientos.RegistrarMovimiento(62, 20, 110, 9, DateTime.Today, 300.25, true, 2);
+            movimientos.RegistrarMovimiento(3, 200, 110, 9, DateTime.Today, 300.25, false, 2);
+            movimientos.RegistrarMovimiento(3, 200, 110, 9, DateTime.Today, 300.25, true, 3);
+            movimientos.AnularMovimiento(62, 20);
+            Assert.Equal(new object[] { 3L, 2L, 300.25 }, bd.GetDTLite("select IngresaCajaRegistroId, EgresoCajaRegistroId, Importe from MovimientosEntreCajas where ComprobanteId=62").Rows[0].ItemArray);
+
             // Vouchers of a closed session get a counter-entry into the open session of register 1.
             movimientos.RegistrarMovimiento(51, 20, 101, 0, DateTime.Today, 1250.50, true, 2);
             movimientos.RegistrarMovimiento(52, 30, 101, 0, DateTime.Today, 25, false, 2);
@@ -197,6 +204,52 @@ namespace Kiosco.Tests
             Assert.Equal(new object[] { 51L, 2L, 1L, 1250.5 }, contra.Rows[0].ItemArray);
             Assert.Equal(new object[] { 52L, 1L, 2L, 25.0 }, contra.Rows[1].ItemArray);
             Assert.Equal(new object[] { 53L, 1L, 2L, 10.5 }, contra.Rows[2].ItemArray);
+        }
+
+        long Activos(int comprobante)
+        {
+            return (long)BaseDatos.Valor("select count(*) from CajaMovimientos where Borrado=0 and ComprobanteId=" + comprobante);
+        }
+
+        [Fact]
+        public void AnularTransferenciasYPagosDeDosSesiones()
+        {
+            TresSesiones();
+            // Transfer 1 takes pesos from session 3 to 2; transfers 2 and 3 take cheque 9 from 3 to 2 and on to 1.
+            cajas.Transferir(3, 2, 0, 40.5, cajas.GetAbiertas(0), 1, 1);
+            movimientos.RegistrarMovimiento(2, 200, 110, 9, DateTime.Today, 300, false, 3);
+            movimientos.RegistrarMovimiento(2, 200, 110, 9, DateTime.Today, 300, true, 2);
+            movimientos.RegistrarMovimiento(3, 200, 110, 9, DateTime.Today, 300, false, 2);
+            movimientos.RegistrarMovimiento(3, 200, 110, 9, DateTime.Today, 300, true, 1);
+            movimientos.AnularMovimiento(1, 200);
+            Assert.Equal(0, Activos(1));
+            Assert.StartsWith("Algunos de los Cheques", Assert.Throws<ArgumentException>(() => movimientos.AnularMovimiento(2, 200)).Message);
+            movimientos.AnularMovimiento(3, 200);
+            movimientos.AnularMovimiento(2, 200);
+            Assert.Equal(new[] { 0L, 0L }, new[] { Activos(2), Activos(3) });
+
+            // A payment with a reconciled own cheque (bank movement 5) cannot be voided and stays.
+            // Nothing in the build writes BancosMovimientos.
+            bd.SQLExecuteLite("insert into BancosMovimientos (Id, ImporteConciliado) values (5, 40)");
+            movimientos.RegistrarMovimiento(82, 30, 120, 5, DateTime.Today, 40, false, 1);
+            Assert.StartsWith("El Pago Involucra Cheques Propios Conciliados", Assert.Throws<ArgumentException>(() => movimientos.AnularMovimiento(82, 30)).Message);
+            Assert.Equal(1, Activos(82));
+
+            // Payments 80 (type 30) and 81 (type 210) from sessions 2 and 3, both then closed: one
+            // counter-entry per session, for its own amount, and the movements voided.
+            movimientos.RegistrarMovimiento(80, 30, 101, 0, DateTime.Today, 100, false, 2);
+            movimientos.RegistrarMovimiento(80, 30, 101, 0, DateTime.Today, 40.5, false, 3);
+            movimientos.RegistrarMovimiento(81, 210, 101, 0, DateTime.Today, 20, false, 2);
+            cajas.Transferir(2, 1, 1, 0, cajas.GetAbiertas(0), 2, 1);
+            cajas.Transferir(3, 1, 1, 0, cajas.GetAbiertas(0), 2, 1);
+            movimientos.AnularMovimiento(80, 30);
+            movimientos.AnularMovimiento(81, 210);
+            var contra = bd.GetDTLite("select ComprobanteId, IngresaCajaRegistroId, EgresoCajaRegistroId, Importe from MovimientosEntreCajas where ComprobanteTipo in (30, 210) order by Id");
+            Assert.Equal(3, contra.Rows.Count);
+            Assert.Equal(new object[] { 80L, 1L, 3L, 40.5 }, contra.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 80L, 1L, 2L, 100.0 }, contra.Rows[1].ItemArray);
+            Assert.Equal(new object[] { 81L, 1L, 2L, 20.0 }, contra.Rows[2].ItemArray);
+            Assert.Equal(new[] { 0L, 0L }, new[] { Activos(80), Activos(81) });
         }
     }
 }

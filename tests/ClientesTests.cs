@@ -115,11 +115,20 @@ namespace Kiosco.Tests
             Assert.Equal(new[] { "850", "1500,5", "0", "0" }, BaseDatos.Columna(resumen, "DEBE"));
             Assert.Equal(new[] { "0", "0", "40", "500,25" }, BaseDatos.Columna(resumen, "HABER"));
             Assert.Equal(new[] { "850", "2350,5", "2310,5", "1810,25" }, BaseDatos.Columna(resumen, "SALDO"));
+            // A date range keeps the running balance of the rows before it.
+            string manana = DateTime.Today.AddDays(1).ToShortDateString();
+            Assert.Empty(cuenta.GetCtaCte(1, manana, "").Rows);
+            Assert.Equal(4, cuenta.GetCtaCte(1, DateTime.Today.ToShortDateString(), manana).Rows.Count);
+            Assert.Empty(cuenta.GetCtaCte(1, "", DateTime.Today.AddDays(-1).ToShortDateString()).Rows);
 
-            // The data layer's own ledger writer updates the live entry of a document as well.
-            new D_ClientesCtaCte().Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 300.4, 0, 300.4);
-            new D_ClientesCtaCte().Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 350.6, 0, 350.6);
+            // The data layer's own ledger writer updates the live entry of a document as well, and
+            // the same writer then records a payment (type 20).
+            var libro = new D_ClientesCtaCte();
+            libro.Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 300.4, 0, 300.4);
+            libro.Registrar(otro, DateTime.Now, DateTime.Now, 1, 200, 350.6, 0, 350.6);
             Assert.Equal(new object[] { 350.6, 350.6 }, bd.GetDTLite("select Debe, Saldo from CuentaCorrienteClientes where CompDocId=200").Rows.Cast<DataRow>().Single().ItemArray);
+            libro.Registrar(otro, DateTime.Now, DateTime.Now, 20, 201, 0, 100, -100);
+            Assert.Equal(new object[] { 1L, 100.0 }, bd.GetDTLite("select count(*), max(Haber) from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=201").Rows[0].ItemArray);
         }
 
         [Fact]
@@ -189,9 +198,37 @@ namespace Kiosco.Tests
         {
             DosFacturas();
             cobros.AgregarComprobante(1, 1, 850);
-            cobros.Finalizar(1, 1, 1, 850, 0, DateTime.Now, DateTime.Now);
-            Assert.Equal(new[] { 0.0, 1500.5 }, Saldos());
-            Assert.Equal(850.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
+            cobros.AgregarComprobante(1, 2, 1500.5);
+            cobros.Finalizar(1, 1, 1, 2350.5, 0, new DateTime(2026, 12, 1, 10, 30, 0), new DateTime(2026, 11, 30));
+            Assert.Equal(new[] { 0.0, 0.0 }, Saldos());
+            Assert.Equal(2350.5, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20"));
+            Assert.Equal(new object[] { "2026-11-30 00:00:00", "2026-12-01 10:30:00" }, bd.GetDTLite("select FechaComprobante, FechaRegistro from Cobros").Rows[0].ItemArray);
+
+            // With no voucher included, the payment stays on account.
+            cobros.Finalizar(1, 1, 1, 200, 0, DateTime.Now, DateTime.Now);
+            Assert.Equal(200.0, BaseDatos.Valor("select Importe from CajaMovimientos where ComprobanteTipo=20 and ComprobanteId=2"));
+            Assert.Equal(200.0, BaseDatos.Valor("select Haber from CuentaCorrienteClientes where CompDocTipo=20 and CompDocId=2"));
+        }
+
+        [Fact]
+        public void LasFechasDelLibroVanEnUtc()
+        {
+            string zona = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "America/Argentina/Buenos_Aires");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                var fecha = new DateTime(2026, 12, 14, 22, 0, 0);
+                cuenta.Registrar(1, fecha, fecha, 1, 1, 100, 0, 100);
+                Assert.Equal("2026-12-15 01:00:00Z", BaseDatos.Valor("select FechaRegistro from CuentaCorrienteClientes"));
+                cuenta.Registrar(1, fecha, fecha, 1, 1, 100, 0, 100);
+                Assert.Equal("2026-12-15 01:00:00Z", BaseDatos.Valor("select FechaVencimiento from CuentaCorrienteClientes"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zona);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

@@ -61,11 +61,12 @@ namespace Kiosco.Tests
             Assert.Equal(new[] { "Azucar", "Cafe" }, BaseDatos.Columna(listas.GetArticulosListasPrecios(1, 0, 0, 0, 0, "Azucar", "Cafe", 0), "Nombre"));
             Assert.Equal(new[] { "Yerba" }, BaseDatos.Columna(listas.GetArticulosListasPrecios(1, 2, 3, 4, 5, "", "", 1), "Nombre"));
 
+            // Cafe and Te, not in list 1, keep their base price.
             var reporte = listas.GetRptListaPrecios(1);
-            Assert.Equal(new[] { "Yerba", "Azucar" }, BaseDatos.Columna(reporte, "Articulo"));
-            Assert.Equal(new[] { "779001", "779002" }, BaseDatos.Columna(reporte, "CodigoBarras"));
-            Assert.Equal(new[] { "", "" }, BaseDatos.Columna(reporte, "Linea"));
-            Assert.Equal(new[] { "90", "25" }, BaseDatos.Columna(reporte, "PrecioLista"));
+            Assert.Equal(new[] { "Yerba", "Azucar", "Cafe", "Te" }, BaseDatos.Columna(reporte, "Articulo"));
+            Assert.Equal(new[] { "779001", "779002", "779003", "779004" }, BaseDatos.Columna(reporte, "CodigoBarras"));
+            Assert.Equal(new[] { "", "", "", "" }, BaseDatos.Columna(reporte, "Linea"));
+            Assert.Equal(new[] { "90", "25", "80", "30" }, BaseDatos.Columna(reporte, "PrecioLista"));
         }
 
         [Fact]
@@ -109,6 +110,12 @@ namespace Kiosco.Tests
             Assert.Equal(0, listas.GetMarcasDescuento("6"));
             listas.SetMarcasRentabilidad("5", "Arcor", 0, 30.5);
             Assert.Equal(30.5, listas.GetMarcasRentabilidad("5"));
+            listas.SetMarcasDescuentos("7", "Felfort", "2,5", 0);
+            var segundaBase = new DataTable();
+            using (var cnn = D_GeneralBD.CreateConnectionLite2())
+            using (var da = new System.Data.SQLite.SQLiteDataAdapter("select typeof(Descuento) || ' ' || Descuento from MarcasDescuentos where MarcaId='7' union all select typeof(Rentabilidad) || ' ' || Rentabilidad from MarcasRentabilidad", cnn))
+                da.Fill(segundaBase);
+            Assert.Equal(new[] { "real 2.5", "real 30.5" }, BaseDatos.Columna(segundaBase, segundaBase.Columns[0].ColumnName));
             Assert.Equal(0, listas.GetMarcasRentabilidad("6"));
 
             listas.SetMarcasVer("5", "Arcor", 1, 0);

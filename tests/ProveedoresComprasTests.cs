@@ -90,6 +90,7 @@ namespace Kiosco.Tests
             retenciones.Add(new E_Retencion { RetencionTipoId = 2, Comprobante = 11, Fecha = new DateTime(2026, 12, 2), BaseImponible = 400, Monto = 12 });
             Assert.Equal(new[] { 35.5, 12.0 }, retenciones.GetAll().Select(r => r.Monto));
             Assert.Equal(new[] { 1000.5, 400.0 }, retenciones.GetAll().Select(r => r.BaseImponible));
+            Assert.Equal(new[] { 4L, 0L }, retenciones.GetAll().Select(r => r.ComprobanteID));
             var primera = Assert.Single(retenciones.GetFirst());
             Assert.Equal(new object[] { 1, 10L, 4L, new DateTime(2026, 12, 1), "Rosario" }, new object[] { primera.RetencionTipoId, primera.Comprobante, primera.ComprobanteID, primera.Fecha, primera.Localidad });
 
@@ -98,7 +99,7 @@ namespace Kiosco.Tests
             primera.Localidad = "Parana";
             retenciones.Update(primera);
             var leida = Assert.Single(retenciones.GetOne(primera.Id));
-            Assert.Equal(new object[] { 40.0, "Parana" }, new object[] { leida.Monto, leida.Localidad });
+            Assert.Equal(new object[] { 40.0, "Parana", 1200.25 }, new object[] { leida.Monto, leida.Localidad, leida.BaseImponible });
             Assert.Equal(1200.25, retenciones.GetAll()[0].BaseImponible);
             retenciones.Delete((int)primera.Id);
             Assert.Empty(retenciones.GetOne(primera.Id));
@@ -145,7 +146,7 @@ namespace Kiosco.Tests
             var pedidos = new D_VentasPedidos();
             foreach (var numero in new[] { 10, 10, 12 })
                 pedidos.GrabarCabecera(new E_VentaPedido { Id = pedidos.InsertarCabecera(), Numero = numero, Total = 121 * numero });
-            bd.SQLExecuteLite("update VentasPedidos set ClienteId=1, ComprobanteTipo=Id, MontoGravado=Total/1.21, MontoIvaInscripto=Total-Total/1.21");
+            bd.SQLExecuteLite("update VentasPedidos set ClienteId=1, ComprobanteTipo=Id, Formulario=Id+10, MontoGravado=Total/1.21, MontoIvaInscripto=Total-Total/1.21");
             var libro = new VentasIva();
             var mes = DateTime.Today;
 
@@ -155,7 +156,8 @@ namespace Kiosco.Tests
             Assert.False(libro.ExistePeriodo(mes.AddMonths(-1)));
             var libroMes = libro.GetPeriodo(mes, true, 0);
             Assert.Equal(new[] { "10", "10" }, BaseDatos.Columna(libroMes, "num_cpbte"));
-            Assert.Equal(new[] { "Factura A", "Factura B" }, BaseDatos.Columna(libroMes, "tipo").OrderBy(t => t));
+            Assert.Equal(new[] { "Factura A", "Factura B" }, BaseDatos.Columna(libroMes, "cpbte").OrderBy(t => t));
+            Assert.Equal(new[] { "11", "12" }, BaseDatos.Columna(libroMes, "tipo").OrderBy(t => t));
             Assert.Equal(new object[] { 1L, "20-7", 210.0, 1210.0 }, new[] { libroMes.Rows[1]["clienteid"], libroMes.Rows[1]["cuit"], Math.Round((double)libroMes.Rows[1]["iva"], 2), libroMes.Rows[1]["total"] });
         }
     }

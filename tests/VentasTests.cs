@@ -48,7 +48,13 @@ namespace Kiosco.Tests
             new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 20, venta, 0, 300, 0);
             Assert.Equal("Anule primero el Cobro!", ventas.Delete(new E_Venta { Id = venta }));
             new D_ClientesCtaCte().AnularCobro(venta, true);
+            // The sale's own debt (its type, 1, seeded: nothing in the build writes it) is voided;
+            // a document of type 3 with the same id keeps its entry.
+            bd.SQLExecuteLite("update Ventas set ComprobanteTipo=1 where Id=" + venta);
+            new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 1, venta, 300, 0, 300);
+            new N_CuentaCorrienteClientes().Registrar2(4, DateTime.Today, DateTime.Today, 3, venta, 50, 0, 50);
             Assert.Equal("", ventas.Delete(new E_Venta { Id = venta }));
+            Assert.Equal("1 0", BaseDatos.Valor("select group_concat(Borrado, ' ') from CuentaCorrienteClientes where CompDocTipo in (1, 3)"));
             Assert.Equal(10, Stock());
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from Ventas"));
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasRenglones"));
@@ -82,7 +88,13 @@ namespace Kiosco.Tests
 
             pedidos.EliminarCabecera();
             Assert.Equal(1L, BaseDatos.Valor("select count(*) from VentasPedidos"));
+            // The order's own debt (its type, 2, seeded: nothing in the build writes it) is voided;
+            // the sale's (type 1) with the same id is not.
+            bd.SQLExecuteLite("update VentasPedidos set ComprobanteTipo=2 where Id=" + pedido);
+            new N_CuentaCorrienteClientes().Registrar2(7, DateTime.Today, DateTime.Today, 2, pedido, 100, 0, 100);
+            new N_CuentaCorrienteClientes().Registrar2(7, DateTime.Today, DateTime.Today, 1, venta, 300, 0, 300);
             Assert.Equal("", pedidos.Delete(new E_VentaPedido { Id = pedido }));
+            Assert.Equal("0 1", BaseDatos.Valor("select group_concat(Borrado, ' ') from (select Borrado from CuentaCorrienteClientes order by CompDocTipo)"));
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasPedidos"));
             Assert.Equal(0L, BaseDatos.Valor("select count(*) from VentasPedidosRenglones"));
             // The sale with the same id keeps its line and its stock.
@@ -95,7 +107,8 @@ namespace Kiosco.Tests
         {
             var empresas = new D_Empresas();
             empresas.Add(new E_Empresa { Fantasia = "Kiosco Centro", Cuit = "30-9", RazonSocial = "Centro SRL", FechaAlta = new DateTime(2020, 3, 1), CondicionIva = 1, TipoMenu = 2 });
-            var empresa = Assert.Single(empresas.GetFirst());
+            var empresa = empresas.GetFirst()[0];
+            empresas.Add(new E_Empresa { Fantasia = "Sucursal", FechaAlta = new DateTime(2020, 3, 1) });
             Assert.Equal(new object[] { "Kiosco Centro", "30-9", new DateTime(2020, 3, 1), 2 }, new object[] { empresa.Fantasia, empresa.Cuit, empresa.FechaAlta, empresa.TipoMenu });
 
             empresa.Fantasia = "Kiosco Norte";
@@ -106,12 +119,25 @@ namespace Kiosco.Tests
             empresas.Update(empresa);
             var leida = Assert.Single(empresas.GetOne(1));
             Assert.Equal(new object[] { "Kiosco Norte", "clave", 15L, 7.25 }, new object[] { leida.Fantasia, leida.Pass, leida.FA, leida.Dto2 });
-            Assert.Equal(12.5, Assert.Single(empresas.GetFirst()).Dto1);
+            Assert.Equal(12.5, empresas.GetFirst()[0].Dto1);
+            Assert.Equal("Sucursal", Assert.Single(empresas.GetOne(2)).Fantasia);
 
             // The clients of the service live in Cliente, which nothing in the build writes.
             bd.SQLExecuteLite("insert into Cliente (RazonSocial, CodigoParticular, Cuit) values ('Centro SRL', '30-9', 'clave'), ('Otra', '30-9', 'otra')");
             Assert.Equal(1, empresas.Validar(leida));
             Assert.Equal(0, empresas.Validar(new E_Empresa { Cuit = "30-9", Pass = "mal" }));
+
+            // A second database without the Empresa table: the failed update reaches the caller.
+            System.IO.File.Move(BaseDatos.Segunda, BaseDatos.Segunda + ".bak");
+            try
+            {
+                Assert.Throws<System.Data.SQLite.SQLiteException>(() => empresas.Update(leida));
+            }
+            finally
+            {
+                System.IO.File.Delete(BaseDatos.Segunda);
+                System.IO.File.Move(BaseDatos.Segunda + ".bak", BaseDatos.Segunda);
+            }
 
             empresas.Delete(1);
             Assert.Empty(empresas.GetFirst());
@@ -195,6 +221,16 @@ namespace Kiosco.Tests
             Assert.Equal(10.5, Assert.Single(tipos.GetOne(general.Id)).Nombre);
             tipos.Delete((int)general.Id);
             Assert.Empty(tipos.GetFirst());
+        }
+
+        [Fact]
+        public void ElManejadorCierraSusConexiones()
+        {
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => Assert.True(bd.SQLExecuteLite("insert into Cajas (Nombre) values ('Central')"))));
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => Assert.True(bd.SQLExecuteLite2("insert into Marcas (Nombre) values ('Arcor')"))));
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => Assert.Equal(1, bd.SQLLiteExecutetoInt("update Cajas set Nombre='Caja'"))));
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => Assert.Equal(1, bd.SQLLiteExecutetoInt2("update Marcas set Nombre='Quilmes'"))));
+            Assert.Equal(0, BaseDatos.ConexionesQueDeja(() => Assert.Equal("Caja", bd.GetDTLite("select Nombre from Cajas").Rows[0][0])));
         }
 
         [Fact]

@@ -132,8 +132,7 @@ public class N_ListaPrecios
 
     /// <summary>
     /// Reads the value that SetMarcasDescuentos or SetMarcasRentabilidad stored for the brand in the
-    /// second database, 0 when there is none. The setters concatenate the double in the current
-    /// culture, so a stored '12,5' reads as 12.5.
+    /// second database, 0 when there is none.
     /// </summary>
     private double GetValorMarca(string strSQL, string MarcaId)
     {
@@ -146,7 +145,7 @@ public class N_ListaPrecios
                 object valor = cmd.ExecuteScalar();
                 if (valor == null || valor == DBNull.Value)
                     return 0;
-                return Convert.ToDouble(Convert.ToString(valor).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                return Convert.ToDouble(valor);
             }
         }
     }
@@ -267,8 +266,8 @@ public class N_ListaPrecios
         "            a.Precio, case when lpa.ArticuloId is null then 0 else 1 - lpa.FactorPrecio end as FactorPrecio,\r\n" +
         "            a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecio end as PrecioLista\r\n" +
         "            from Articulos a left join Lineas l on a.LineaId= l.Id\r\n" +
-        "            left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId\r\n" +
-        "            where a.Inactivo= 0 and lpa.ListaPreciosId=" + intListaPrecios;
+        "            left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId and lpa.ListaPreciosId=" + intListaPrecios + "\r\n" +
+        "            where a.Inactivo= 0";
         return objBD.GetDTLite(strSQL);
 
 

@@ -13,7 +13,7 @@ namespace Kiosco.Datos
     {
 
         /// <summary>
-        /// The id argument is never sent to the procedure, so the result does not depend on it.
+        /// Sends the id to the menu procedure, which returns the rows for that key.
         /// </summary>
         public E_Accesos GetByKey(decimal id)
         {
@@ -27,9 +27,8 @@ namespace Kiosco.Datos
                 {
                     objCommand.Connection = objConnection;
                     objCommand.CommandType = CommandType.StoredProcedure;
-                    // The procedure name here has no underscore, unlike the one in GetAll, so the
-                    // two calls reach different procedures.
-                    objCommand.CommandText = "uspObtenerOpcionesMenu";
+                    objCommand.CommandText = "usp_ObtenerOpcionesMenu";
+                    objCommand.Parameters.AddWithValue("@Id", id);
                     var objEs = new E_Accesos();
                     var dr = objCommand.ExecuteReader();
 
@@ -173,8 +172,7 @@ namespace Kiosco.Datos
                     objCommand.Connection = objConnection;
                     objCommand.CommandType = CommandType.StoredProcedure;
                     objCommand.CommandText = "usp_UsuarioUpdate";
-                    // Only @Nombre is passed, so the procedure has no id to pick which row to
-                    // change.
+                    objCommand.Parameters.AddWithValue("@Id", objAcceso.Id);
                     objCommand.Parameters.AddWithValue("@Nombre", objAcceso.Nombre);
 
                     objCommand.ExecuteNonQuery();

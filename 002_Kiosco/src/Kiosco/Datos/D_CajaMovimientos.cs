@@ -342,7 +342,7 @@ namespace Kiosco.Datos
         /// <summary>
         /// Voids the movements of a voucher. Type 20 can post a counter-entry when its register is
         /// already closed, types 30 and 210 can post one per affected register, and type 200 checks
-        /// whether any document has been transferred on again.
+        /// whether any document has been transferred on again; then the movements are marked voided.
         /// </summary>
         public void AnularMovimiento(double ComprobanteId, int ComprobanteTipo)
         {
@@ -366,7 +366,7 @@ namespace Kiosco.Datos
             {
                 if (ComprobanteTipo == 200)
                 {
-                    sSql = "SELECT Id, documentotipo, DocumentoId From CajaMovimientos WHERE Borrado = 0 AND \r\n                     ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo + " and importe > 0 ";
+                    sSql = "SELECT Id, CajaRegistroId, documentotipo, DocumentoId From CajaMovimientos WHERE Borrado = 0 AND \r\n                     ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo + " and importe > 0 ";
 
                 }
                 else
@@ -404,10 +404,10 @@ namespace Kiosco.Datos
                     if (dr2.Read())
                     {
 
-                        dblCajaRegistroId2 = dblCajaRegistroId;
+                        dblCajaRegistroId2 = Convert.ToDouble(dr2["CajaRegistroId"]);
                         do
                         {
-                            if (dblCajaRegistroId2 != dblCajaRegistroId)
+                            if (Convert.ToDouble(dr2["CajaRegistroId"]) != dblCajaRegistroId2)
                                 throw new System.ArgumentException("Todos los Cheques, Pagares, Retenciones de este Cobro deben estar en la misma Caja!");
                             if (Convert.ToDouble(dr2["Importe"]) < 0)
                             {
@@ -469,19 +469,6 @@ namespace Kiosco.Datos
                             }
                         }
                     }
-                    using (var objConn = D_GeneralBD.CreateConnectionLite())
-                    {
-                        objConn.Open();
-                        using (var cmd = new SQLiteCommand())
-                        {
-                            cmd.Connection = objConn;
-                            // Every movement of the voucher is marked borrado = 1 instead of being
-                            // deleted, so queries filtering Borrado = 0 stop seeing them.
-                            sSql = "Update  CajaMovimientos SET  borrado = 1   WHERE ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo;
-                            cmd.CommandText = sSql;
-                            cmd.ExecuteNonQuery();
-                        }
-                    }
                 }
 
             }
@@ -492,14 +479,14 @@ namespace Kiosco.Datos
                 {
                     sSql = "SELECT max(id) as id, documentotipo , documentoid  from CajaMovimientos where borrado= 0  and printf('%5d', DocumentoTipo)||printf('%12d', DocumentoId) in (SELECT printf('%5d', DocumentoTipo)||printf('%12d', DocumentoId) From CajaMovimientos  WHERE Borrado = 0 AND  ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = 200 AND DocumentoTipo IN ( 110,130,150,151,152 )) group by documentotipo, documentoid";
                     DataTable dt1 = objBD.GetDTLite(sSql);
-                    foreach (DataColumn dr1 in dt1.Columns)
+                    foreach (DataRow dr1 in dt1.Rows)
                     {
-                        DataRow[] drAux = dtMovimiento.Select("Documentotipo = " + dt1.Columns["DocumentoTipo"] + " and documentoid = " + dt1.Columns["DocumentoId"]);
+                        DataRow[] drAux = dtMovimiento.Select("Documentotipo = " + dr1["DocumentoTipo"] + " and documentoid = " + dr1["DocumentoId"]);
                         if ((drAux.Length == 0))
                         {
                             throw new System.ArgumentException("Algunos de los Cheques, Pagares o Retenciones de esta Transferencia de Caja han sido ReTransferidos nuevamente!");
                         }
-                        if (dtMovimiento.Columns["id"] != dt1.Columns["id"])
+                        if (Convert.ToDouble(drAux[0]["id"]) != Convert.ToDouble(dr1["id"]))
                         {
                             throw new System.ArgumentException("Algunos de los Cheques, Pagares o Retenciones de esta Transferencia de Caja han sido ReTransferidos nuevamente!");
                         }
@@ -515,21 +502,9 @@ namespace Kiosco.Datos
                     {
                         if (ComprobanteTipo == 30)
                         {
-                            using (var objConn = D_GeneralBD.CreateConnectionLite())
-                            {
-                                objConn.Open();
-                                using (var cmd = new SQLiteCommand())
-                                {
-                                    cmd.Connection = objConn;
-                                    sSql = "Update  CajaMovimientos SET  borrado = 1   WHERE ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo;
-                                    cmd.CommandText = sSql;
-                                    cmd.ExecuteNonQuery();
-                                }
-                            }
-                            // After type 30 is voided, this checks its own-bank movements
+                            // Before type 30 is voided, this checks its own-bank movements
                             // (document type 120); any that are already reconciled block the void
-                            // with an exception, which is raised after the rows have already been
-                            // marked as deleted.
+                            // with an exception, before any row is marked as deleted.
                             DataRow[] drPropios = dtMovimiento.Select("documentotipo=120");
                             if (drPropios.Length > 0)
                             {
@@ -565,8 +540,11 @@ namespace Kiosco.Datos
                             for (intCantMovimientos = 1; intCantMovimientos <= intCantMovPrinc; intCantMovimientos++)
                             {
                                 double curImporte = 0;
-                                drFil2 = dtMovimiento.Select("cajaregistroid <> " + dblCajaRegistroId);
-                                foreach (DataRow drMovDistinto in dtMovimiento.Rows)
+                                // The first pass takes the rows of the last register read, the
+                                // second the rows of the other register.
+                                if (intCantMovimientos == 2)
+                                    drFil2 = dtMovimiento.Select("cajaregistroid <> " + dblCajaRegistroId);
+                                foreach (DataRow drMovDistinto in drFil2)
                                 {
                                     dblCajaRegistroIdPrinc = Convert.ToDouble(drMovDistinto["CajaRegistroId"]);
                                     // Document type 120 is left out of the counter-entry amount,
@@ -599,6 +577,20 @@ namespace Kiosco.Datos
                             }
                         }
                     }
+                }
+            }
+            // Once the checks and counter-entries of its type are done, every movement of the
+            // voucher is marked borrado = 1 instead of being deleted, so queries filtering
+            // Borrado = 0 stop seeing them.
+            using (var objConn = D_GeneralBD.CreateConnectionLite())
+            {
+                objConn.Open();
+                using (var cmd = new SQLiteCommand())
+                {
+                    cmd.Connection = objConn;
+                    sSql = "Update  CajaMovimientos SET  borrado = 1   WHERE ComprobanteId = " + ComprobanteId + " and ComprobanteTipo = " + ComprobanteTipo;
+                    cmd.CommandText = sSql;
+                    cmd.ExecuteNonQuery();
                 }
             }
         }

@@ -45,6 +45,7 @@ namespace Kiosco.Datos
             //entonces lo actualiza.
 
             int RetVal = 0;
+            strSql = "";
 
             // Only document types 5 and below are updated in place here.
             if (pCompDocTipo <= 5)

@@ -186,10 +186,9 @@ namespace Kiosco.Datos
 
             DataRow NewReg = Dtrecibo.NewRow();
 
-            // The receipt row takes DateTime.Now for both dates; Save reads these from the row,
-            // and the FechaRegistro and FechaComprobante arguments only reach cobroObject.
-            NewReg["FechaComprobante"] = DateTime.Now;
-            NewReg["FechaRegistro"] = DateTime.Now;
+            // The receipt row takes the caller's dates; Save reads them from the row.
+            NewReg["FechaComprobante"] = FechaComprobante;
+            NewReg["FechaRegistro"] = FechaRegistro;
             NewReg["Usuario"] = pintUsuario;
             NewReg["ClienteId"] = plngCliente;
             NewReg["Id"] = 0;
@@ -366,9 +365,10 @@ namespace Kiosco.Datos
             bool blnFlag = false;
 
 
-            // The Id of the first marked entry becomes the operation id on every cash movement;
-            // this throws if no entry is marked.
-            lngOperacionId = Convert.ToInt32(currentRows[0]["Id"]);
+            // The Id of the first marked entry becomes the operation id on every cash movement,
+            // 0 when no entry is marked.
+            if (currentRows.Length > 0)
+                lngOperacionId = Convert.ToInt32(currentRows[0]["Id"]);
 
 
 

@@ -36,6 +36,7 @@ namespace Kiosco.Datos
                         while (reader.Read())
                         {
                             E_Empresa oemp = new E_Empresa();
+                            oemp.Id = Convert.ToString(reader["Id"]);
                             oemp.Cuit = Convert.ToString(reader["Cuit"]);
                             oemp.Direccion = Convert.ToString(reader["Direccion"]);
                             oemp.Email = Convert.ToString(reader["Email"]);
@@ -261,8 +262,8 @@ namespace Kiosco.Datos
 
         /// <summary>
         /// Writes every field of the item, including the password and the price-numbering columns,
-        /// to Empresa. Any exception raised while connecting or executing is caught and dropped, so
-        /// callers get no signal that the write failed.
+        /// to the Empresa row with the item's Id. Any exception raised while connecting or
+        /// executing reaches the caller.
         /// </summary>
         public void Update(E_Empresa item)
         {
@@ -326,10 +327,8 @@ namespace Kiosco.Datos
                         "                    nprecioventa=@nprecioventa,\r\n" +
                         "                    nprecioventaiva=@nprecioventaiva,\r\n" +
                         "                    nprecioventaiva2=@nprecioventaiva2\r\n" +
-                        "                   ";
+                        "                    where id=@Id";
                         cmd.CommandText = sql;
-                        // @Id is added to the command, but this statement text does not reference
-                        // it.
                         cmd.Parameters.AddWithValue("@Id", item.Id);
                         cmd.Parameters.AddWithValue("@Fantasia", item.Fantasia);
                         cmd.Parameters.AddWithValue("@Cuit", item.Cuit);
@@ -383,7 +382,7 @@ namespace Kiosco.Datos
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 

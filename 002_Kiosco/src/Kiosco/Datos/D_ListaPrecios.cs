@@ -185,9 +185,8 @@ namespace Kiosco.Datos
             long intErrorNumero = 0;
             string sql = "";
 
-            // The double is concatenated with the current culture's format, so in a comma-decimal
-            // culture 12.5 is written as '12,5'.
-            sql = "update MarcasDescuentos set descuento= '" + dblDescuento + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(lngArticulo) + "'";
+            // The double is written with a decimal point whatever the culture, so 12.5 is '12.5'.
+            sql = "update MarcasDescuentos set descuento= '" + dblDescuento.ToString().Replace(",", ".") + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(lngArticulo) + "'";
 
             intErrorNumero = 0;
             if (sql != "")
@@ -195,7 +194,7 @@ namespace Kiosco.Datos
             if (intErrorNumero <= 0)
             {
                 sql = @"insert into MarcasDescuentos (MarcaId, Descuento,marcas)
-                    values ('" + EscaparTexto(lngArticulo) + "', '" + dblDescuento + "','" + EscaparTexto(Marca) + "')";
+                    values ('" + EscaparTexto(lngArticulo) + "', '" + dblDescuento.ToString().Replace(",", ".") + "','" + EscaparTexto(Marca) + "')";
 
                 objBD.SQLExecuteLite2(sql);
             }
@@ -275,7 +274,7 @@ namespace Kiosco.Datos
             long intErrorNumero = 0;
             string sql = "";
 
-            sql = "update MarcasRentabilidad set Rentabilidad= '" + dblRentabilidad + "',marcas='" + EscaparTexto(Marca) + "' where MarcaId= '" + EscaparTexto(MarcaId) + "'";
+            sql = "update MarcasRentabilidad set Rentabilidad= '" + dblRentabilidad.ToString().Replace(",", ".") + "',marcas='" + EscaparTexto(Marca) + "' where MarcaId= '" + EscaparTexto(MarcaId) + "'";
 
             intErrorNumero = 0;
             if (sql != "")
@@ -283,7 +282,7 @@ namespace Kiosco.Datos
             if (intErrorNumero <= 0)
             {
                 sql = @"insert into MarcasRentabilidad (MarcaId, Rentabilidad,marcas)
-                    values ('" + EscaparTexto(MarcaId) + "', '" + dblRentabilidad + "','" + EscaparTexto(Marca) + "')";
+                    values ('" + EscaparTexto(MarcaId) + "', '" + dblRentabilidad.ToString().Replace(",", ".") + "','" + EscaparTexto(Marca) + "')";
                 objBD.SQLExecuteLite2(sql);
             }
         }

@@ -71,16 +71,16 @@ namespace Kiosco.Datos
         {  // Declare the database connection.
             try
             {
-                // Each call replaces oCnnLite, so a connection opened by an earlier call is no
-                // longer referenced here.
-                oCnnLite = D_GeneralBD.CreateConnectionLite();
+                // The connection and its command are disposed on return, so no file handle is
+                // left open.
+                using (oCnnLite = D_GeneralBD.CreateConnectionLite())
                 // Initialize the command object type.
-                oCmdLite = new SQLiteCommand(strsql, oCnnLite);
-                oCmdLite.Connection.Open();
-                oCmdLite.ExecuteNonQuery();
-                // The SQLite connection is left open after a successful run; it is not closed in
-                // this method.
-                return true;
+                using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
+                {
+                    oCmdLite.Connection.Open();
+                    oCmdLite.ExecuteNonQuery();
+                    return true;
+                }
             }
             catch (SQLiteException)
             {
@@ -95,12 +95,14 @@ namespace Kiosco.Datos
         {
             try
             {
-                oCnnLite = D_GeneralBD.CreateConnectionLite2();
+                using (oCnnLite = D_GeneralBD.CreateConnectionLite2())
                 // Initialize the command object type.
-                oCmdLite = new SQLiteCommand(strsql, oCnnLite);
-                oCmdLite.Connection.Open();
-                oCmdLite.ExecuteNonQuery();
-                return true;
+                using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
+                {
+                    oCmdLite.Connection.Open();
+                    oCmdLite.ExecuteNonQuery();
+                    return true;
+                }
             }
             catch (SQLiteException)
             {
@@ -137,19 +139,21 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// Rows-affected variant for the CreateConnectionLite2 database; the connection stays open
-        /// after return.
+        /// Rows-affected variant for the CreateConnectionLite2 database; the connection is closed
+        /// on return.
         /// </summary>
         public int SQLLiteExecutetoInt2(string strsql)
         {
             try
             {
-                oCnnLite = D_GeneralBD.CreateConnectionLite2();
+                using (oCnnLite = D_GeneralBD.CreateConnectionLite2())
                 // Initialize the command object type.
-                oCmdLite = new SQLiteCommand(strsql, oCnnLite);
-                oCmdLite.Connection.Open(); // intenta abrir la conexión
-                int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
-                return cant;
+                using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
+                {
+                    oCmdLite.Connection.Open(); // intenta abrir la conexión
+                    int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
+                    return cant;
+                }
             }
             catch (SQLiteException)
             {
@@ -168,12 +172,14 @@ namespace Kiosco.Datos
 
             try
             {
-                oCnnLite = D_GeneralBD.CreateConnectionLite();
+                using (oCnnLite = D_GeneralBD.CreateConnectionLite())
                 // Initialize the command object type.
-                oCmdLite = new SQLiteCommand(strsql, oCnnLite);
-                oCmdLite.Connection.Open(); // intenta abrir la conexión
-                int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
-                return cant;
+                using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
+                {
+                    oCmdLite.Connection.Open(); // intenta abrir la conexión
+                    int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
+                    return cant;
+                }
             }
             catch (SQLiteException)
             {
@@ -279,15 +285,11 @@ namespace Kiosco.Datos
             // reused on every later call.
             if (!mColComandos.Contains(ProcedimientoAlmacenado))
             {
-                // Open the data base connection.
-                oCnn.Open();
+                // A new data base connection, opened by whoever runs the command.
+                oCnn = D_GeneralBD.CreateConnection();
                 // Creates a commando. 
                 Comando = new SqlCommand(ProcedimientoAlmacenado, oCnn);
                 SqlCommandBuilder cb = new SqlCommandBuilder();
-                // The command is moved to a fresh connection from CreateConnection, so the oCnn
-                // opened above is not the one it runs on; oCnn must already be non-null before
-                // this method is called.
-                Comando.Connection = D_GeneralBD.CreateConnection();
                 Comando.CommandType = CommandType.StoredProcedure;
                 mColComandos.Add(ProcedimientoAlmacenado, Comando);
             }
@@ -321,24 +323,23 @@ namespace Kiosco.Datos
             try
             {
 
-                // Create a data base connection.
-                oCnn = D_GeneralBD.CreateConnection();
+                // Create a data base connection, closed with its command when Fill is done.
+                using (oCnn = D_GeneralBD.CreateConnection())
+                using (var Command = new SqlCommand())
+                {
+                    oCnn.Open();
+                    // Open database connection.
+                    //Creation and initialization of the command object.
+                    Command.CommandText = sql; // Command sql.
+                    Command.Connection = oCnn;
+                    Command.CommandType = CommandType.Text; // Type of query.
 
-                // The connection stays open after Fill returns; Fill leaves an already-open
-                // connection open.
-                oCnn.Open();
-                // Open database connection.
-                //Creation and initialization of the command object.
-                var Command = new SqlCommand();
-                Command.CommandText = sql; // Command sql.
-                Command.Connection = oCnn;
-                Command.CommandType = CommandType.Text; // Type of query.
+                    var da = new SqlDataAdapter(Command); // dataadapter.
 
-                var da = new SqlDataAdapter(Command); // dataadapter.
+                    miTabla = new DataTable();
 
-                miTabla = new DataTable();
-
-                da.Fill(miTabla); //DataTable (miTabla).
+                    da.Fill(miTabla); //DataTable (miTabla).
+                }
 
             }
             catch (Exception ex)
@@ -362,23 +363,23 @@ namespace Kiosco.Datos
             try
             {
 
-                // Create a data base connection.
-                oCnnLite = D_GeneralBD.CreateConnectionLite();
+                // Create a data base connection, closed with its command when Fill is done.
+                using (oCnnLite = D_GeneralBD.CreateConnectionLite())
+                using (var Command = new SQLiteCommand())
+                {
+                    oCnnLite.Open();
+                    // Open database connection.
+                    //Creation and initialization of the command object.
+                    Command.CommandText = sql; // Command sql.
+                    Command.Connection = oCnnLite;
+                    Command.CommandType = CommandType.Text; // Type of query.
 
-                // Opened before Fill, so it stays open after this method returns.
-                oCnnLite.Open();
-                // Open database connection.
-                //Creation and initialization of the command object.
-                var Command = new SQLiteCommand();
-                Command.CommandText = sql; // Command sql.
-                Command.Connection = oCnnLite;
-                Command.CommandType = CommandType.Text; // Type of query.
+                    var da = new SQLiteDataAdapter(Command); // dataadapter.
 
-                var da = new SQLiteDataAdapter(Command); // dataadapter.
+                    miTabla = new DataTable();
 
-                miTabla = new DataTable();
-
-                da.Fill(miTabla); //DataTable (miTabla).
+                    da.Fill(miTabla); //DataTable (miTabla).
+                }
 
             }
             catch (Exception ex)

@@ -34,6 +34,7 @@ namespace Kiosco.Datos
                             // The numeric conversions throw if a column is NULL, so every row read
                             // here needs values in all these columns.
                             item.BaseImponible = Convert.ToDouble(rd["BaseImponible"]);
+                            item.ComprobanteID = Convert.ToInt64(rd["ComprobanteID"]);
                             item.Id = Convert.ToInt32(rd["Id"]);
                             item.Comprobante = Convert.ToInt64(rd["Comprobante"]);
                             // Convert.ToDateTime parses whatever SQLite stores for Fecha. A text
@@ -52,8 +53,7 @@ namespace Kiosco.Datos
         }
 
         /// <summary>
-        /// At most one row, chosen by SQLite because there is no ORDER BY. This reads ComprobanteID
-        /// where GetAll reads BaseImponible.
+        /// At most one row, chosen by SQLite because there is no ORDER BY.
         /// </summary>
         public E_Retenciones GetFirst()
         {
@@ -71,6 +71,7 @@ namespace Kiosco.Datos
                         {
                             E_Retencion item = new E_Retencion();
                             item.ComprobanteID = Convert.ToInt64(rd["ComprobanteID"]);
+                            item.BaseImponible = Convert.ToDouble(rd["BaseImponible"]);
                             item.Id = Convert.ToInt32(rd["Id"]);
                             item.Comprobante = Convert.ToInt64(rd["Comprobante"]);
                             item.Fecha = Convert.ToDateTime(rd["Fecha"]);
@@ -109,6 +110,7 @@ namespace Kiosco.Datos
                         {
                             E_Retencion item = new E_Retencion();
                             item.ComprobanteID = Convert.ToInt64(rd["ComprobanteID"]);
+                            item.BaseImponible = Convert.ToDouble(rd["BaseImponible"]);
                             item.Id = Convert.ToInt32(rd["Id"]);
                             item.Comprobante = Convert.ToInt64(rd["Comprobante"]);
                             item.Fecha = Convert.ToDateTime(rd["Fecha"]);

@@ -174,9 +174,9 @@ namespace Kiosco.Datos
                         }
                         else
                         {
-                            // Marks as voided the entries for this document id whose saldo equals
-                            // debe - haber. It is committed before the steps below run.
-                            sql ="UPDATE CuentaCorrienteClientes  Set Borrado = 1 WHERE CompDocId = @CompDocId and saldo = debe - haber ";  
+                            // Marks as voided the entries of this sale, by its type and id, whose
+                            // saldo equals debe - haber. It is committed before the steps below run.
+                            sql ="UPDATE CuentaCorrienteClientes  Set Borrado = 1 WHERE CompDocId = @CompDocId and CompDocTipo = (select ComprobanteTipo from Ventas where Id = @CompDocId) and saldo = debe - haber ";  
                             
                             cmd.CommandText = sql;
                             cmd.Parameters.Clear();

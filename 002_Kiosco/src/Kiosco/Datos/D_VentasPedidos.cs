@@ -173,10 +173,11 @@ namespace Kiosco.Datos
                         }
                         else
                         {
-                            // This statement reuses the @CompDocId parameter already bound above.
-                            // It is committed before the line step runs, so a later
-                            // failure leaves the entries already marked as deleted.
-                            strSQL = "UPDATE CuentaCorrienteClientes  Set Borrado = 1 WHERE CompDocId = @CompDocId and saldo = debe - haber ";
+                            // This statement reuses the @CompDocId parameter already bound above and
+                            // takes only the entries of this order's own type. It is committed
+                            // before the line step runs, so a later failure leaves the entries
+                            // already marked as deleted.
+                            strSQL = "UPDATE CuentaCorrienteClientes  Set Borrado = 1 WHERE CompDocId = @CompDocId and CompDocTipo = (select ComprobanteTipo from VentasPedidos where Id = @CompDocId) and saldo = debe - haber ";
                             cmd.CommandText = strSQL;
                             Cant = Convert.ToInt32(cmd.ExecuteScalar());
                             t.Commit();

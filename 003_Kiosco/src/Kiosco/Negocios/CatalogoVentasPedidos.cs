@@ -221,7 +221,7 @@ namespace Kiosco.Negocios
                         {
                             // Header fields are taken from the reader before the line loop, and
                             // every joined row repeats the same header values.
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 objVenta.Id = Convert.ToInt32(objDR["Id"]);
                                 objVenta.ComprobanteTipo = Convert.ToInt32(objDR["ComprobanteTipo"]);
@@ -239,7 +239,7 @@ namespace Kiosco.Negocios
                                 objVenta.MontoGravado = Convert.ToDouble(objDR["MontoGravado"]);
                                 objVenta.Numero = Convert.ToDecimal(objDR["Numero"]);
                                 objVenta.Cae = Convert.ToString(objDR["Cae"]);
-                                while (objDR.Read())
+                                do
                                 {
 
 
@@ -275,7 +275,7 @@ namespace Kiosco.Negocios
                                     objVenta.Items[c].Producto.Iva = Convert.ToBoolean(objDR["Iva"]);
                                     objVenta.Items[c].Producto.PjeIva = Convert.ToDouble(objDR["PjeIva"]);
                                     c++;
-                                }
+                                } while (objDR.Read());
                             }
                             else
                             {
@@ -318,7 +318,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToString(objDR["localidad"]);
                             }
@@ -368,7 +368,7 @@ namespace Kiosco.Negocios
                         {
                             // Only the first matching row is used. Errors and misses both return
                             // "".
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToString(objDR["codigoparticular"]);
                             }
@@ -411,7 +411,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToString(objDR["razonsocial"]);
                             }
@@ -453,7 +453,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToString(objDR["codigovendedor"]);
                                 switch (resultado)
@@ -535,7 +535,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToString(objDR["codigotransporte"]);
                             }
@@ -576,7 +576,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 resultado = Convert.ToDouble(objDR["id"]);
                             }
@@ -877,7 +877,7 @@ avisado,Nombre from Ventaspedidos vp
                         objVenta = new Venta();
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 // ClienteId must hold an integer, or Convert throws and the error
                                 // is rethrown as ArgumentException.
@@ -901,7 +901,7 @@ avisado,Nombre from Ventaspedidos vp
                                 objVenta.Cae = Convert.ToString(objDR["Cae"]);
                                 // An order whose header has no lines yields no joined rows, and an
                                 // empty Venta is returned.
-                                while (objDR.Read())
+                                do
                                 {
                                     producto = new Producto(
 
@@ -936,7 +936,7 @@ avisado,Nombre from Ventaspedidos vp
                                     // ConfirmarVenta writes it back to the same column.
                                     objVenta.Items[c].Producto.PorOtrasMarcas = Convert.ToString(objDR["avisado"]);
                                     c++;
-                                }
+                                } while (objDR.Read());
                             }
                         }
                     }
@@ -1334,7 +1334,7 @@ avisado,Nombre from Ventaspedidos vp
 
                     using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                     {
-                        if (objDR.HasRows)
+                        if (objDR.Read())
                         {
                             clienteid = Convert.ToString(objDR["cuit"]);
                         }
@@ -1362,7 +1362,7 @@ avisado,Nombre from Ventaspedidos vp
 
                     using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                     {
-                        if (objDR.HasRows)
+                        if (objDR.Read())
                         {
                             clienteid = Convert.ToString(objDR["codigovendedor"]);
                         }
@@ -1391,7 +1391,7 @@ avisado,Nombre from Ventaspedidos vp
 
                     using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                     {
-                        if (objDR.HasRows)
+                        if (objDR.Read())
                         {
                             clienteid = Convert.ToString(objDR["razonsocial"]);
                         }
@@ -1485,7 +1485,8 @@ avisado,Nombre from Ventaspedidos vp
                     objCmd.Parameters.AddWithValue("@pCae", venta.Cae);
                     objCmd.Parameters.AddWithValue("@FechaRegistro", venta.FechaRegistro);
                     objCmd.ExecuteNonQuery();
-                    // For comprobante types that no branch below handles, campo stays "0".
+                    // For comprobante types that no branch below handles, campo stays "0" and no
+                    // counter is advanced.
                     string campo = "0";
 
                     if (venta.ComprobanteTipo == 1)
@@ -1548,9 +1549,12 @@ avisado,Nombre from Ventaspedidos vp
                     // The counter is advanced only after the order row has been updated on the
                     // same connection. Without a transaction, a failure here leaves the order
                     // finalized while the counter stays unchanged.
-                    sql = "update empresa set " + campo + " = " + campo + " + 1";
-                    objCmd.CommandText = sql;
-                    objCmd.ExecuteNonQuery();
+                    if (campo != "0")
+                    {
+                        sql = "update empresa set " + campo + " = " + campo + " + 1";
+                        objCmd.CommandText = sql;
+                        objCmd.ExecuteNonQuery();
+                    }
                 }
             }
 
@@ -1587,7 +1591,7 @@ avisado,Nombre from Ventaspedidos vp
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
 
 
@@ -1949,7 +1953,7 @@ avisado,Nombre from Ventaspedidos vp
 
                         using (SQLiteDataReader objDR = objCmd.ExecuteReader())
                         {
-                            if (objDR.HasRows)
+                            if (objDR.Read())
                             {
                                 result = Convert.ToInt32(objDR["Cant"]);
 
@@ -1976,7 +1980,7 @@ avisado,Nombre from Ventaspedidos vp
             {
                 string sql = "";
 
-                sql = "Update FacturasImpresas set (Factura, Nro, Impreso, Tipo) VALUES (@Factura,@Nro,@Impreso,@Tipo)";
+                sql = "Update FacturasImpresas set (Factura, Nro, Impreso, Tipo) = (@Factura,@Nro,@Impreso,@Tipo)";
 
                 using (SQLiteConnection objCnn = D_GeneralBD.CreateConnectionLite2())
                 {

@@ -256,8 +256,8 @@ namespace Kiosco.Negocios
                         FROM Articulos a LEFT OUTER JOIN
                         ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + ListaPrecioId + " LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where a.activo= 1 and codigobarra='" + EscaparSql(codigo) + "'";
                 
-                DbDataReader dtArt = objBD.GetDRLite(sqlLite);
-
+                // Disposing the reader closes its connection too.
+                using (DbDataReader dtArt = objBD.GetDRLite(sqlLite))
                 while (dtArt.Read())
                 {
                     try
@@ -344,8 +344,8 @@ namespace Kiosco.Negocios
                         FROM Articulos a LEFT OUTER JOIN
                         ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + ListaPrecioId + " LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where a.activo= 1 and  dun=" + codigo;
 
-                DbDataReader dtArt = objBD.GetDRLite(sqlLite);
-
+                // Disposing the reader closes its connection too.
+                using (DbDataReader dtArt = objBD.GetDRLite(sqlLite))
                 while  (dtArt.Read()) 
                 {
                     try

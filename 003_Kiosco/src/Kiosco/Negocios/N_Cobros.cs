@@ -75,7 +75,9 @@ namespace Kiosco.Negocios
         public void AgregarComprobante(int pintComprobanteTipo, double pdblComprobante, double pcurImporte)
         {
             bool blnAgregar = true;
-            this.Inicializar();
+            // The table is built on the first voucher only, so the vouchers added before stay.
+            if (mDTCompIncluidos.Columns.Count == 0)
+                this.Inicializar();
             if (blnAgregar)
             {
                 DataRow dr = mDTCompIncluidos.NewRow();
@@ -355,8 +357,10 @@ namespace Kiosco.Negocios
         public void Finalizar(int plngCliente, int pintUsuario, int plngCajaRegistro, double pdblImporteCobro, double pdblSaldo, DateTime FechaRegistro, DateTime FechaComprobante)
         {
             D_Cobros adapter = new D_Cobros();
-            // Passes the comprobantes collected by AgregarComprobante.
+            // Passes the comprobantes collected by AgregarComprobante; once paid, the next payment
+            // starts with none.
             adapter.Finalizar(mDTCompIncluidos, plngCliente, pintUsuario, plngCajaRegistro, pdblImporteCobro, pdblSaldo, FechaRegistro, FechaComprobante);
+            mDTCompIncluidos.Clear();
         }
         /// <summary>
         /// Percepciones is stored as mdblRetenciones. For example, debts 1000, Pesos 600 and

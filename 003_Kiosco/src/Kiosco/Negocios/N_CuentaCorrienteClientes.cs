@@ -42,8 +42,8 @@ namespace Kiosco.Negocios
                             cmd.Connection = cnn;
                             cmd.CommandText = strSQL;
                             cmd.Parameters.AddWithValue("@pClienteId", pClienteId);
-                            // The update path writes both dates in UTC using the "u" sortable
-                            // pattern, which has the form yyyy-MM-dd HH:mm:ssZ.
+                            // Both paths write the dates in UTC using the "u" sortable pattern,
+                            // which has the form yyyy-MM-dd HH:mm:ssZ.
                             cmd.Parameters.AddWithValue("@pFechaRegistro", string.Format("{0:u}", pFechaRegistro.ToUniversalTime()));
                             cmd.Parameters.AddWithValue("@pFechaVencimiento", string.Format("{0:u}",pFechaVencimiento.ToUniversalTime()));
                             cmd.Parameters.AddWithValue("@pDebe", pDebe);
@@ -62,8 +62,8 @@ namespace Kiosco.Negocios
                                     strSQL = @"Insert Into CuentaCorrienteClientes (ClienteId,FechaRegistro,FechaVencimiento,CompDocTipo,CompDocId,Debe,Haber,Saldo) Values (@pClienteId,@pFechaRegistro,@pFechaVencimiento,@pCompDocTipo,@pCompDocId,@pDebe,@pHaber,@pSaldoPago)";
                                     cmd.CommandText = strSQL;
                                     cmd.Parameters.AddWithValue("@pClienteId", pClienteId);
-                                    cmd.Parameters.AddWithValue("@pFechaRegistro", string.Format("{0:u}", pFechaRegistro));
-                                    cmd.Parameters.AddWithValue("@pFechaVencimiento", string.Format("{0:u}", pFechaVencimiento));
+                                    cmd.Parameters.AddWithValue("@pFechaRegistro", string.Format("{0:u}", pFechaRegistro.ToUniversalTime()));
+                                    cmd.Parameters.AddWithValue("@pFechaVencimiento", string.Format("{0:u}", pFechaVencimiento.ToUniversalTime()));
                                     cmd.Parameters.AddWithValue("@pDebe", pDebe);
                                     cmd.Parameters.AddWithValue("@pHaber", pHaber);
                                     cmd.Parameters.AddWithValue("@pSaldoPago", pSaldoPago);
@@ -150,7 +150,8 @@ namespace Kiosco.Negocios
         /// rows with an id up to its own, so the running balance follows id order. Haber may hold a
         /// comma decimal, which is replaced before rounding. For example, debe 100 followed by
         /// haber "40,5" gives 100, then 59.5. Rows appear only when a clientes row with the
-        /// client's id exists.
+        /// client's id exists. desde and hasta bound the registration date, both days included;
+        /// an empty bound adds no condition, and the running balance still counts earlier rows.
         /// </summary>
         public System.Data.DataTable GetCtaCte(int ClienteId, string desde, string hasta)
         {
@@ -160,10 +161,23 @@ namespace Kiosco.Negocios
             strSQL =@"SELECT strftime('%d-%m-%Y',ccc.FECHAregistro) as Fecha, Dt.Abreviacion AS Comprobante, coalesce(V.Numero, coalesce(cob.Numero, 0)) AS Numero  ,round(ccc.DEBE,2) as DEBE,round(replace(haber,',','.'),2) AS HABER ,
             (select round(sum(debe-replace(haber,',','.')),2)from cuentacorrienteclientes  where cuentacorrienteclientes .id<= ccc.ID  and cuentacorrienteclientes.borrado=0 
             and cuentacorrienteclientes.clienteid=" + ClienteId + " )as 'SALDO' FROM cuentacorrienteclientes ccc LEFT OUTER JOIN ComprobantesDocumentos Dt ON CCC.CompDocTipo = Dt.Id left join clientes c on c.id=ccc.clienteid  left join ventaspedidos v on ccc.compdocid=v.id and ccc.compdoctipo<10 left join cobros cob on ccc.compdocid=cob.id and ccc.compdoctipo=20 where ccc.borrado=0 and c.id="+ClienteId;
-          
-            
+            if (desde != "")
+                strSQL = strSQL + " and date(ccc.FechaRegistro) >= @desde";
+            if (hasta != "")
+                strSQL = strSQL + " and date(ccc.FechaRegistro) <= @hasta";
 
-            return this.objBD.GetDTLite(strSQL);
+            var tabla = new System.Data.DataTable();
+            using (var cnn = D_GeneralBD.CreateConnectionLite())
+            using (var cmd = new SQLiteCommand(strSQL, cnn))
+            using (var da = new SQLiteDataAdapter(cmd))
+            {
+                if (desde != "")
+                    cmd.Parameters.AddWithValue("@desde", Convert.ToDateTime(desde).ToString("yyyy-MM-dd"));
+                if (hasta != "")
+                    cmd.Parameters.AddWithValue("@hasta", Convert.ToDateTime(hasta).ToString("yyyy-MM-dd"));
+                da.Fill(tabla);
+            }
+            return tabla;
         }
     }
 }
