@@ -1529,7 +1529,25 @@ avisado,Nombre from Ventaspedidos vp
                         }
 
                     }
-                    if (venta.ComprobanteTipo == 3)
+                    if (venta.ComprobanteTipo == 4)
+                    {
+
+                        if (venta.Formulario == "C")
+                        {
+                            campo = "ND_C";
+                        }
+                        if (venta.Formulario == "B")
+                        {
+                            campo = "ND_B";
+                        }
+                        if (venta.Formulario == "A")
+                        {
+                            campo = "ND_A";
+                        }
+
+                    }
+                    // Types 8 and 9 advance the order counters of type 3, the ones GetMax reads.
+                    if (venta.ComprobanteTipo == 3 | venta.ComprobanteTipo == 8 | venta.ComprobanteTipo == 9)
                     {
 
                         if (venta.Formulario == "C")
