@@ -32,10 +32,6 @@ namespace Kiosco
         private int mCondicionIva;
         private string mRazonSocial;
         private string mPuntoVenta;
-        /// <summary>
-        /// Novedades and Ofertas are declared before their backing fields; C# allows this because
-        /// field order does not matter.
-        /// </summary>
         public string Novedades
         {
             get { return this.mnovedades; }
