@@ -128,7 +128,6 @@ namespace Kiosco.Datos
 
             //variables to hold currentRows
             DataRow[] currentRows, DtCtasCtesmarcadas;
-            double saldocta;
 
 
 
@@ -263,7 +262,6 @@ namespace Kiosco.Datos
                     for (int j = 0; j < DtCtasCtesmarcadas.Length; j++)
                     {
                         Registros = DtaSelected.NewRow();
-                        saldocta = Convert.ToDouble(DtCtasCtesmarcadas[j]["Id"].ToString());
                         Registros["id"] = DtCtasCtesmarcadas[j]["Id"];
                         Registros["saldo"] = DtCtasCtesmarcadas[j]["Saldo"];
                         DtaSelected.Rows.Add(Registros);
@@ -362,9 +360,6 @@ namespace Kiosco.Datos
             }
 
 
-            bool blnFlag = false;
-
-
             // The Id of the first marked entry becomes the operation id on every cash movement,
             // 0 when no entry is marked.
             if (currentRows.Length > 0)
@@ -409,8 +404,6 @@ namespace Kiosco.Datos
             // either way.
             if (mDtCtasCtes.Rows.Count > 0)
             {
-                // need the saldo again with the other name.
-                double saldoant = pdblsaldo;
                 SaveCobrosCtasCtes(lngCobroId, mDtCtasCtesMarcadas, mDtCtasCtes, pdblsaldo, pDeuda);
             }
 
@@ -429,7 +422,7 @@ namespace Kiosco.Datos
         /// </summary>
         private void SaveCobrosCtasCtes(double dblCobroId, DataTable DtCtasCtesmarcadas, DataTable DtCtasCtes, double Saldo, double dblDeuda)
         {
-            DataRow[] currentRows, CtasCtes;
+            DataRow[] currentRows;
             string strSql = "";
             // se maneja con doubles
             double saldocta = 0;
@@ -450,12 +443,12 @@ namespace Kiosco.Datos
                         {
                             if (currentRows[i]["Marca"].ToString() == "X")
                             {
-                                // Expects the marked id in DtCtasCtes; no match makes CtasCtess[0]
+                                // Expects the marked id in DtCtasCtes; no match makes CtasCtes[0]
                                 // throw.
-                                DataRow[] CtasCtess = DtCtasCtes.Select("id = " + Convert.ToInt32(currentRows[i]["id"].ToString()) + "");
+                                DataRow[] CtasCtes = DtCtasCtes.Select("id = " + Convert.ToInt32(currentRows[i]["id"].ToString()) + "");
 
-                                saldocta = Convert.ToDouble(CtasCtess[0]["Saldo"].ToString());
-                                intCtasCtesId = Convert.ToInt32(CtasCtess[0]["Id"].ToString());
+                                saldocta = Convert.ToDouble(CtasCtes[0]["Saldo"].ToString());
+                                intCtasCtesId = Convert.ToInt32(CtasCtes[0]["Id"].ToString());
 
                                 // si el saldo cubre la cuenta corriente, ej. pago en
                                 // efectivo o por nc
@@ -486,8 +479,8 @@ namespace Kiosco.Datos
                                     command.CommandText = strSql;
                                     command.Connection = con;
                                     command.Parameters.AddWithValue("@CobroId", dblCobroId);
-                                    command.Parameters.AddWithValue("@CtasctesId", Convert.ToInt32(CtasCtess[0]["id"].ToString()));
-                                    command.Parameters.AddWithValue("@CtasctesSaldo", Convert.ToDouble(CtasCtess[0]["Saldo"].ToString()));
+                                    command.Parameters.AddWithValue("@CtasctesId", Convert.ToInt32(CtasCtes[0]["id"].ToString()));
+                                    command.Parameters.AddWithValue("@CtasctesSaldo", Convert.ToDouble(CtasCtes[0]["Saldo"].ToString()));
                                     command.ExecuteNonQuery();
                                 }
                             }

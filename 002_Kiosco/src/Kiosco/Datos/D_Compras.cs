@@ -32,7 +32,7 @@ namespace Kiosco.Datos
             }
         }
 
-        #region Ompra Cabecera
+        #region Compra Cabecera
 
 
         /// <summary>
@@ -89,12 +89,11 @@ namespace Kiosco.Datos
 
                 command.CommandText = strSql;
 
-                command.Parameters.AddWithValue("@Numero", (-1));
+                command.Parameters.AddWithValue("@Numero", -1);
 
                 command.Parameters.AddWithValue("@FechaComprobante", DateTime.Today);
 
-                var compraid = Convert.ToInt32(command.ExecuteScalar());
-                return compraid;
+                return Convert.ToInt32(command.ExecuteScalar());
             }
 
         }

@@ -151,8 +151,7 @@ namespace Kiosco.Datos
                 using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
                 {
                     oCmdLite.Connection.Open(); // intenta abrir la conexión
-                    int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
-                    return cant;
+                    return oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
                 }
             }
             catch (SQLiteException)
@@ -177,8 +176,7 @@ namespace Kiosco.Datos
                 using (oCmdLite = new SQLiteCommand(strsql, oCnnLite))
                 {
                     oCmdLite.Connection.Open(); // intenta abrir la conexión
-                    int cant = oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
-                    return cant;
+                    return oCmdLite.ExecuteNonQuery(); // ejecuta primero, con una conexión ya abierta
                 }
             }
             catch (SQLiteException)
@@ -289,7 +287,6 @@ namespace Kiosco.Datos
                 oCnn = D_GeneralBD.CreateConnection();
                 // Creates a commando. 
                 Comando = new SqlCommand(ProcedimientoAlmacenado, oCnn);
-                SqlCommandBuilder cb = new SqlCommandBuilder();
                 Comando.CommandType = CommandType.StoredProcedure;
                 mColComandos.Add(ProcedimientoAlmacenado, Comando);
             }
@@ -307,12 +304,12 @@ namespace Kiosco.Datos
         /// <param name="Argumentos"></param>
         public int Ejecutar(string ProcedimientoAlmacenado, params object[] Argumentos)
         {
-            var filasprocesadas = 0;
             // Returns 0 without touching the database.
-            return filasprocesadas;
+            return 0;
         }
 
-        /// <summary>        ///     Select general.
+        /// <summary>
+        ///     Select general.
         /// </summary>
         /// <param name="sql">
         ///     SqlString.
@@ -352,7 +349,8 @@ namespace Kiosco.Datos
             return miTabla;
         }
 
-        /// <summary>        ///     Select general.
+        /// <summary>
+        ///     Select general.
         /// </summary>
         /// <param name="sql">
         ///     SqlString.

@@ -51,8 +51,7 @@ namespace Kiosco.Datos
                     cmd.Parameters.AddWithValue("@Numero", -1);
                     cmd.Parameters.AddWithValue("@FechaComprobante", DateTime.Now);
 
-				 int i = Convert.ToInt32(cmd.ExecuteScalar());	    
-					return i;                
+                    return Convert.ToInt32(cmd.ExecuteScalar());
 
 	            }
             }

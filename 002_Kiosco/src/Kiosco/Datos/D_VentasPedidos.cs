@@ -50,8 +50,7 @@ namespace Kiosco.Datos
                     cmd.Parameters.AddWithValue("@Numero", -1);
                     cmd.Parameters.AddWithValue("@FechaComprobante", DateTime.Now);
 
-                    int id = Convert.ToInt32(cmd.ExecuteScalar());
-                    return id;
+                    return Convert.ToInt32(cmd.ExecuteScalar());
 
                 }
             }
@@ -189,10 +188,10 @@ namespace Kiosco.Datos
                 D_VentasPedidosRenglones dl = new D_VentasPedidosRenglones();
                 dl.EliminarDetalle(Convert.ToDouble(item.Id));
                 dl = null;
-                D_Manager D_Manager = new D_Manager();
+                D_Manager objBD = new D_Manager();
                 // The id is concatenated into the SQL text here rather than passed as a parameter.
                 strSQL = "Delete from  ventaspedidos where id=" + item.Id;
-                D_Manager.SQLExecuteLite(strSQL);
+                objBD.SQLExecuteLite(strSQL);
                 return strErr;
             }
             catch (Exception ex)
