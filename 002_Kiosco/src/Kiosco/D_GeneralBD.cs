@@ -37,11 +37,11 @@ namespace Kiosco
         /// <summary>
         /// Directorio de la aplicación
         /// </summary>
-        static string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
+        static string Directorio = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         /// <summary>
         /// Ruta  y nombre base de datos
         /// </summary>
-        static string Path = System.IO.Path.Combine(path, "saasBritevo.sqlite");
+        static string Path = System.IO.Path.Combine(Directorio, "saasBritevo.sqlite");
         /// <summary>
         /// String de conexión con la base de datos
         /// </summary>

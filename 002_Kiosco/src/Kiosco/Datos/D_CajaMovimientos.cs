@@ -69,7 +69,7 @@ namespace Kiosco.Datos
                 string sSql;
                 // Only comprobante types 20 and 30 check whether the register is closed before
                 // posting; every other type is inserted regardless of the register's state.
-                if (pComprobanteTipo == 20 || pComprobanteTipo == 30)
+                if (pComprobanteTipo == E_Comprobantes.Cobro || pComprobanteTipo == 30)
                 {
                     // A closed session is one whose FechaCierre differs from the '01/01/1900'
                     // sentinel that AbreCaja writes on opening.
@@ -172,7 +172,7 @@ namespace Kiosco.Datos
                                double dblPagoId)
         {
 
-            double dblTranId, dblTranAux;
+            double dblTranAux;
             int intProximaCajaIdOrigen = 0;
             // The origin user defaults to 1 when no open-register row is found for the origin.
             int intUsuarioIdOrigen = 1;
@@ -200,13 +200,13 @@ namespace Kiosco.Datos
                     if (intUsuarioIdDestino == 0)
                     {
                         DataRow[] drCajas = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdDestino);
-                        for (int ifrx = 0; ifrx < drCajas.Length; ifrx++)
+                        for (int i = 0; i < drCajas.Length; i++)
                         {
-                            if (drCajas[ifrx]["CajaRegId"].ToString() == "")
+                            if (drCajas[i]["CajaRegId"].ToString() == "")
                             {
                                 throw new System.ArgumentException("La caja de destino esta cerrada.");
                             }
-                            intUsuarioIdDestino = Convert.ToInt32(drCajas[ifrx]["Usuarioid"]);
+                            intUsuarioIdDestino = Convert.ToInt32(drCajas[i]["Usuarioid"]);
                         }
                     }
                     DataRow[] drCajasOrigen = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
@@ -242,8 +242,6 @@ namespace Kiosco.Datos
                     {
                         if (CajaRegistroIdOrigen == CajaRegistroIdDestino)
                         {
-                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
-
                             for (int i = 0; i < drCajasOrigen.Length; i++)
                             {
                                 intProximaCajaIdOrigen = Convert.ToInt32(drCajasOrigen[i]["Cajaid"]);
@@ -269,8 +267,6 @@ namespace Kiosco.Datos
                         }
                         else
                         {
-
-                            DataRow[] drCajasOrigen1 = DTCajasAbiertas.Select("CajaRegId=" + CajaRegistroIdOrigen);
                             for (int i = 0; i < drCajasOrigen.Length; i++)
                             {
                                 intProximaCajaIdOrigen = Convert.ToInt32(drCajasOrigen[i]["Cajaid"]);
@@ -279,8 +275,6 @@ namespace Kiosco.Datos
                         }
 
                     }
-                    dblTranId = 0;
-                    dblTranId = Pesos;
                     string sSQLInsert;
                     // last_insert_rowid() is read on the same connection, so it returns the id of
                     // this MovimientosEntreCajas row; it then becomes the ComprobanteId of both
@@ -299,7 +293,7 @@ namespace Kiosco.Datos
                             cmd1.Parameters.AddWithValue("@intUsuarioIdOrigen", intUsuarioIdOrigen);
                             cmd1.Parameters.AddWithValue("@CajaRegistroIdOrigen", CajaRegistroIdOrigen);
                             cmd1.Parameters.AddWithValue("@Tiempo", DateTime.Today.ToString());
-                            cmd1.Parameters.AddWithValue("@Importe", dblTranId);
+                            cmd1.Parameters.AddWithValue("@Importe", Pesos);
                             cmd1.Parameters.AddWithValue("@ComprobanteTipo", 1);
                             dblTranAux = Convert.ToInt32(cmd1.ExecuteScalar());
                         }
@@ -311,8 +305,8 @@ namespace Kiosco.Datos
                         // The origin is passed as the egress and the destination as the ingress,
                         // so the origin gets -Pesos and the destination +Pesos; both carry type
                         // 200 and document type 101 (pesos).
-                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, false, CajaRegistroIdOrigen);
-                        RegistrarMovimiento(dblTranAux, 200, 101, 0, DateTime.Today, Pesos, true, CajaRegistroIdDestino);
+                        RegistrarMovimiento(dblTranAux, 200, (int)E_Operaciones.Efectivo, 0, DateTime.Today, Pesos, false, CajaRegistroIdOrigen);
+                        RegistrarMovimiento(dblTranAux, 200, (int)E_Operaciones.Efectivo, 0, DateTime.Today, Pesos, true, CajaRegistroIdDestino);
                     }
                 }
             }
@@ -328,14 +322,14 @@ namespace Kiosco.Datos
         /// </summary>
         public void GenerarContraAsiento(double CajaRegistroIdOrigen, double CajaRegistroIdDestino, int ComprobanteTipo, double ComprobanteId, double curImporte)
         {
-            string stringP013;
-            double doubleTranId;
+            string strSql;
+            double dblTranId;
 
-            stringP013 = "Insert INTO MovimientosEntreCajas (ingresacajaregistroid,egresocajaregistroid,fecharegistro,importe,comprobantetipo,comprobanteid) values (" + CajaRegistroIdOrigen + "," + CajaRegistroIdDestino + ",'" + DateTime.Now + "'," + curImporte.ToString().Replace(",", ".") + "," + ComprobanteTipo + "," + ComprobanteId + ")";
+            strSql = "Insert INTO MovimientosEntreCajas (ingresacajaregistroid,egresocajaregistroid,fecharegistro,importe,comprobantetipo,comprobanteid) values (" + CajaRegistroIdOrigen + "," + CajaRegistroIdDestino + ",'" + DateTime.Now + "'," + curImporte.ToString().Replace(",", ".") + "," + ComprobanteTipo + "," + ComprobanteId + ")";
 
-            objBD.SQLExecuteLite(stringP013);
-            doubleTranId = objBD.SQLLiteExecutetoInt("Select last_insert_rowid() ");
-            stringP013 = "select * from cajamovimientos where comprobantetipo= " + ComprobanteTipo + " and comprobanteid= " + ComprobanteId + " and cajaregistroid = " + (ComprobanteTipo == 20 ? CajaRegistroIdOrigen : CajaRegistroIdDestino);
+            objBD.SQLExecuteLite(strSql);
+            dblTranId = objBD.SQLLiteExecutetoInt("Select last_insert_rowid() ");
+            strSql = "select * from cajamovimientos where comprobantetipo= " + ComprobanteTipo + " and comprobanteid= " + ComprobanteId + " and cajaregistroid = " + (ComprobanteTipo == E_Comprobantes.Cobro ? CajaRegistroIdOrigen : CajaRegistroIdDestino);
 
         }
 
@@ -355,7 +349,7 @@ namespace Kiosco.Datos
             {
                 sSql = "select comprobantetipo from movimientosentrecajas where id= @ComprobanteId";
             }
-            if (ComprobanteTipo == 20)
+            if (ComprobanteTipo == E_Comprobantes.Cobro)
             {
                 // For type 20, rows of type 180 are excluded, and the last row read supplies the
                 // register, document type and document id used below.
@@ -392,7 +386,7 @@ namespace Kiosco.Datos
                     dblDocumentoId = Convert.ToDouble(drM1["DocumentoId"]);
                 }
             }
-            if (ComprobanteTipo == 20)
+            if (ComprobanteTipo == E_Comprobantes.Cobro)
             {
                 double dblCajaRegistroId2 = 0;
                 double dblImporte2 = 0;

@@ -89,9 +89,8 @@ namespace Kiosco.Datos
         {
             string strSql = "";
             double dblCuentaCorrienteId = 0.0;
-            double dblcc = 0.0;
-            double dblcc2 = 0.0;
-            double CompDocID = dblCobroId;
+            double dblSaldo = 0.0;
+            double dblHaber = 0.0;
 
             //se actualiza el campo saldo en los comprobantes ligados a tal cobro.
 
@@ -105,32 +104,32 @@ namespace Kiosco.Datos
             // the values stay 0.
             foreach (DataRow dr in dtMayoresInvolucrados.Rows)
             {
-                dblcc = System.Convert.ToDouble(dr["Saldo"]);
-                dblcc = Math.Round(dblcc, 2);
+                dblSaldo = System.Convert.ToDouble(dr["Saldo"]);
+                dblSaldo = Math.Round(dblSaldo, 2);
 
-                dblcc2 = System.Convert.ToDouble(dr["haber"]);
-                dblcc2 = Math.Round(dblcc2, 2);
+                dblHaber = System.Convert.ToDouble(dr["haber"]);
+                dblHaber = Math.Round(dblHaber, 2);
 
             }
 
             // Every entry linked to this collection gets the same saldo, the last value read
             // above.
-            objBD.SQLExecuteLite("Update cuentacorrienteClientes set saldo = ('" + dblcc.ToString().Replace(",", ".") + "' ) where cuentacorrienteClientes.id in (select CuentaCorrienteId from CobrosCuentaCorriente where CobrosCuentaCorriente.CobroId = " + dblCobroId + " ) ");
+            objBD.SQLExecuteLite("Update cuentacorrienteClientes set saldo = ('" + dblSaldo.ToString().Replace(",", ".") + "' ) where cuentacorrienteClientes.id in (select CuentaCorrienteId from CobrosCuentaCorriente where CobrosCuentaCorriente.CobroId = " + dblCobroId + " ) ");
 
 
             if (Saldo < 0 && Deuda == 0)
             {
                 // A due date of 1900-01-01 means no due date was given, and the current time is
                 // used in its place.
-                Registrar(ClienteId, DateTime.Now, dteFechaVencimiento == System.Convert.ToDateTime("01/01/1900") ? DateTime.Now : dteFechaVencimiento, 20, CompDocID, 0.0, Deuda, Saldo);
+                Registrar(ClienteId, DateTime.Now, dteFechaVencimiento == System.Convert.ToDateTime("01/01/1900") ? DateTime.Now : dteFechaVencimiento, E_Comprobantes.Cobro, dblCobroId, 0.0, Deuda, Saldo);
             }
             else if (Saldo >= 0 || Deuda == 0)
             {
-                Registrar(ClienteId, DateTime.Now, DateTime.Now, 20, CompDocID, 0, Deuda, 0);
+                Registrar(ClienteId, DateTime.Now, DateTime.Now, E_Comprobantes.Cobro, dblCobroId, 0, Deuda, 0);
             }
             else
             {
-                Registrar(ClienteId, DateTime.Now, DateTime.Now, 20, CompDocID, 0.0, Deuda, Saldo);
+                Registrar(ClienteId, DateTime.Now, DateTime.Now, E_Comprobantes.Cobro, dblCobroId, 0.0, Deuda, Saldo);
             }
 
 
@@ -138,7 +137,7 @@ namespace Kiosco.Datos
             // Deuda 100 with Saldo -100 adds no link.
             if (Deuda != -Saldo && Deuda != 0)
             {
-                DataTable dtCuentaCorrienteOriginal = objBD.GetDTLite("select id from cuentacorrienteclientes where compdoctipo=20 and compdocid=" + CompDocID);
+                DataTable dtCuentaCorrienteOriginal = objBD.GetDTLite("select id from cuentacorrienteclientes where compdoctipo=20 and compdocid=" + dblCobroId);
 
                 foreach (DataRow dr in dtCuentaCorrienteOriginal.Rows)
                 {
@@ -161,7 +160,7 @@ namespace Kiosco.Datos
                 // example, Saldo -25 links 25.
                 if (Saldo < 0 && Deuda == 0)
                 {
-                    DataTable dtCuentaCorrienteOriginal = objBD.GetDTLite("select id from cuentacorrienteclientes where compdoctipo=20 and compdocid=" + CompDocID);
+                    DataTable dtCuentaCorrienteOriginal = objBD.GetDTLite("select id from cuentacorrienteclientes where compdoctipo=20 and compdocid=" + dblCobroId);
 
                     foreach (DataRow dr in dtCuentaCorrienteOriginal.Rows)
                     {

@@ -180,13 +180,13 @@ namespace Kiosco.Datos
         /// Upsert: tries UPDATE first and INSERTs only when the update reports zero or fewer
         /// affected rows. dblRentabilidad is not used.
         /// </summary>
-        public void SetMarcasDescuentos(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+        public void SetMarcasDescuentos(string MarcaId, string Marca, double dblDescuento, double dblRentabilidad)
         {
             long intErrorNumero = 0;
             string sql = "";
 
             // The double is written with a decimal point whatever the culture, so 12.5 is '12.5'.
-            sql = "update MarcasDescuentos set descuento= '" + dblDescuento.ToString().Replace(",", ".") + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(lngArticulo) + "'";
+            sql = "update MarcasDescuentos set descuento= '" + dblDescuento.ToString().Replace(",", ".") + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(MarcaId) + "'";
 
             intErrorNumero = 0;
             if (sql != "")
@@ -194,7 +194,7 @@ namespace Kiosco.Datos
             if (intErrorNumero <= 0)
             {
                 sql = @"insert into MarcasDescuentos (MarcaId, Descuento,marcas)
-                    values ('" + EscaparTexto(lngArticulo) + "', '" + dblDescuento.ToString().Replace(",", ".") + "','" + EscaparTexto(Marca) + "')";
+                    values ('" + EscaparTexto(MarcaId) + "', '" + dblDescuento.ToString().Replace(",", ".") + "','" + EscaparTexto(Marca) + "')";
 
                 objBD.SQLExecuteLite2(sql);
             }
@@ -221,15 +221,15 @@ namespace Kiosco.Datos
 
         }
         /// <summary>
-        /// Same update-then-insert pattern as SetMarcasDescuentos, on MarcasVista; the value passed
-        /// as dblDescuento is stored in "ver".
+        /// Same update-then-insert pattern as SetMarcasDescuentos, on MarcasVista; dblVer is stored
+        /// in "ver".
         /// </summary>
-        public void SetMarcasVer(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+        public void SetMarcasVer(string MarcaId, string Marca, double dblVer, double dblRentabilidad)
         {
             long intErrorNumero = 0;
             string sql = "";
 
-            sql = "update MarcasVista set ver= '" + dblDescuento + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(lngArticulo) + "'";
+            sql = "update MarcasVista set ver= '" + dblVer + "',marcas='" + EscaparTexto(Marca) + "'   where MarcaId= '" + EscaparTexto(MarcaId) + "'";
 
             intErrorNumero = 0;
             if (sql != "")
@@ -237,22 +237,22 @@ namespace Kiosco.Datos
             if (intErrorNumero <= 0)
             {
                 sql = @"insert into MarcasVista (MarcaId, ver,marcas)
-                    values ('" + EscaparTexto(lngArticulo) + "', '" + dblDescuento + "','" + EscaparTexto(Marca) + "')";
+                    values ('" + EscaparTexto(MarcaId) + "', '" + dblVer + "','" + EscaparTexto(Marca) + "')";
 
                 objBD.SQLExecuteLite2(sql);
             }
 
         }
         /// <summary>
-        /// Same update-then-insert pattern, keyed by category id; Marca holds the category name and
-        /// dblDescuento the visibility value.
+        /// Same update-then-insert pattern, keyed by category id; Rubro holds the category name and
+        /// dblVer the visibility value.
         /// </summary>
-        public void SetRubrosVer(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+        public void SetRubrosVer(string RubroId, string Rubro, double dblVer, double dblRentabilidad)
         {
             long intErrorNumero = 0;
             string sql = "";
 
-            sql = "update RubrosVista set ver= '" + dblDescuento + "',Rubros='" + EscaparTexto(Marca) + "'   where rubroId= '" + EscaparTexto(lngArticulo) + "'";
+            sql = "update RubrosVista set ver= '" + dblVer + "',Rubros='" + EscaparTexto(Rubro) + "'   where rubroId= '" + EscaparTexto(RubroId) + "'";
 
             intErrorNumero = 0;
             if (sql != "")
@@ -260,7 +260,7 @@ namespace Kiosco.Datos
             if (intErrorNumero <= 0)
             {
                 sql = @"insert into RubrosVista (RubroId, ver,rubros)
-                    values ('" + EscaparTexto(lngArticulo) + "', '" + dblDescuento + "','" + EscaparTexto(Marca) + "')";
+                    values ('" + EscaparTexto(RubroId) + "', '" + dblVer + "','" + EscaparTexto(Rubro) + "')";
 
                 objBD.SQLExecuteLite2(sql);
             }

@@ -22,7 +22,7 @@ namespace Selnelio.Datos
           // Only Nombre and Id are read here, so Descuento, Coef1, Coef2, ListaId, MarcaId and
           // Fijo keep their defaults on the returned brands.
           sqCommand.CommandText = "SELECT * FROM Marcas order by Nombre";
-          E_Marcas c = new E_Marcas();
+          E_Marcas marcas = new E_Marcas();
           using (SQLiteDataReader sqDataReader = sqCommand.ExecuteReader())
           {
             while (sqDataReader.Read())
@@ -32,9 +32,9 @@ namespace Selnelio.Datos
                 Nombre = Convert.ToString(sqDataReader["Nombre"]),
                 Id = Convert.ToInt32(sqDataReader["Id"]),
               };
-              c.Add(mar);
+              marcas.Add(mar);
             }
-            return c;
+            return marcas;
           }
         }
       }
@@ -51,7 +51,7 @@ namespace Selnelio.Datos
           // Without an ORDER BY, which row counts as first is up to SQLite; the result holds zero
           // or one brand.
           sqCommand.CommandText = "SELECT * FROM Marcas limit 1";
-          E_Marcas c = new E_Marcas();
+          E_Marcas marcas = new E_Marcas();
           using (SQLiteDataReader sqDataReader = sqCommand.ExecuteReader())
           {
             while (sqDataReader.Read())
@@ -62,9 +62,9 @@ namespace Selnelio.Datos
                 Id = Convert.ToInt32(sqDataReader["Id"]),
                 Descuento = Convert.ToDouble(sqDataReader["Descuento"])
               };
-              c.Add(mar);
+              marcas.Add(mar);
             }
-            return c;
+            return marcas;
           }
         }
       }
@@ -83,7 +83,7 @@ namespace Selnelio.Datos
           // conversion.
           sqCommand.Parameters.Add("@id", System.Data.DbType.Int32).Value = id;
           // When no row matches, the returned collection is empty rather than null.
-          E_Marcas c = new E_Marcas();
+          E_Marcas marcas = new E_Marcas();
           using (SQLiteDataReader sqDataReader = sqCommand.ExecuteReader())
           {
             while (sqDataReader.Read())
@@ -94,9 +94,9 @@ namespace Selnelio.Datos
                 Id = Convert.ToInt32(sqDataReader["Id"]),
                 Descuento = Convert.ToDouble(sqDataReader["Descuento"])
               };
-              c.Add(mar);
+              marcas.Add(mar);
             }
-            return c;
+            return marcas;
           }
         }
       }
@@ -108,7 +108,7 @@ namespace Selnelio.Datos
     /// </summary>
     public int Add(E_Marca item)
     {
-      var sqlCommand = "";
+      var strSql = "";
       using (SQLiteConnection sqLiteConnection = Kiosco.D_GeneralBD.CreateConnectionLite2())
       {
         sqLiteConnection.Open();
@@ -118,9 +118,9 @@ namespace Selnelio.Datos
           sqCommand.Connection = sqLiteConnection;
           // Id is not supplied, so it comes from the table; the new value is not read back into
           // the item.
-          sqlCommand = @"INSERT INTO Marcas (Nombre,Descuento,Coef1,Coef2,ListaId,MarcaId,Fijo) 
+          strSql = @"INSERT INTO Marcas (Nombre,Descuento,Coef1,Coef2,ListaId,MarcaId,Fijo) 
                         VALUES (@Nombre,@Descuento,@Coef1,@Coef2,@ListaId,@MarcaId,@Fijo)";    
-          sqCommand.CommandText = sqlCommand;
+          sqCommand.CommandText = strSql;
           sqCommand.Parameters.AddWithValue("@Nombre", item.Nombre);
           sqCommand.Parameters.AddWithValue("@Descuento", item.Descuento);
           sqCommand.Parameters.AddWithValue("@Coef1", item.Coef1);
@@ -136,7 +136,7 @@ namespace Selnelio.Datos
 
     public void Update(E_Marca item)
     {
-      var sqlCommand = "";
+      var strSql = "";
       using (SQLiteConnection sqLiteConnection = Kiosco.D_GeneralBD.CreateConnectionLite2())
       {
         sqLiteConnection.Open();
@@ -146,7 +146,7 @@ namespace Selnelio.Datos
           sqCommand.Connection = sqLiteConnection;
           // The row is matched on item.Id, which must already hold a stored brand's Id; with no
           // match nothing changes and no error is raised.
-          sqlCommand = @"Update Marcas                    
+          strSql = @"Update Marcas                    
                     set Nombre=@Nombre, Descuento=@Descuento ,
                     Coef1=@Coef1,
                     Coef2=@Coef2,
@@ -154,7 +154,7 @@ namespace Selnelio.Datos
                     Fijo=@Fijo,
                     MarcaId=@MarcaId
                     where id=@Id";
-          sqCommand.CommandText = sqlCommand;
+          sqCommand.CommandText = strSql;
           sqCommand.Parameters.AddWithValue("@Nombre", item.Nombre);
           sqCommand.Parameters.AddWithValue("@Id", item.Id);
           sqCommand.Parameters.AddWithValue("@Descuento", item.Descuento);
@@ -169,7 +169,7 @@ namespace Selnelio.Datos
     }
     public void Delete(int id)
     {
-      var sqlCommand = "";
+      var strSql = "";
       using (SQLiteConnection sqLiteConnection = Kiosco.D_GeneralBD.CreateConnectionLite2())
       {
         sqLiteConnection.Open();
@@ -177,9 +177,9 @@ namespace Selnelio.Datos
         using (SQLiteCommand sqCommand = new SQLiteCommand())
         {
           sqCommand.Connection = sqLiteConnection;
-          sqlCommand = @"delete from Marcas                   
+          strSql = @"delete from Marcas                   
                     where id=@Id";
-          sqCommand.CommandText = sqlCommand;
+          sqCommand.CommandText = strSql;
           sqCommand.Parameters.AddWithValue("@Id", id);
           // The delete runs through ExecuteScalar, so the number of removed rows is not reported;
           // an unknown id passes silently.
