@@ -74,20 +74,14 @@ namespace Kiosco.Negocios
         }
         public void AgregarComprobante(int pintComprobanteTipo, double pdblComprobante, double pcurImporte)
         {
-            bool blnAgregar = true;
             // The table is built on the first voucher only, so the vouchers added before stay.
             if (mDTCompIncluidos.Columns.Count == 0)
                 this.Inicializar();
-            if (blnAgregar)
-            {
-                DataRow dr = mDTCompIncluidos.NewRow();
-                dr["ComprobanteTipo"] = pintComprobanteTipo;
-                // The column was created as "ComprobanteId". DataRow falls back to a
-                // case-insensitive name match, so this still resolves to it.
-                dr["ComprobanteID"] = pdblComprobante;
-                dr["Importe"] = pcurImporte;
-                mDTCompIncluidos.Rows.Add(dr);
-            }
+            DataRow dr = mDTCompIncluidos.NewRow();
+            dr["ComprobanteTipo"] = pintComprobanteTipo;
+            dr["ComprobanteId"] = pdblComprobante;
+            dr["Importe"] = pcurImporte;
+            mDTCompIncluidos.Rows.Add(dr);
         }
         /// <summary>
         /// Writes one ChequesRecibidos row to SQLite, using a connection that is opened and
@@ -161,12 +155,12 @@ namespace Kiosco.Negocios
             mDT.Columns.Add(dc);
         }
         /// <summary>
-        /// dblId lists debt ids, each followed by '|'. Returns true only in the negative-balance
+        /// strDeudas lists debt ids, each followed by '|'. Returns true only in the negative-balance
         /// case, when a listed debt's Saldo is below mdblSaldo.
         /// </summary>
-        public bool Save(int dejarsaldoindex, int CajaRegistroId, string strGrupo, string strDocumento, string dblId, DateTime dteFechaVencimiento, int intClienteId, string Observaciones, E_Cobro objCobro, DateTime FechaCobro)
+        public bool Save(int dejarsaldoindex, int CajaRegistroId, string strGrupo, string strDocumento, string strDeudas, DateTime dteFechaVencimiento, int intClienteId, string Observaciones, E_Cobro objCobro, DateTime FechaCobro)
         {
-            bool blnfauna = false;
+            bool blnDeudaMenorAlSaldo = false;
             double curImporteCobro = 0d;
             D_Cobros adapter = new D_Cobros();
             DataRow dr;
@@ -176,19 +170,17 @@ namespace Kiosco.Negocios
             if (Math.Round(mdblSaldo, 2) > 0)
             {
                 double dblsaldoscob = 0d;
-                deudas = dblId.Split('|');
-                // The last split piece is skipped because dblId ends with '|'. For example, "3|7|"
+                deudas = strDeudas.Split('|');
+                // The last split piece is skipped because strDeudas ends with '|'. For example, "3|7|"
                 // splits into "3", "7", "" and only 3 and 7 are read.
                 for (int i = 0; i < deudas.Length - 1; i++)
                 {
                     rowCtaCte = mDTCtasCtes.Select("id = " + deudas[i]);
                     rowMarcada = mDTmarcadas.Select("id = " + deudas[i]);
-                    // Index 3 is Saldo in the GetDeudas SELECT list, so reordering that query
-                    // changes what is summed here.
-                    dblsaldoscob += Convert.ToDouble(rowCtaCte[0][3].ToString());
+                    dblsaldoscob += Convert.ToDouble(rowCtaCte[0]["Saldo"].ToString());
                 }
                 // rowMarcada still holds the row from the last loop pass, so only the last id in
-                // dblId is checked for a mark.
+                // strDeudas is checked for a mark.
                 if (rowMarcada[0]["marca"].ToString() == "")
                 {
                     throw new ArgumentException("¡Debe dejar el Saldo en una deuda seleccionada!");
@@ -215,7 +207,7 @@ namespace Kiosco.Negocios
                     // The per-debt checks run only when the payment total is exactly zero.
                     if (mdblPesos + mdblDolares + mdblTickets + mdblPagares + mdblRetenciones + mdblCheques + mdblDepositos + mdblNcrNdb == 0)
                     {
-                        deudas = dblId.Split('|');
+                        deudas = strDeudas.Split('|');
                         for (int i = 0; i < deudas.Length - 1; i++)
                         {
                             rowCtaCte = mDTCtasCtes.Select("id = " + deudas[i]);
@@ -223,7 +215,7 @@ namespace Kiosco.Negocios
 
                             if (Convert.ToDouble(rowCtaCte[0]["Saldo"]) < mdblSaldo)
                             {
-                                blnfauna = true;
+                                blnDeudaMenorAlSaldo = true;
                             }
 
                             if (rowMarcada[0]["marca"].ToString() == "")
@@ -257,7 +249,7 @@ namespace Kiosco.Negocios
                 mDT.Rows.Add(dr);
                 adapter.Save(mDT,null, mDTCtasCtes, mDTmarcadas, mdblSaldo, mdblPesos, 0, 0, 0, curImporteCobro, CajaRegistroId, dteFechaVencimiento,0,objCobro,FechaCobro);
 
-            return blnfauna;
+            return blnDeudaMenorAlSaldo;
             }
 
         public void Anular(double dblCobroId, bool blCompleto, bool blMismoCliente, bool blOtroCliente, int ClienteId)
@@ -339,8 +331,7 @@ namespace Kiosco.Negocios
             return blnMarcada;
         }
         /// <summary>
-        /// Marks whose id is no longer in mDTCtasCtes are skipped. "saldo" resolves
-        /// case-insensitively to the Saldo column.
+        /// Marks whose id is no longer in mDTCtasCtes are skipped.
         /// </summary>
         public double TotalaPagar()
         {
@@ -350,7 +341,7 @@ namespace Kiosco.Negocios
             {
                 rowCtaCte = mDTCtasCtes.Select("id = " + Convert.ToInt32(rowMarcada[i]["id"].ToString()));
                 if (rowCtaCte.Length > 0 && rowMarcada[i]["marca"].ToString() == "X")
-                    mdblDeudasAPagar += Convert.ToDouble(rowCtaCte[0]["saldo"]);
+                    mdblDeudasAPagar += Convert.ToDouble(rowCtaCte[0]["Saldo"]);
             }
             return mdblDeudasAPagar;
         }

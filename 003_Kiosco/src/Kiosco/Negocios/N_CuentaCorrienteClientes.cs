@@ -120,7 +120,7 @@ namespace Kiosco.Negocios
         /// lists join only for CompDocTipo below 10, and payments only for CompDocTipo 20. Numero
         /// falls back from the sale number to the payment number, then to 0. Payment rows stay only
         /// when their FechaBorrado is null or equals the placeholder value the query compares
-        /// against. N_Cobros.Save reads Saldo by position 3, so keep the column order.
+        /// against.
         /// </summary>
         public System.Data.DataTable GetDeudas(int pClienteId)
         {
