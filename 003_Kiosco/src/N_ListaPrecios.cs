@@ -49,7 +49,6 @@ public class N_ListaPrecios
         }
     }
 
-    D_Manager objBD2 = new D_Manager();
     D_Manager objBD = new D_Manager();
 
     // Funcion que devuelve los articulos y sus precios segun las listas seleccionadas
@@ -150,14 +149,14 @@ public class N_ListaPrecios
         }
     }
 
-    public void SetMarcasDescuentos(string lngArticulo, string Marca, string dblDescuento, double dblRentabilidad)
+    public void SetMarcasDescuentos(string MarcaId, string Marca, string strDescuento, double dblRentabilidad)
     {
         
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
-            objBD.SetMarcasDescuentos(lngArticulo, Marca, Convert.ToDouble(dblDescuento), dblRentabilidad);
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
+            datos.SetMarcasDescuentos(MarcaId, Marca, Convert.ToDouble(strDescuento), dblRentabilidad);
         }
         catch (Exception ex)
         {
@@ -168,14 +167,14 @@ public class N_ListaPrecios
         }
     }
 
-    public void SetPreciosPresupuesto(string lngArticulo, double Cantidad, double dblDescuento, double dblRentabilidad, string nombre)
+    public void SetPreciosPresupuesto(string lngArticulo, double Cantidad, double Precio, double VentaId, string nombre)
     {
         
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
-            objBD.SetPreciosPresupuesto(lngArticulo, Cantidad, dblDescuento, dblRentabilidad, nombre);
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
+            datos.SetPreciosPresupuesto(lngArticulo, Cantidad, Precio, VentaId, nombre);
         }
         catch (Exception ex)
         {
@@ -186,14 +185,14 @@ public class N_ListaPrecios
         }
     }
 
-    public void SetMarcasVer(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+    public void SetMarcasVer(string MarcaId, string Marca, double dblVer, double dblRentabilidad)
     {
         
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
-            objBD.SetMarcasVer(lngArticulo, Marca, dblDescuento, dblRentabilidad);
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
+            datos.SetMarcasVer(MarcaId, Marca, dblVer, dblRentabilidad);
         }
             catch (Exception ex)
         {
@@ -204,14 +203,14 @@ public class N_ListaPrecios
         }
     }
 
-    public void SetRubrosVer(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+    public void SetRubrosVer(string RubroId, string Rubro, double dblVer, double dblRentabilidad)
     {
 
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
-            objBD.SetRubrosVer(lngArticulo, Marca, dblDescuento, dblRentabilidad);
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
+            datos.SetRubrosVer(RubroId, Rubro, dblVer, dblRentabilidad);
         }
         catch (Exception ex)
         {
@@ -225,14 +224,14 @@ public class N_ListaPrecios
     /// <summary>
     /// The data layer takes the margin before the brand. dblDescuento is not passed on.
     /// </summary>
-    public void SetMarcasRentabilidad(string lngArticulo, string Marca, double dblDescuento, double dblRentabilidad)
+    public void SetMarcasRentabilidad(string MarcaId, string Marca, double dblDescuento, double dblRentabilidad)
     {
         
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
-            objBD.SetMarcasRentabilidad(lngArticulo, dblRentabilidad, Marca);
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
+            datos.SetMarcasRentabilidad(MarcaId, dblRentabilidad, Marca);
 
         }
         finally
@@ -245,10 +244,10 @@ public class N_ListaPrecios
         
         try
         {
-            D_ListaPrecios objBD;
-            objBD = new D_ListaPrecios();
+            D_ListaPrecios datos;
+            datos = new D_ListaPrecios();
             // The whole percentage update, including the name range, happens in the data layer.
-            objBD.SetPjeDescuentoListaPrecios(intListaPrecios, dblFactorPrecio, strArticuloDesde, strArticuloHasta);
+            datos.SetPjeDescuentoListaPrecios(intListaPrecios, dblFactorPrecio, strArticuloDesde, strArticuloHasta);
 
         }
         finally

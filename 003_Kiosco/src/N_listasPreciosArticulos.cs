@@ -14,7 +14,7 @@ public class N_listasPreciosArticulos
     /// the name filter. strInicioNombre goes into LIKE as given, so the caller supplies any
     /// wildcard. strDesde keeps only names sorting after it.
     /// </summary>
-    public DataTable GetArticulosLista(int intListaPrecios, string strInicioNombre,string strDesde, long dblArticulo,string strCodigoBarras)
+    public DataTable GetArticulosLista(int intListaPrecios, string strInicioNombre,string strDesde, long lngArticulo,string strCodigoBarras)
     {
         string strSQL;
 
@@ -25,15 +25,15 @@ public class N_listasPreciosArticulos
                 + "FROM Articulos a LEFT OUTER JOIN "
                 + "ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + intListaPrecios +" "
                 + " LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id   where a.Inactivo= 0";
-        if (dblArticulo != 0)
+        if (lngArticulo != 0)
         {
-            strSQL = strSQL+  " and a.Id= "+ dblArticulo;
+            strSQL = strSQL+  " and a.Id= "+ lngArticulo;
         }
         if (strCodigoBarras != "")
         {
             strSQL = strSQL +" and a.CodigoBarra= @CodigoBarras";
         }
-        if (dblArticulo == 0 && strCodigoBarras == "")
+        if (lngArticulo == 0 && strCodigoBarras == "")
         {
             strSQL = strSQL +" and a.Nombre like @InicioNombre";
         }
@@ -55,7 +55,7 @@ public class N_listasPreciosArticulos
                 {
                     cmd.Parameters.AddWithValue("@CodigoBarras", ValorLiteral(strCodigoBarras));
                 }
-                if (dblArticulo == 0 && strCodigoBarras == "")
+                if (lngArticulo == 0 && strCodigoBarras == "")
                 {
                     cmd.Parameters.AddWithValue("@InicioNombre", ValorLiteral(strInicioNombre));
                 }

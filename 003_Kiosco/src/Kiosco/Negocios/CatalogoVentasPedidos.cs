@@ -1644,13 +1644,13 @@ avisado,Nombre from Ventaspedidos vp
                         N_CLientes objCliente = new N_CLientes();
                         E_Clientes objEClientes = new E_Clientes();
                         N_Empresas objEmpresa = new N_Empresas();
-                        E_Empresas objeE_Empresa = new E_Empresas();
+                        E_Empresas objEEmpresas = new E_Empresas();
 
-                        objeE_Empresa = objEmpresa.GetFirst();
+                        objEEmpresas = objEmpresa.GetFirst();
 
                         // When GetFirst returns several companies, the last one's CondicionIva
                         // wins.
-                        foreach (E_Empresa dato in objeE_Empresa)
+                        foreach (E_Empresa dato in objEEmpresas)
                         {
                             mCondicionIvaEmpresa = dato.CondicionIva;
 

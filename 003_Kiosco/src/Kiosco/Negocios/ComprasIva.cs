@@ -11,27 +11,27 @@ namespace Kiosco.Negocios
 
         public DataTable GetPeriodo(DateTime Periodo, bool blnMes, int lngProveedorId)
         {
-            DateTime dtP;
-            DateTime dtPP;
+            DateTime FechaD;
+            DateTime FechaH;
             if (blnMes)
             {
                 // Takes the text after the first three characters of the culture-formatted date,
                 // so this only yields the first of the month when the current culture formats
                 // dates day first with two-digit days.
-                dtP = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
-                dtPP = dtP.AddMonths(1);
+                FechaD = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
+                FechaH = FechaD.AddMonths(1);
             }
             else
             {
-                dtP = Convert.ToDateTime("01/01/" + Periodo.Year.ToString());
-                dtPP = dtP.AddYears(1);
+                FechaD = Convert.ToDateTime("01/01/" + Periodo.Year.ToString());
+                FechaH = FechaD.AddYears(1);
             }
 
 
             // Both bounds are written as 'yyyy-MM-dd 00:00:00', the text Generar stores and
             // compares.
-            sql = "Select * from ComprasIva where Fecha >='" + dtP.ToString("yyyy-MM-dd' 00:00:00'") +
-                   "' and Fecha < '" + dtPP.ToString("yyyy-MM-dd' 00:00:00'") + "'  order by fecha, proveedorid";
+            sql = "Select * from ComprasIva where Fecha >='" + FechaD.ToString("yyyy-MM-dd' 00:00:00'") +
+                   "' and Fecha < '" + FechaH.ToString("yyyy-MM-dd' 00:00:00'") + "'  order by fecha, proveedorid";
          
             return objBD.GetDTLite(sql);
             
@@ -40,12 +40,12 @@ namespace Kiosco.Negocios
         public bool ExistePeriodo(DateTime Periodo)
         {
         
-            DateTime dtP;
-            dtP = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
-            DateTime dtPP = dtP.AddMonths(1);
+            DateTime FechaD;
+            FechaD = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
+            DateTime FechaH = FechaD.AddMonths(1);
 
-            sql = "Select count(*) from ComprasIva where Fecha >='" + dtP.ToString("yyyy-MM-dd' 00:00:00'") +
-                   "' and Fecha < '" + dtPP.ToString("yyyy-MM-dd' 00:00:00'") + "'";
+            sql = "Select count(*) from ComprasIva where Fecha >='" + FechaD.ToString("yyyy-MM-dd' 00:00:00'") +
+                   "' and Fecha < '" + FechaH.ToString("yyyy-MM-dd' 00:00:00'") + "'";
 
              // The count arrives as one row with one column; an empty result is treated as no
              // period.
@@ -64,30 +64,30 @@ namespace Kiosco.Negocios
 
         public void Generar(DateTime Periodo)
         {
-            DateTime dtP;
-            DateTime dtPP;
-            string tr="";
-            string tdes="";
-            string tdesh = "";
+            DateTime FechaD;
+            DateTime FechaH;
+            string strSql="";
+            string ssFechaIni="";
+            string ssFechaFin = "";
 
-            dtP = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
-            dtPP = dtP.AddMonths(1);
+            FechaD = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
+            FechaH = FechaD.AddMonths(1);
             
             // Dates are rebuilt as yyyy-MM-dd 00:00:00 literals so that text comparison against
             // stored dates orders correctly, as GetPeriodo and ExistePeriodo compare them.
-            string[] tp = dtP.ToString("dd/MM/yyyy").Split('/');
-            string[] tpp = dtPP.ToString("dd/MM/yyyy").Split('/');
-            tdes = "'"+tp[2]+"-"+tp[1]+"-"+tp[0]+" 00:00:00'";
-            tdesh = "'" + tpp[2] + "-" + tpp[1] + "-" + tpp[0] + " 00:00:00'";
+            string[] partesDesde = FechaD.ToString("dd/MM/yyyy").Split('/');
+            string[] partesHasta = FechaH.ToString("dd/MM/yyyy").Split('/');
+            ssFechaIni = "'"+partesDesde[2]+"-"+partesDesde[1]+"-"+partesDesde[0]+" 00:00:00'";
+            ssFechaFin = "'" + partesHasta[2] + "-" + partesHasta[1] + "-" + partesHasta[0] + " 00:00:00'";
 
             // Eliminar periodo existente
-               tr = "Delete from ComprasIva where Fecha >= " + tdes + " and Fecha < " + tdesh + " ";
+               strSql = "Delete from ComprasIva where Fecha >= " + ssFechaIni + " and Fecha < " + ssFechaFin + " ";
             // The month is deleted first, so running Generar again replaces the period instead of
             // duplicating its rows.
-            objBD.SQLExecuteLite(tr);
+            objBD.SQLExecuteLite(strSql);
 
             // One row per purchase document; document type 3 is left out.
-            tr = @"INSERT INTO Comprasiva  (fecha,cpbte,tipo,num_cpbte,proveedorid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,cred_fisca,total)
+            strSql = @"INSERT INTO Comprasiva  (fecha,cpbte,tipo,num_cpbte,proveedorid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,cred_fisca,total)
             SELECT 
             fechacomprobante as fecha ,
             cd.nombre,
@@ -106,8 +106,8 @@ namespace Kiosco.Negocios
             FROM compras c
             inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo
             inner join proveedores p on p.id=c.proveedorid 
-            where fechacomprobante >= " + tdes + " and fechacomprobante < " + tdesh + " and comprobantetipo<> 3 group by c.id";
-            objBD.SQLExecuteLite(tr);
+            where fechacomprobante >= " + ssFechaIni + " and fechacomprobante < " + ssFechaFin + " and comprobantetipo<> 3 group by c.id";
+            objBD.SQLExecuteLite(strSql);
         }
     }
 }

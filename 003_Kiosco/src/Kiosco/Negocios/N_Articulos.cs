@@ -147,7 +147,7 @@ namespace Kiosco.Negocios
                 }
                 
                 Double dPrecioope;
-                Double dDtoCasco;
+                Double dPjeIva;
                 Double dPjeDto;
                                 
                 string sqlLite = "";
@@ -209,7 +209,7 @@ namespace Kiosco.Negocios
                         dPjeDto = 0;
                     }
                                         
-                    dDtoCasco = Math.Round(Convert.ToDouble(rw["PjeIva"]), 2);
+                    dPjeIva = Math.Round(Convert.ToDouble(rw["PjeIva"]), 2);
                     ret = new Producto(
                         Convert.ToString(codigo),
                         rw["Nombre"].ToString(), 
@@ -222,7 +222,7 @@ namespace Kiosco.Negocios
                         Convert.ToDouble(rw["Stock"]), 
                         dPjeDto,
                         0, 
-                        dDtoCasco, 
+                        dPjeIva, 
                         "",
                         "");
 
@@ -238,7 +238,7 @@ namespace Kiosco.Negocios
         {
             Double dPrecioOpe = 0;  
             Double dPjeDto = 0;     
-            Double dDtoCasco = 0;   
+            Double dPjeIva = 0;   
             Producto ret = null;
             
             try
@@ -289,7 +289,7 @@ namespace Kiosco.Negocios
                             dPjeDto = 0;
                         }
                         
-                        dDtoCasco = Math.Round(Convert.ToDouble(dtArt["PjeIva"]), 2);
+                        dPjeIva = Math.Round(Convert.ToDouble(dtArt["PjeIva"]), 2);
 
                         ret = new Producto(Convert.ToString(dtArt["Id"]), 
                                 dtArt["Nombre"].ToString(), 
@@ -302,7 +302,7 @@ namespace Kiosco.Negocios
                                 Convert.ToDouble(dtArt["Stock"]),
                                 dPjeDto, 
                                 0, 
-                                dDtoCasco, 
+                                dPjeIva, 
                                 "", 
                                 "");
                     }
@@ -326,7 +326,7 @@ namespace Kiosco.Negocios
             Double dPrecioOpe = 0;  
             Double dPjeDto = 0;     
             Producto ret = null;
-            Double dDtoCasco = 0;   
+            Double dPjeIva = 0;   
             
             try
             {
@@ -378,7 +378,7 @@ namespace Kiosco.Negocios
                             dPjeDto = 0;
                         }
                                                 
-                        dDtoCasco = Math.Round(Convert.ToDouble(dtArt["PjeIva"]), 2);
+                        dPjeIva = Math.Round(Convert.ToDouble(dtArt["PjeIva"]), 2);
 
                         ret = new Producto(Convert.ToString(dtArt["Id"]),
                                 dtArt["Nombre"].ToString(), 
@@ -391,7 +391,7 @@ namespace Kiosco.Negocios
                                 Convert.ToDouble(dtArt["Stock"]), 
                                 dPjeDto, 
                                 0, 
-                                dDtoCasco, 
+                                dPjeIva, 
                                 "", 
                                 "");
                     }

@@ -79,7 +79,7 @@ namespace Kiosco.Negocios
         public int setProveedorId()
         {
             string sql;
-            int dblId = 0;
+            int intId = 0;
             sql = "select id from proveedores";
             DataTable dtta = objBD.GetDTLite(sql);
             // Used only to test whether any row came back.
@@ -89,10 +89,10 @@ namespace Kiosco.Negocios
             {
                 foreach (DataRow dr in dtta.Rows)
                 {
-                    dblId = Convert.ToInt32(dr["id"]);
+                    intId = Convert.ToInt32(dr["id"]);
                 }
             }
-            return dblId;
+            return intId;
         }
     }
 }

@@ -52,9 +52,9 @@ namespace Kiosco.Negocios
             sql = "Select count(*) from VentasIva where Fecha >='" + FechaD.ToString("yyyy-MM-dd' 00:00:00'") + "' and Fecha < '" + FechaH.ToString("yyyy-MM-dd' 00:00:00'") + "'";
         
 
-            DataRow[] dt = objBD.GetDTLite(sql).Select();
+            DataRow[] dr = objBD.GetDTLite(sql).Select();
             // An empty result or a zero count both mean the month has no entries yet.
-            if (dt.Length > 0 && Convert.ToInt32(dt[0][0]) > 0)
+            if (dr.Length > 0 && Convert.ToInt32(dr[0][0]) > 0)
             {
                 return true;
             }
@@ -68,7 +68,7 @@ namespace Kiosco.Negocios
         {
             DateTime FechaD;
             DateTime FechaH;
-            string swhere= "";
+            string strSql= "";
           
             string ssFechaIni = "";
             string ssFechaFin ="";
@@ -79,24 +79,24 @@ namespace Kiosco.Negocios
            
             
              // Splits a fixed dd/MM/yyyy string so parts 2, 1 and 0 are year, month and day.
-             string[] year1 = FechaD.ToString("dd/MM/yyyy").Split('/');
-            string[] year2 = FechaH.ToString("dd/MM/yyyy").Split('/');
+             string[] partesDesde = FechaD.ToString("dd/MM/yyyy").Split('/');
+            string[] partesHasta = FechaH.ToString("dd/MM/yyyy").Split('/');
 
             // Rebuilt as 'yyyy-MM-dd 00:00:00' so the SQLite text comparison on Fecha orders
             // correctly.
-            ssFechaIni = "'" + year1[2] + "-" + year1[1] + "-" + year1[0] + " 00:00:00'";
-            ssFechaFin = "'" + year2[2] + "-" + year2[1] + "-" + year2[0] + " 00:00:00'";
+            ssFechaIni = "'" + partesDesde[2] + "-" + partesDesde[1] + "-" + partesDesde[0] + " 00:00:00'";
+            ssFechaFin = "'" + partesHasta[2] + "-" + partesHasta[1] + "-" + partesHasta[0] + " 00:00:00'";
 
        
-            swhere = "Delete from VentasIva where Fecha >= " + ssFechaIni + " and Fecha < " + ssFechaFin + " ";
+            strSql = "Delete from VentasIva where Fecha >= " + ssFechaIni + " and Fecha < " + ssFechaFin + " ";
             // Deleting first lets the month be regenerated without duplicating rows.
-            objBD.SQLExecuteLite(swhere);
+            objBD.SQLExecuteLite(strSql);
             
             
             // Copies the month's sales documents except type 3, one row per document, with the
             // document's name in cpbte and its form in tipo, as ComprasIva does.
-            swhere = "INSERT INTO Ventasiva  (fecha,num_cpbte,cpbte,tipo,clienteid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,deb_fiscal,total)\r\n            SELECT \r\n            fechacomprobante as fecha ,\r\n            c.numero as num_cpbte,\r\n            cd.nombre,\r\n            c.formulario,\r\n            \r\n            p.id,\r\n            p.cuit,\r\n            c.montogravado as neto,\r\n            montoivainscripto as iva,\r\n            0 as iva_recar,\r\n            0 as concnograv,\r\n            montoexento as op_exen,\r\n            0 as percepcion,\r\n            montogravado as deb_fiscal,\r\n            round(c.total,2) as total\r\n            FROM Ventaspedidos c\r\n            inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo\r\n            inner join clientes p on p.id=c.clienteid \r\n            where fechacomprobante >= " + ssFechaIni + " and fechacomprobante < " + ssFechaFin + " and comprobantetipo<> 3 group by c.id";
-            objBD.SQLExecuteLite(swhere);
+            strSql = "INSERT INTO Ventasiva  (fecha,num_cpbte,cpbte,tipo,clienteid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,deb_fiscal,total)\r\n            SELECT \r\n            fechacomprobante as fecha ,\r\n            c.numero as num_cpbte,\r\n            cd.nombre,\r\n            c.formulario,\r\n            \r\n            p.id,\r\n            p.cuit,\r\n            c.montogravado as neto,\r\n            montoivainscripto as iva,\r\n            0 as iva_recar,\r\n            0 as concnograv,\r\n            montoexento as op_exen,\r\n            0 as percepcion,\r\n            montogravado as deb_fiscal,\r\n            round(c.total,2) as total\r\n            FROM Ventaspedidos c\r\n            inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo\r\n            inner join clientes p on p.id=c.clienteid \r\n            where fechacomprobante >= " + ssFechaIni + " and fechacomprobante < " + ssFechaFin + " and comprobantetipo<> 3 group by c.id";
+            objBD.SQLExecuteLite(strSql);
         }
 
     }
